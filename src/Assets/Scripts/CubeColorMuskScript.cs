@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class CubeColorMuskScript : MonoBehaviour {
+
+    UISprite _sprite;
+    UISprite tempSprite;
+    int _xCo;
+    int _yCo;
+
+    int _state;
+    const int STATE_HIDE = 0;
+    const int STATE_SHOW = 1;
+
+    const float ALPHA_SPEED = 5.0f;
+
+    public void SetXY(int xxx, int yyy)
+    {
+        _xCo = xxx;
+        _yCo = yyy;
+    }
+
+    // Use this for initialization
+    void Start () {
+        _state = STATE_HIDE;
+        _sprite = GetComponent(typeof(UISprite)) as UISprite;
+    }
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

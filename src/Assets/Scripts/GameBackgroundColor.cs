@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GameBackgroundColor : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class StoreRemoveIADButton : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	void OnClick(){
+		MusicManager.GetInstance().PlayButtonClickSound();
+		
+		if(IAPConnection.GetInstance().Purchasing == true){
+			MessageWindow.GetInstance().ShowWarning("正在处理上一次购买请求，请稍候。");
+			return;
+		}
+	}
+}
