@@ -207,7 +207,7 @@ public class MusicManager : MonoBehaviour {
 		SoundTool.PlaySoundSE(seButton,MUSIC_BGM_VOLUM_DEFAULT,1,false);
 	}
 	
-	public void PlaySE(int id, int volume, int source = 1)
+	public void PlaySE(int id, int volume = MUSIC_BGM_VOLUM_DEFAULT, int source = 1)
 	{
 		if(SettingManager.GetInstance().IsSEEnable() == false)
 		{

@@ -94,7 +94,7 @@ public partial class GameEngine : MonoBehaviour
         }
         bs.GatherType = gType;
 
-        MusicManager.GetInstance().PlaySE(5, 0.8f, 3);
+        MusicManager.GetInstance().PlaySE(5, 80, 3);
     }
 
     public void InvokeKingPowerPieceAt(int xCo, int yCo, int direct)
@@ -474,7 +474,7 @@ public partial class GameEngine : MonoBehaviour
                 yield return new WaitForSeconds(0.4f);
             }
 
-            MusicManager.GetInstance().PlaySE(11, 0.8f, 3);
+            MusicManager.GetInstance().PlaySE(11, 80, 3);
 
             particleObj1 = GameObject.Instantiate(myStarParticle1) as GameObject;
             particleObj1.transform.parent = GameView.GetInstance().transform;

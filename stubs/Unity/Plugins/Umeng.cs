@@ -1,0 +1,19 @@
+// Stand-in for the Umeng analytics SDK: there is no analytics service here; an event is logged.
+namespace Umeng
+{
+	public static class GA
+	{
+		public static void FailLevel(string level)
+		{
+			UnityEngine.Debug.Log("Umeng GA.FailLevel " + level);
+		}
+	}
+}
+
+// Named in a using directive only (the Spine effect plug-in); nothing of it is called.
+namespace Effect.Spine
+{
+	internal static class SpineEffect
+	{
+	}
+}
