@@ -291,10 +291,38 @@ public partial class GameEngine : MonoBehaviour
 	
 	void birthOneCube(int colum)
 	{
+		birthOneCubeDo(colum);
 	}
 	
 	void birthOneCubeDo(int colum)
 	{
+		int xCo = row;
+		while(xCo > 0 && !StageManager.GetInstance().BackgroundBlockWall(xCo - 1, colum) && !IsCubeFixed(xCo - 1, colum) && cubesScriptReflection[xCo - 1, colum] == null)
+			xCo--;
+		if(xCo >= row)
+			return;
+		int birthType = GenerateRandomType(xCo, colum);
+		GameObject cube = Object.Instantiate(cubePrefab) as GameObject;
+		cube.transform.parent = _gamePanel.transform;
+		cube.transform.localScale = new Vector3(1f, 1f, 1f);
+		SetBirthPlace(cube, xCo, colum);
+		float aboveY = GetCubePosYWithTarget(xCo - 1, colum) + tileHeight;
+		if(aboveY > cube.transform.localPosition.y)
+			cube.transform.localPosition = new Vector3(cube.transform.localPosition.x, aboveY, cube.transform.localPosition.z);
+		GameCube gameCube = cube.GetComponent(typeof(GameCube)) as GameCube;
+		gameCube.SetGameCoordinate(xCo, colum);
+		gameCube.StartMove(1f);
+		gameCube.SetCubeType(birthType, false);
+		NotifyCubeBirth(cube, birthType, xCo, colum);
+		allCubes.Add(cube);
+		if(birthType == 111)
+			gameCube.SetBombCounter(_stageBomb1CounterBase);
+		if(birthType == 136)
+			gameCube.SetBombCounter(_stageBomb2CounterBase);
+		if(birthType == 161)
+			gameCube.SetBombCounter(_stageBomb3CounterBase);
+		if(birthType == 186)
+			gameCube.SetBombCounter(_stageBomb5CounterBase);
 	}
 	
 	void AddFalling(GameObject obj)

@@ -189,6 +189,7 @@ public partial class GameEngine : MonoBehaviour {
         }
 
         this.allCubes.Remove(cube);
+        GameView.GetInstance().UpdateScoreTo(GameView.GetInstance().Score + cubeScript.FruitScore);
 
         GetInstance().NotifyDestroyCubes(xCo, yCo, cube);
 

@@ -25,7 +25,7 @@ public class iTween : MonoBehaviour
 	{
 		Hashtable h = new Hashtable();
 		for (int i = 0; i + 1 < args.Length; i += 2)
-			h[args[i]] = args[i + 1];
+			h[args[i].ToString().ToLower()] = args[i + 1];	// iTween unifies the case of its keys ("onComplete")
 		return h;
 	}
 

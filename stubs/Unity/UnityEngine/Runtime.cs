@@ -277,6 +277,19 @@ namespace UnityEngine
 			Debug.Log("AndroidJava " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
 		}
 
+		public ReturnType Call<ReturnType>(string methodName, params object[] args)
+		{
+			Call(methodName, args);
+			if (typeof(ReturnType) == typeof(AndroidJavaObject))
+				return (ReturnType)(object)new AndroidJavaObject(className + "." + methodName + "()");
+			return default(ReturnType);
+		}
+
+		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
+		{
+			return Call<ReturnType>(methodName, args);
+		}
+
 		public FieldType GetStatic<FieldType>(string fieldName)
 		{
 			Debug.Log("AndroidJava " + className + "." + fieldName);

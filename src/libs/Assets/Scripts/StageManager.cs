@@ -41,6 +41,15 @@ public class StageManager
 	public const int STAGE_MODE_PIG = 12;
 	public const int STAGE_MODE_BOSS = 13;
 	
+	public const int STAGE_MODE_NORMAL = STAGE_MODE_SCORE;
+	public const int STAGE_MODE_MUD = STAGE_MODE_MUD_CLEAR;
+	public const int STAGE_MODE_TRAP = STAGE_MODE_RESCUE;
+	public const int STAGE_MODE_MONSTER = STAGE_MODE_ENEMY;
+	public const int STAGE_MODE_MUDFRUIT = STAGE_MODE_RESCUE_FROM_MUD;
+	public const int STAGE_MODE_COLORBORN = STAGE_MODE_COLOR_SQE;
+	public const int STAGE_MODE_SPACE = STAGE_MODE_EGG;
+	public const int STAGE_MODE_PIE3 = STAGE_MODE_FLOWER;
+	
 	int _stageMode = STAGE_MODE_SCORE;
 	int _stageMoves = 0;
 	int _stageOrigMoves = 0;
@@ -304,6 +313,8 @@ public class StageManager
 	
 	public int TargetDiamondNum {
 		get {
+			if (_stageMode == STAGE_MODE_DIAMOND)
+				return _targetDiamondNum;
 			if (GetGatherType (1) == 64)
 				return _gatherTarget1;
 			if (GetGatherType (2) == 64)

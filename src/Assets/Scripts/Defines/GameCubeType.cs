@@ -1,0 +1,6 @@
+// Cube types compared with GameCube.GetCubeType().
+public enum GameCubeType
+{
+	CLOUD_CUBE_6 = 6,
+	COLORBALL = 745
+}
