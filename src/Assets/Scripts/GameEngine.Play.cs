@@ -84,7 +84,6 @@ public partial class GameEngine : MonoBehaviour
 		_checkFruitsMovingFlag = true;
 		_pendingCheckFruitsMoveFlag = true;
 		_pendingCheckFruitsFrameIndex = 0;
-		CheckTrainingPending();
 	}
 
 	// Cell (xCo, yCo) has been emptied: the cubes above it fall into the empty cells, following a portal where there is one.
@@ -182,7 +181,6 @@ public partial class GameEngine : MonoBehaviour
 			Destroy(cube);
 		}
 		allCubes.Clear();
-		birthQueue.Clear();
 		DestroyGameBackground();
 		HideGameBackgroundParticle();
 		ToState(0);

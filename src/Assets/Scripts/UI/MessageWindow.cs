@@ -20,7 +20,7 @@ public class MessageWindow : MonoBehaviour
 		"连成4个会生成能量鱼，它会飞向其他水果并消除它们！"
 	};
 	private static readonly string[] STAGE6_TRAINING = {
-		"按提示交换水果，连成5个会有惊喜！"
+		"在被困住的水果旁边连成3个，就能把它们救出来！"
 	};
 
 	private static MessageWindow _instance;
