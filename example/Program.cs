@@ -45,7 +45,10 @@ public static class Program
 			Click(Active(rest));
 			break;
 		case "drag":
-			Drag(int.Parse(w[1]), int.Parse(w[2]), w[3]);
+			if (char.IsLetter(w[1][0]))
+				DragObject(Active(w[1]), float.Parse(w[2], CultureInfo.InvariantCulture), float.Parse(w[3], CultureInfo.InvariantCulture));
+			else
+				Drag(int.Parse(w[1]), int.Parse(w[2]), w[3]);
 			break;
 		case "back":
 			Engine.PressKey(KeyCode.Escape);
@@ -63,8 +66,12 @@ public static class Program
 		case "board":
 			Board();
 			break;
+		case "where":
+			Vector3 p = Active(rest).transform.localPosition;
+			Console.WriteLine(rest + " at " + Math.Round(p.x) + ", " + Math.Round(p.y));
+			break;
 		default:
-			Console.WriteLine("! commands: click NAME, drag X Y up|down|left|right, back, wait N, wait Ns, show PATH, board");
+			Console.WriteLine("! commands: click NAME, drag X Y up|down|left|right, drag NAME DX DY, back, wait N, wait Ns, show PATH, where PATH, board");
 			break;
 		}
 	}
@@ -115,6 +122,24 @@ public static class Program
 		Engine.Release();
 	}
 
+	// NGUI's drag of an object: the touch goes down on it, moves DX, DY pixels in 10 frames (OnDrag), and goes up.
+	static void DragObject(GameObject go, float dx, float dy)
+	{
+		Vector2 start = ScreenPos(go.transform);
+		Engine.Touch(start);
+		go.SendMessage("OnPress", true);
+		Engine.Step();
+		for (int i = 1; i <= 10; i++)
+		{
+			Engine.Touch(new Vector2(start.x + dx * i / 10, start.y + dy * i / 10));
+			go.SendMessage("OnDrag", new Vector2(dx / 10, dy / 10));
+			Engine.Step();
+		}
+		go.SendMessage("OnPress", false);
+		Engine.Step();
+		Engine.Release();
+	}
+
 	// Screen pixels, origin at the bottom left; the UI's world units are pixels around the screen's centre.
 	static Vector2 ScreenPos(Transform t)
 	{
@@ -135,6 +160,12 @@ public static class Program
 			line += "  \"" + label.text.Replace("\n", "\\n") + "\"";
 		if (sprite != null && sprite.spriteName != "" && sprite.alpha > 0)
 			line += "  [" + sprite.spriteName + "]";
+		foreach (Component c in (System.Collections.Generic.List<Component>)Get(t.gameObject, "components"))
+		{
+			AudioSource source = c as AudioSource;
+			if (source != null && source.isPlaying)
+				line += "  <" + source.clip.name + " " + source.volume.ToString(CultureInfo.InvariantCulture) + ">";
+		}
 		Console.WriteLine(line);
 		for (int i = 0; i < t.childCount; i++)
 			Show(t.GetChild(i), indent + "  ");

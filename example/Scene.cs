@@ -8,7 +8,8 @@
 // - "objName=wireName" names the object objName but wires it to fields called wireName;
 // - "Type+" also gives that component a child for each of its public widget or GameObject fields that is
 //   still empty, named after the field, as the inspector would;
-// - "field=value" sets a public int, bool, float, string or enum field of the line's components.
+// - "field=value" sets a public int, bool, float, string or enum field of the line's components, or a Transform
+//   field to the object of that name made above.
 // Public fields of every component are then wired by name, as the inspector would have them (Wire), and art
 // fields (sounds, fonts) get blank art.
 using System;
@@ -111,6 +112,7 @@ public static class Scene
 		"  replayButton: StageFailReplayButton UISprite",
 		"  playOnButton: StageFailPlayOnButton UISprite",
 		"buyBoosterWindowPrefab: JMBuyBoosterWindow+",
+		"  buyButton: JMBuyBoosterBuyButton UISprite",
 		"DestroyEffectCube{1-6}: FruitSplitScript UISprite",
 		// Effects: a sprite that goes away by itself (the ones that the code destroys are plain sprites above).
 		"mushroomDowngradePrefab enemyDowngradePrefab eggyDowngradePrefab mudDowngradePrefab: UISprite DestroyMe2S",
@@ -138,13 +140,14 @@ public static class Scene
 		"  Others: SkillManager FloatingTextManager PureMVCMain",
 		"IAPConnection: IAPConnection",
 		"UI~Root: MyUIRoot UIManager LangManager ComboManager",
+		"  Camera: Camera",
 		"  Background: BackgroundPanel UISprite",
 		"  Splash: BackgroundSplashSprite UISprite",
 		"  MainView: MainView",
 		"    blackBg!: UISprite SettingBlankButton UISPriteSizeAutoFill",
 		"    Map: MapPanel StageTopGridScript",
-		"      StageVector: UIGrid StageVectorDragScript",
-		"        stage{1-N}: StageVectorClickScript",
+		"      StageVector: UIGrid StageVectorDragScript UIDragObject target=Map",
+		"        stage{1-N}: StageVectorClickScript UIDragObject target=Map",
 		"          stageLabel: UILabel",
 		"          stageBg star1 star2 star3: UISprite",
 		"      playerRing: FacebookPlayerRingEffect UISprite",
@@ -152,7 +155,7 @@ public static class Scene
 		"      coins: CornsLabel UILabel",
 		"      diamonds: CornsLabel diamondFlag=true UILabel",
 		"      currentStage: CurrentStageLabel UILabel",
-		"      lives: CurrentLivesLabel UILabel",
+		"      lives: CurrentLivesLabel UILabel JMPurchaseLifeButton",
 		"      lifeTime: CurrentLifeAddTimeLabel UILabel",
 		"      buyDiamonds: JMPurchaseDiamondButton UIButtonSplash",
 		"        Background: UISprite",
@@ -169,6 +172,7 @@ public static class Scene
 		"          restore: RestoreButton UISprite",
 		"          removeAd: StoreRemoveIADButton UISprite",
 		"    StagePassPanel: StagePassPanel+",
+		"      _nextStageButton: UISprite StagePassNextButton",
 		"  GameView: GameView GameBackgroundColor",
 		"    scoreLabel: UILabel",
 		"    TopBanner: GameTopBannerView",
@@ -186,6 +190,7 @@ public static class Scene
 		"      brush: BrushButton UISprite",
 		"    PropsPanel: GamePropsPanel+",
 		"      collapseButton: GamePropsPanelCollapseButton UISprite",
+		"      prop{1-5}Button: GamePropsButton propIndex=$ UISprite",
 		"    combo: ComboLabel UILabel",
 		"    ComboSlider: ComboSlider",
 		"      FilledSprite~(ButtonBackground): UIFilledSprite",
@@ -216,6 +221,8 @@ public static class Scene
 		"    BoosterPanel: JMBoosterPanel",
 		"      booster{1-4}=booster{1-4}Script: JMBoosterItemScript bIndex=$",
 		"        background numIcon duihao: UISprite",
+		"    LeaderPanel: GameOverLeaderPanel",
+		"      grid: UIGrid",
 		"    PlayButton: GameOverPlayAgainButton UISprite",
 		"  MessageWindow: MessageWindow",
 		"    diamondShopWindow!: JMPurchaseWindow",
@@ -263,8 +270,6 @@ public static class Scene
 		"    pauseWindow!",
 		"    dialogWindow!",
 		"      label: UILabel",
-		"      LeaderPanel: GameOverLeaderPanel",
-		"        grid: UIGrid",
 		"      playAgain: GameOverPlayAgainButton UISprite",
 		"    warningWindow!",
 		"      label: UILabel",
@@ -338,7 +343,8 @@ public static class Scene
 				{
 					FieldInfo f = c.GetType().GetField(kv[0]);
 					if (f != null)
-						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv[1]) : Convert.ChangeType(kv[1], f.FieldType));
+						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv[1]) : f.FieldType == typeof(Transform)
+							? named[kv[1]][0].transform : Convert.ChangeType(kv[1], f.FieldType));
 				}
 				continue;
 			}

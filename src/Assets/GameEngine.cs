@@ -260,6 +260,8 @@ public partial class GameEngine : MonoBehaviour
 		GrowHoneyPotWithTarget (xCo, yCo);
 		DestroyMushroomWithTarget (xCo,yCo);	
 		DestroyFoamWithTarget (xCo,yCo, cubeType);	
+		DestroyFoamFixWithTarget (xCo,yCo, cubeType);
+		DestroySoapWithTarget (xCo,yCo);
 		DestroyCandyBoxWithTarget (xCo,yCo, cubeType);	
 		DestroyCandyPotWithTarget (xCo,yCo, cubeType);	
 		GrowHatWithTarget (xCo,yCo, cubeType);

@@ -1,5 +1,6 @@
 // Stand-in for the game's data server, which DataServerManager.UploadUserData sends the user's data to.
-// It runs in-process, with no address and no network: it keeps the last data received and counts the uploads.
+// It runs in-process, with no address and no network: it keeps the last data received, counts the uploads
+// and logs each one.
 public class GameServer
 {
 	public static int Uploads;
@@ -17,5 +18,7 @@ public class GameServer
 		HighScore = highScore;
 		HighestStage = highestStage;
 		Uploads++;
+		UnityEngine.Debug.Log("GameServer: user data coins=" + coins + " diamonds=" + diamonds + " stage=" + stage
+			+ " highScore=" + highScore + " highestStage=" + highestStage);
 	}
 }

@@ -1,17 +1,178 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 public class StartTests
 {
-	// J1: the scene starts and the map shows stage 1 open and stage 2 locked.
-	[Fact]
-	public void MapShowsStageOneOpenAndStageTwoLocked()
+	// A fresh save folder holding these PlayerPrefs, as a JSON object's body ("\"StageLockRecord2\":\"0\"").
+	static string SaveWith(string prefs)
 	{
-		string output = GameRun.Play("show stage1; show stage2");
+		string dir = GameRun.NewSaveDir();
+		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{" + prefs + "}");
+		return dir;
+	}
+
+	// What the command printed, up to the next command.
+	static string After(string output, string command)
+	{
+		int start = output.IndexOf("> " + command + "\n");
+		Assert.True(start >= 0, command);
+		int end = output.IndexOf("\n> ", start + 2);
+		return end < 0 ? output.Substring(start) : output.Substring(start, end - start);
+	}
+
+	// J1: the scene starts on the map with its music; stage 1 is open, the others locked, with their saved stars.
+	[Fact]
+	public void MapShowsStagesWithTheirSavedStarsAndMusicPlays()
+	{
+		string save = SaveWith("\"StarLockRecord1\":\"2\",\"StageLockRecord2\":\"0\",\"StarLockRecord2\":\"3\"");
+		string output = GameRun.Play("show stage1; show stage2; show stage3; show Camera", save);
 		Assert.DoesNotContain("Exception", output);
 		Assert.Contains("UIManager  ShowView  1", output);
-		string stage1 = output.Substring(output.IndexOf("> show stage1"), output.IndexOf("> show stage2") - output.IndexOf("> show stage1"));
-		string stage2 = output.Substring(output.IndexOf("> show stage2"));
-		Assert.Contains("[StageVectorStageOn]", stage1);
-		Assert.Contains("[StageVectorStageOff]", stage2);
+		Assert.Contains("stageBg  [StageVectorStageOn]\n  star1  [StageVectorStageStarOn]\n  star2  [StageVectorStageStarOn]\n"
+			+ "  star3  [StageVectorStageStarOff]", After(output, "show stage1"));
+		Assert.Contains("star3  [StageVectorStageStarOn]", After(output, "show stage2"));
+		Assert.Contains("stageLabel  (hidden)\n  stageBg  [StageVectorStageOff]", After(output, "show stage3"));
+		Assert.Contains("Camera  <bgmClipmainmenu 0.6>", output);
+	}
+
+	// J1: the map follows the drag while pressed, then slides to the nearest of its five 640 px pages.
+	[Fact]
+	public void MapDragSnapsToTheNearestPage()
+	{
+		string output = GameRun.Play("drag StageVector -400 0; wait 3s; where Map; drag stage5 -3000 0; wait 3s; where Map; "
+			+ "drag StageVector 5000 0; wait 4s; where Map");
+		Assert.Contains("Map at -640, 0\n> drag stage5", output);
+		Assert.Contains("Map at -2560, 0\n> drag StageVector 5000", output);
+		Assert.EndsWith("Map at 0, 0\n", output);
+	}
+
+	// J1: the background music obeys the saved setting (bgm off: it plays at volume 0).
+	[Fact]
+	public void MusicIsSilentWhenTheSettingIsOff()
+	{
+		string save = GameRun.NewSaveDir();
+		File.WriteAllBytes(Path.Combine(save, "SettingRecord.dat"), new byte[] { 1, 0, 1 });
+		Assert.Contains("Camera  <bgmClipmainmenu 0>", GameRun.Play("show Camera", save));
+	}
+
+	// J2: a click on stage 1 shows its description and targets, then the game view builds the board and the banner.
+	[Fact]
+	public void StageOneShowsItsTargetsThenItsBoard()
+	{
+		string output = GameRun.Play("click dailyBonusWindow/close; click stage1; show StageView; wait 2s; show TopBanner; board");
+		Assert.Contains("GameView  StartStage  1", output);
+		string panel = After(output, "show StageView");
+		Assert.Contains("StageTargetBannerText  \"Gather required fruits\\nYou can draw 25 lines\"", panel);
+		Assert.Contains("gather1  [Cube1Gather]\n          gatherLabel1  \"6\"", panel);
+		Assert.Contains("gather1  [Cube2Gather]\n          gatherLabel1  \"6\"", panel);
+		string banner = After(output, "show TopBanner");
+		Assert.Contains("_gatherFruit2\n    gather1  [Cube2Gather]", banner);
+		Assert.Contains("targetMovesObj  \"25\"", banner);
+		Assert.Contains(" 8 |   2   4   2   4   4   1   4   4   2", output);
+		Assert.DoesNotContain(" 9 |", output);
+	}
+
+	// J2: the other modes show their own targets: no gather slots (the diamond stage), the boss (the boss stage).
+	[Fact]
+	public void OtherStageModesShowTheirOwnTargets()
+	{
+		string open = "\"StageLockRecord4\":\"0\",\"StageLockRecord13\":\"0\"";
+		string diamond = GameRun.Play("click stage4; show StageView; wait 2s; show TopBanner", SaveWith(open));
+		Assert.Contains("StageData  stage 4 mode=4 moves=30 size=9x9", diamond);
+		Assert.Contains("\"Collet 3 MagicBeans\\nYou can draw 30 lines\"", diamond);
+		Assert.DoesNotContain("gatherItem", diamond);
+		Assert.DoesNotContain("_gatherFruit", diamond);
+		Assert.Contains("targetMovesObj  \"30\"", diamond);
+		string boss = GameRun.Play("click stage13; show StageTarget; wait 2s; show TopBanner", SaveWith(open));
+		Assert.Contains("StageTarget\n  bossObj\n", boss);
+		Assert.Contains("bossLifeLabel  \"24/24\"", boss);
+	}
+
+	// J2: a pre-game booster bought in the stage description applies when the stage starts (+5 moves).
+	[Fact]
+	public void PreGameBoosterAddsMovesAtTheStart()
+	{
+		string output = GameRun.Play("click dailyBonusWindow/close; click stage3; click booster1; click buyButton; click PlayButton; "
+			+ "wait 2s; show targetMovesObj", SaveWith("\"StageLockRecord3\":\"0\""));
+		Assert.Contains("SetBoostEnable  enter  bIndex=1", output);
+		Assert.Contains("targetMovesObj  \"35\"", output);
+	}
+
+	// J14: stage 2 (12 rows) slides its 9-row window to the top rows; cubes below the window can't be swapped.
+	[Fact]
+	public void TallStageScrollsItsWindowToTheTopRows()
+	{
+		string output = GameRun.Play("click dailyBonusWindow/close; click stage2; where _gamePanel; wait 5s; where _gamePanel; "
+			+ "show MessageWindow; drag 2 3 down; wait 1s; show targetMovesObj; drag 9 3 up; wait 2s; show targetMovesObj",
+			SaveWith("\"StageLockRecord2\":\"0\""));
+		Assert.Contains("_gamePanel at 0, 0", output);
+		Assert.Contains("_gamePanel at 0, -240", output);
+		Assert.Contains("stageTargetBannerPrefab(Clone)  \"Reach 3000 score.\\nYou can draw 25 lines\"", output);
+		Assert.Contains("targetMovesObj  \"25\"\n> drag 9 3 up", output);
+		Assert.EndsWith("targetMovesObj  \"24\"\n", output);
+	}
+
+	// J14: stage 1 plays its preset layout with its two training steps; once trained, a random board and no banner.
+	[Fact]
+	public void TutorialStageUsesItsLayoutAndStepsUntilTrained()
+	{
+		string save = GameRun.NewSaveDir();
+		string output = GameRun.Play("click dailyBonusWindow/close; click stage1; wait 2s; show trainingBanner; drag 3 4 down; wait 2s; "
+			+ "show trainingBanner; click trainingBanner; wait 1s; show MessageWindow", save);
+		Assert.Contains("\"把一个水果拖到旁边，连成3个相同的就能消除！\"", After(output, "show trainingBanner"));
+		Assert.Contains("\"消除顶部显示的水果，收集够数量就能过关！\"", output);
+		Assert.EndsWith("> show MessageWindow\nMessageWindow\n", output);
+		string again = GameRun.Play("click dailyBonusWindow/close; click stage1; wait 2s; board; show MessageWindow", save);
+		Assert.DoesNotContain(" 8 |   2   4   2   4   4   1   4   4   2", again);
+		Assert.EndsWith("> show MessageWindow\nMessageWindow\n", again);
+	}
+
+	// J15: the back key closes an open window first, asks to quit on the map, hides the stage popup, pauses the game.
+	[Fact]
+	public void BackKeyClosesWindowsAsksToQuitAndPauses()
+	{
+		string output = GameRun.Play("back; show dailyBonusWindow; back; show dialogWindow; back; click stage1; back; show StageView; "
+			+ "wait 2s; back; show pauseWindow");
+		Assert.Contains("> show dailyBonusWindow\n! no active object", output);
+		Assert.Contains("MessageWindow  ShowMessage  Quit game? type=8", output);
+		Assert.Contains("dialogWindow\n  label  \"确认要退出游戏吗？\"", output);
+		Assert.Contains("> show StageView\n! no active object", output);
+		Assert.EndsWith("> show pauseWindow\npauseWindow\n", output);
+	}
+
+	// J25: coins, diamonds, the stage, the lives and their countdown on the map; the combo in the game view.
+	[Fact]
+	public void LabelsShowUserDataLivesAndCombo()
+	{
+		string output = GameRun.Play("show TopBar; click stage1; wait 2s; show combo; drag 3 4 down; wait 2s; show combo");
+		Assert.Contains("coins  \"200\"\n  diamonds  \"30\"\n  currentStage  \"1\"\n  lives  \"5\"\n  lifeTime  \"已满\"", output);
+		Assert.Contains("combo  \"连击 x0\"\n> drag", output);
+		Assert.EndsWith("combo  \"连击 x1\"\n", output);
+		string save = SaveWith("\"StageLockRecord3\":\"0\",\"CurrentLivesRecord\":\"3\",\"LastGameTimeRecord\":\""
+			+ DateTime.Now.AddMinutes(-10).ToString("s") + "\"");
+		string lives = GameRun.Play("show TopBar; click stage3", save);
+		Assert.Contains("lives  \"3\"", lives);
+		Assert.Matches(new Regex("lifeTime  \"(19:[0-5]\\d|20:00)\""), lives);
+		Assert.Contains("currentStage  \"3\"", GameRun.Play("show TopBar", save));
+	}
+
+	// J29: the screen is locked to portrait at load, and again when the app comes back from a pause.
+	[Fact]
+	public void ScreenRotationLocksToPortrait()
+	{
+		Screen.autorotateToLandscapeLeft = true;
+		GameObject go = new GameObject("ScreenRotationLock");
+		go.AddComponent<ScreenRotationLock>();
+		Assert.True(Screen.autorotateToPortrait);
+		Assert.False(Screen.autorotateToLandscapeLeft || Screen.autorotateToLandscapeRight || Screen.autorotateToPortraitUpsideDown);
+		Screen.autorotateToLandscapeRight = true;
+		go.SendMessage("OnApplicationPause", true);
+		Assert.True(Screen.autorotateToLandscapeRight);
+		go.SendMessage("OnApplicationPause", false);
+		Assert.False(Screen.autorotateToLandscapeRight);
+		UnityEngine.Object.Destroy(go);
 	}
 }

@@ -138,7 +138,7 @@ public partial class GameEngine : MonoBehaviour
 	public float _cubeMoveSpeed = 1000f;	// pixels per second; a swap runs at 0.38 of it (about 0.2 s a tile)
 	public float updateInterval = 0.5f;	// seconds between frame-rate samples
 	public bool PowerTipsFlashWhiteFlag = true;	// power tips blink with PowerTipsFrameIndex
-	public bool _userCubesReflection = false;	// false: search allCubes, which also finds cubes sliding in from another column
+	public bool _userCubesReflection = true;	// true: the neighbour checks read cubesScriptReflection (GrowHoneyPotWithTarget and GrowPumpkinWithTarget work only so)
 	public int tileBgType = 1;
 	public bool displayTileBgBorder = true;
 	public bool displayTileBgShadow = true;

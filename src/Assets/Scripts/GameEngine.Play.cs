@@ -199,5 +199,20 @@ public partial class GameEngine : MonoBehaviour
 		_viewWindowSlipping = false;
 		_trappedFruit1 = null;
 		_trappedFruit2 = null;
+		// The bullets still flying to the top banner belong to the stage left (landing, they would win it again);
+		// they go with their counts, and so do the counts of the power pieces that DestroyGameBackground took.
+		for (int i = 0; i < transform.childCount; i++)
+		{
+			Transform child = transform.GetChild(i);
+			if (child.GetComponent(typeof(GatherBullet)) != null || child.GetComponent(typeof(GatherCandyBulletScript)) != null
+				|| child.GetComponent(typeof(GatherGeneralSpriteBulletScript)) != null)
+			{
+				Destroy(child.gameObject);
+			}
+		}
+		flyingGatherBulletNum = 0;
+		flyingGatherBulletSpriteNum = 0;
+		_powerFlyNum = 0;
+		_powerGenNum = 0;
 	}
 }

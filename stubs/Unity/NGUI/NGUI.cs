@@ -1,5 +1,5 @@
 // Stand-in for the NGUI 2.x widgets the game uses (UIWidget, UISprite, UISlicedSprite, UIFilledSprite,
-// UILabel, UIPanel, UIGrid, UIFont). There is no renderer here: the widgets keep their state (sprite name,
+// UILabel, UIPanel, UIGrid, UIFont, UIDragObject). There is no renderer here: the widgets keep their state (sprite name,
 // text, depth, alpha, colour, fill, clip range, pivot) and draw nothing. NGUI's camera delivers OnClick,
 // OnPress and OnDrag by SendMessage; the host does that here.
 using UnityEngine;
@@ -101,5 +101,17 @@ public class UIGrid : MonoBehaviour
 			int y = maxPerLine > 0 ? i / maxPerLine : 0;
 			list[i].localPosition = new Vector3(cellWidth * x, -cellHeight * y, list[i].localPosition.z);
 		}
+	}
+}
+
+// Moves its target along with the touch that drags it (NGUI's UIDragObject, without momentum or bounds).
+public class UIDragObject : MonoBehaviour
+{
+	public Transform target;
+
+	void OnDrag(Vector2 delta)
+	{
+		if (target != null)
+			target.localPosition = target.localPosition + new Vector3(delta.x, delta.y, 0);
 	}
 }

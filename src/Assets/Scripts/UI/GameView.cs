@@ -50,6 +50,9 @@ public class GameView : MonoBehaviour
 		MainView.GetInstance().ShowStageView();
 		ComboManager.GetInstance().ResetCombo();
 		GameEngine.GetInstance().GameStart();
+		// The props that the stage opens, and the limited offer of its stages (10, 18, ...).
+		GamePropsPanel.GetInstance().UpdatePropsStatus();
+		LimitTimeProductManager.GetInstance().CheckLimitOffer(Stage);
 	}
 
 	public void StageVictory()

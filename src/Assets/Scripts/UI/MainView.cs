@@ -48,6 +48,8 @@ public class MainView : MonoBehaviour
 	{
 		stageView.SetActive(true);
 		JMBoosterPanel.GetInstance().UpdateAllBoosterStatus();
+		// The popup is also the game over panel (Replay shows it): its leaderboard and cross-promotion rows, play again.
+		GameOverLeaderPanel.GetInstance().ConstructLeaderBoard();
 	}
 
 	public void HideStageView()

@@ -157,6 +157,11 @@ public class MessageWindow : MonoBehaviour
 		coinShopWindow.SetActive(false);
 	}
 
+	public void PurchaseLife()
+	{
+		lifeWindow.SetActive(true);
+	}
+
 	public void PurchaseLifeClose()
 	{
 		lifeWindow.SetActive(false);

@@ -40,6 +40,8 @@ public class UIManager : MonoBehaviour
 	{
 		Debug.Log("UIManager  ShowView  " + view);
 		_currentView = view;
+		// The diamond store was a view of its own (StoreBackButton leaves it with ShowView(1)): a view shown closes it.
+		MessageWindow.GetInstance().PurchaseDiamondsClose();
 		MainView.GetInstance().gameObject.SetActive(view == VIEW_MAIN);
 		GameView.GetInstance().gameObject.SetActive(view == VIEW_GAME);
 		if (view == VIEW_GAME)

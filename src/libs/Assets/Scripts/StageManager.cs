@@ -1118,6 +1118,7 @@ public class StageManager
     public void GetStageParams()
     {
         StageData.GetInstance().GetStageTargetScore(out _targetScore, out _fullScore);
+        _gatherTarget1Enabel = _gatherTarget2Enabel = _gatherTarget3Enabel = _gatherTarget4Enabel = false;
 
         switch (_stageMode) {
         case StageManager.STAGE_MODE_SCORE:

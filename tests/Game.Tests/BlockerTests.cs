@@ -1,0 +1,171 @@
+using System.IO;
+using Xunit;
+
+// J6 and J9: the blockers and layers of the stage data, and the stage modes' targets, played from the start.
+// Each run opens the stage on its save folder (StageLockRecordN = 0), closes the daily bonus and starts the stage.
+public class BlockerTests
+{
+	static string PlayStage(int stage, string input)
+	{
+		string dir = GameRun.NewSaveDir();
+		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"StageLockRecord" + stage + "\":\"0\"}");
+		return GameRun.Play("wait 5; click dailyBonusWindow/close; click stage" + stage + "; " + input, dir);
+	}
+
+	// The output of the n-th command that starts with cmd, up to the next command.
+	static string After(string output, string cmd, int n)
+	{
+		int at = -1;
+		for (int i = 0; i < n; i++)
+		{
+			at = output.IndexOf("> " + cmd, at + 1);
+		}
+		int end = output.IndexOf("\n> ", at + 1);
+		return end < 0 ? output.Substring(at) : output.Substring(at, end - at);
+	}
+
+	static int Count(string text, string what)
+	{
+		int n = 0;
+		for (int at = text.IndexOf(what); at >= 0; at = text.IndexOf(what, at + what.Length))
+		{
+			n++;
+		}
+		return n;
+	}
+
+	static string Row(string board, int row)
+	{
+		string label = (row < 10 ? " " : "") + row + " |";
+		int at = board.IndexOf("\n" + label);
+		return board.Substring(at + 1, board.IndexOf('\n', at + 1) - at - 1);
+	}
+
+	// J9: each mode's target comes from the stage data into the stage banner, and the mode's pieces are on the board.
+	[Theory]
+	[InlineData(2, "Reach 3000 score.\\nYou can draw 25 lines", new int[] { 773, 774, 775, 776 })]
+	[InlineData(3, "Clear all the mud\\nYou can draw 30 lines", new int[] { 714, 715 })]
+	[InlineData(4, "Collet 3 MagicBeans\\nYou can draw 30 lines", new int[] { 64 })]
+	[InlineData(5, "Clear all mushrooms\\nYou can draw 30 lines", new int[] { 8, 9, 87 })]
+	[InlineData(6, "Rescue trapped fruits\\nYou can draw 25 lines", new int[] { })]
+	[InlineData(7, "Clear all monsters\\nYou can draw 30 lines", new int[] { 24, 25, 26, 27 })]
+	[InlineData(8, "Rescue muddy fruits\\nYou can draw 30 lines", new int[] { 96, 97 })]
+	[InlineData(9, "Fullfill colored fruits!\\nYou can draw 30 lines", new int[] { 111, 136, 61 })]
+	[InlineData(10, "Collect birds\\nYou can draw 30 lines", new int[] { 32, 666, 702, 721, 780 })]
+	[InlineData(11, "Collect flowers\\nYou can draw 30 lines", new int[] { 36, 751, 759 })]
+	[InlineData(12, null, new int[] { 747, 765, 766, 767, 768, 769, 770, 771, 772 })]
+	public void ModeTargetLoadsAndItsPiecesAreOnTheBoard(int stage, string banner, int[] pieces)
+	{
+		string output = PlayStage(stage, "show StageTargetBannerText; wait 2s; board; show _gamePanel");
+		Assert.DoesNotContain("Exception", output);
+		Assert.Contains("UIManager  ShowView  2", output);
+		if (banner != null)
+		{
+			Assert.Contains("StageTargetBannerText  \"" + banner + "\"", output);
+		}
+		string board = After(output, "board", 1).Replace('\n', ' ');
+		foreach (int piece in pieces)
+		{
+			Assert.Contains(" " + piece + " ", board);
+		}
+		if (stage == 6 || stage == 8)
+		{
+			// the trapped fruits of the rescue modes: snow in 6, mud in 8
+			Assert.Equal(2, Count(After(output, "show _gamePanel", 1), stage == 6 ? "[CubeTrappedFg]" : "[trappedMud]"));
+		}
+	}
+
+	// Mud downgrades under a match (level 2 to 1, level 1 gone); a match beside the soap spreads pao around it.
+	[Fact]
+	public void MudDowngradesUnderAMatchAndTheSoapSpreadsPao()
+	{
+		string output = PlayStage(3, "wait 2s; show _backgroundPanel; drag 0 1 up; wait 3s; show _backgroundPanel; drag 5 3 up; wait 6s; show _backgroundPanel");
+		string start = After(output, "show _backgroundPanel", 1);
+		string afterMud = After(output, "show _backgroundPanel", 2);
+		string afterSoap = After(output, "show _backgroundPanel", 3);
+		Assert.Equal(29, Count(start, "[CubeMud"));
+		Assert.Equal(6, Count(start, "[CubeMud2]"));
+		Assert.Equal(27, Count(afterMud, "[CubeMud"));
+		Assert.Equal(5, Count(afterMud, "[CubeMud2]"));
+		Assert.Equal(0, Count(afterMud, "[CubePao1]"));
+		Assert.Equal(6, Count(afterSoap, "[CubePao1]"));
+	}
+
+	// A chain comes off when its cube is matched (the cube stays); a cloud wall goes when a neighbour clears,
+	// a cloud chain when its cube is matched.
+	[Fact]
+	public void ChainsAndCloudsPeelUnderAMatch()
+	{
+		string chains = PlayStage(4, "wait 2s; show _gamePanel; drag 4 1 right; wait 3s; board; show _gamePanel");
+		Assert.Equal(2, Count(After(chains, "show _gamePanel", 1), "[Chain1]"));
+		Assert.Equal(1, Count(After(chains, "show _gamePanel", 2), "[Chain1]"));
+		Assert.StartsWith(" 3 |   2   2   5", Row(After(chains, "board", 1), 3));
+
+		string clouds = PlayStage(8, "wait 2s; show _gamePanel; drag 6 3 right; wait 3s; board; drag 4 2 up; wait 3s; show _gamePanel");
+		string start = After(clouds, "show _gamePanel", 1);
+		Assert.Equal(1, Count(start, "[CloudWall1]"));
+		Assert.Equal(1, Count(start, "[CloudChain1]"));
+		Assert.StartsWith(" 6 |   1", Row(After(clouds, "board", 1), 6));
+		string end = After(clouds, "show _gamePanel", 2);
+		Assert.Equal(0, Count(end, "[CloudWall1]"));
+		Assert.Equal(0, Count(end, "[CloudChain1]"));
+		Assert.Equal(1, Count(end, "[CloudWall2]"));
+		Assert.Equal(1, Count(end, "[CloudChain2]"));
+	}
+
+	// After a move: the bomb counters count down, the spreading ice spreads, and the pumpkin beside the match grows.
+	[Fact]
+	public void BombCountersCountDownIceSpreadsAndThePumpkinGrows()
+	{
+		string output = PlayStage(9, "wait 2s; show _gamePanel; drag 5 4 right; wait 3s; board; show _gamePanel");
+		string start = After(output, "show _gamePanel", 1);
+		string end = After(output, "show _gamePanel", 2);
+		Assert.Equal(2, Count(start, "bombCounter  \"15\""));
+		Assert.Equal(2, Count(end, "bombCounter  \"14\""));
+		Assert.Equal(2, Count(start, "[CubeSpreadIce]"));
+		Assert.True(Count(end, "[CubeSpreadIce]") > 2);
+		Assert.Contains("[cubePumpkin2]", start);
+		Assert.Contains("[cubePumpkin3]", end);
+		Assert.Contains(" 62 ", Row(After(output, "board", 1), 7));
+	}
+
+	// The honey pot and the mushrooms react to a match beside them.
+	[Fact]
+	public void HoneyPotAndMushroomsReactToAMatchBesideThem()
+	{
+		string output = PlayStage(5, "wait 2s; show _gamePanel; drag 3 5 up; wait 3s; board; show _gamePanel");
+		string start = After(output, "show _gamePanel", 1);
+		string end = After(output, "show _gamePanel", 2);
+		Assert.Contains("[CubeHoneyPot1]", start);
+		Assert.Contains("[CubeHoneyPot2]", end);
+		Assert.Contains("  88 ", Row(After(output, "board", 1), 2));
+		Assert.Equal(5, Count(start, "[CubeMushroom"));
+		Assert.Equal(4, Count(end, "[CubeMushroom"));
+	}
+
+	// Stage 2: the conveyor on row 9 carries its cubes one cell to the right after a move, the last to the first
+	// cell; a match beside a border takes a level off it.
+	[Fact]
+	public void ConveyorCarriesItsRowAndABorderDowngrades()
+	{
+		string conveyor = PlayStage(2, "wait 3s; board; drag 11 3 right; wait 4s; board");
+		Assert.StartsWith(" 9 |   4   3   5   4   5   5   2   5   3", Row(After(conveyor, "board", 1), 9));
+		Assert.StartsWith(" 9 |   3   4   3   5   4   5   5   2", Row(After(conveyor, "board", 2), 9));
+
+		string border = PlayStage(2, "wait 3s; show _backgroundPanel; drag 4 2 up; wait 4s; show _backgroundPanel");
+		Assert.Contains("Frame_Border_4_4  [CubeBlockBorder2]", After(border, "show _backgroundPanel", 1));
+		Assert.Contains("Frame_Border_4_4  [CubeBlockBorder1]", After(border, "show _backgroundPanel", 2));
+	}
+
+	// Stage 12: the bowling block sits on the bottom row, loses a ball to a match beside it, and every cell refills.
+	[Fact]
+	public void BowlingLosesABallAndTheBoardRefills()
+	{
+		string output = PlayStage(12, "wait 2s; show _gamePanel; drag 2 2 up; wait 6s; board; show _gamePanel");
+		Assert.Contains("BowlingBall-1  [CubeBowling-Ball]", After(output, "show _gamePanel", 1));
+		Assert.Contains("BowlingBall-1  (hidden)", After(output, "show _gamePanel", 2));
+		string board = After(output, "board", 1);
+		Assert.StartsWith(" 0 | 765 766", Row(board, 0));
+		Assert.DoesNotContain(".", board.Substring(board.IndexOf('\n')));
+	}
+}

@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+// The daily bonus, settings, music and sound, user data, the other windows, ads and analytics, through the start.
+public class MetaTests
+{
+	const string Start = "wait 5; click dailyBonusWindow/close; ";
+
+	// A fresh save folder holding these PlayerPrefs ("Key=Value").
+	static string Save(params string[] prefs)
+	{
+		string dir = GameRun.NewSaveDir();
+		List<string> pairs = new List<string>();
+		foreach (string p in prefs)
+			pairs.Add("\"" + p.Replace("=", "\":\"") + "\"");
+		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{" + string.Join(",", pairs) + "}");
+		return dir;
+	}
+
+	// What a command printed, up to the next command.
+	static string After(string output, string command)
+	{
+		int start = output.IndexOf("> " + command + "\n");
+		Assert.True(start >= 0, command);
+		int end = output.IndexOf("\n> ", start + 2);
+		return end < 0 ? output.Substring(start) : output.Substring(start, end - start);
+	}
+
+	// Plays as a player would after the setup commands: reads the board and makes a matching swap, until the output
+	// shows the marker; then runs the commands that follow.
+	static string PlayUntil(string save, string setup, string marker, string then)
+	{
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Example.dll") + "\" --seed 1");
+		info.RedirectStandardInput = info.RedirectStandardOutput = true;
+		info.Environment["GAME_SAVE_DIR"] = save;
+		using (Process p = Process.Start(info))
+		{
+			string output = "";
+			p.StandardInput.WriteLine(setup.Replace("; ", "\n"));
+			HashSet<string> tried = new HashSet<string>();
+			string last = "", move = "";
+			for (int turn = 0; turn < 90 && !output.Contains(marker); turn++)
+			{
+				p.StandardInput.WriteLine("board");
+				List<int[]> rows = new List<int[]>();
+				string line, board = "";
+				while ((line = p.StandardOutput.ReadLine()) != null && !line.StartsWith("       0"))
+				{
+					output += line + "\n";
+					if (line.Contains(" |"))
+					{
+						board += line;
+						rows.Insert(0, Array.ConvertAll(line.Substring(4).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries),
+							delegate(string s) { return s == "." ? 0 : int.Parse(s); }));
+					}
+				}
+				if (board == last)
+					tried.Add(move);
+				last = board;
+				move = FindSwap(rows, tried);
+				p.StandardInput.WriteLine(move == null ? "wait 1s" : move + "\nwait 2s");
+			}
+			p.StandardInput.WriteLine(then.Replace("; ", "\n"));
+			p.StandardInput.Close();
+			return output + p.StandardOutput.ReadToEnd();
+		}
+	}
+
+	static string FindSwap(List<int[]> b, HashSet<string> tried)
+	{
+		for (int x = 0; x < b.Count; x++)
+			for (int y = 0; y < b[x].Length; y++)
+				for (int d = 0; d < 2; d++)
+				{
+					int x2 = x + d, y2 = y + 1 - d;
+					string move = "drag " + x + " " + y + (d == 0 ? " right" : " up");
+					if (x2 >= b.Count || y2 >= b[x].Length || tried.Contains(move) || !Fruit(b[x][y]) || !Fruit(b[x2][y2]))
+						continue;
+					int t = b[x][y]; b[x][y] = b[x2][y2]; b[x2][y2] = t;
+					bool match = Line(b, x, y) || Line(b, x2, y2);
+					b[x2][y2] = b[x][y]; b[x][y] = t;
+					if (match)
+						return move;
+				}
+		return null;
+	}
+
+	static bool Fruit(int type)
+	{
+		return type >= 1 && type <= 6;
+	}
+
+	static bool Line(List<int[]> b, int x, int y)
+	{
+		int h = 1, v = 1;
+		for (int i = y - 1; i >= 0 && b[x][i] == b[x][y]; i--) h++;
+		for (int i = y + 1; i < b[x].Length && b[x][i] == b[x][y]; i++) h++;
+		for (int i = x - 1; i >= 0 && b[i][y] == b[x][y]; i--) v++;
+		for (int i = x + 1; i < b.Count && b[i][y] == b[x][y]; i++) v++;
+		return h >= 3 || v >= 3;
+	}
+
+	// Stage 4 (diamond mode: the code wins only gather and boss stages) played until it is lost, then Replay and Play.
+	static readonly Lazy<string> Lost = new Lazy<string>(delegate
+	{
+		return PlayUntil(Save("StageLockRecord4=0", "HighestStageRecord=3"), Start + "click stage4; wait 3s", "GA.FailLevel",
+			"wait 5s; show MessageWindow; click replayButton; wait 5; show LeaderPanel; click PlayButton; wait 5");
+	});
+
+	// J21 rules: yesterday's claim of day 3 makes day 4 claimable (a booster); an older claim resets the streak to day 1.
+	[Fact]
+	public void DailyBonusStreakGoesOnFromYesterdayAndResetsAfterAGap()
+	{
+		string claimed = "BonusItemStatusRecordPrefix1=1;BonusItemStatusRecordPrefix2=1;BonusItemStatusRecordPrefix3=1;";
+		string output = GameRun.Play("wait 5; show item3; show item4; click item4; wait 5; show bonusFlashWindow; show item4",
+			Save((claimed + "BonusItemCheckTimePrefix3=" + DateTime.Now.AddDays(-1)).Split(';')));
+		Assert.EndsWith("hand  (hidden)\n  claimed", After(output, "show item3"));
+		Assert.EndsWith("buttonBg\n  icon\n  hand\n  claimed  (hidden)", After(output, "show item4"));
+		Assert.Contains("icon  [propsBoost1]\n  label  \"+1\"", output);
+		Assert.EndsWith("hand  (hidden)\n  claimed\n", output);
+		string reset = GameRun.Play("wait 5; show item1; show item3",
+			Save((claimed + "BonusItemCheckTimePrefix3=" + DateTime.Now.AddDays(-3)).Split(';')));
+		Assert.EndsWith("hand\n  claimed  (hidden)", After(reset, "show item1"));
+		Assert.EndsWith("hand  (hidden)\n  claimed  (hidden)\n", reset);
+	}
+
+	// J22, J23: the settings menu slides its buttons out over a dark blank, which hides them again; the saved record
+	// (sound effects off) is read back, so the clicks play no sound while the music plays.
+	[Fact]
+	public void SettingsMenuSlidesOutAndTheSavedSettingsSilenceTheClicks()
+	{
+		string save = GameRun.NewSaveDir();
+		File.WriteAllBytes(Path.Combine(save, "SettingRecord.dat"), new byte[] { 1, 1, 0 });
+		string output = GameRun.Play(Start + "where facebook; click settings; wait 1s; where facebook; show MainView/blackBg; "
+			+ "click blackBg; wait 1s; where facebook; show MainView/blackBg; show Camera", save);
+		Assert.DoesNotContain("Setting data parse record failed", output);
+		Assert.Contains("facebook at 200, 0\n> click settings", output);
+		Assert.Contains("facebook at 0, 0\n> show MainView/blackBg\nblackBg\n", output);
+		Assert.Contains("facebook at 200, 0\n> show MainView/blackBg\n! no active object", output);
+		Assert.EndsWith("Camera  <bgmClipmainmenu 0.6>\n", output);
+	}
+
+	// J23: a button click and a match play their sound effects on the camera's audio sources.
+	[Fact]
+	public void ClicksAndMatchesPlayTheirSoundEffects()
+	{
+		string output = GameRun.Play(Start + "show Camera; click stage1; wait 2s; drag 3 4 down; wait 2s; show Camera");
+		Assert.Contains("Camera  <bgmClipmainmenu 0.6>  <seButton 0.6>\n> click stage1", output);
+		Assert.EndsWith("<seClipDestroy 0.6>\n", output);
+	}
+
+	// J24, issue 9: coins change (the day's bonus, a won stage's stars) and are sent to the game server; after a restart
+	// on the same save folder the coins, the settings (music off) and the stars are as they were left.
+	[Fact]
+	public void RestartKeepsCoinsSettingsAndStars()
+	{
+		string save = GameRun.NewSaveDir();
+		File.WriteAllBytes(Path.Combine(save, "SettingRecord.dat"), new byte[] { 1, 0, 1 });
+		string first = PlayUntil(save, "wait 5; click dailyBonusWindow/item1; wait 5; click dailyBonusWindow/close; click stage1; "
+			+ "wait 3s; click trainingBanner", "highestStage=1", "wait 10s");
+		Assert.Contains("GameServer: user data coins=250 diamonds=30 stage=1 highScore=0 highestStage=0", first);
+		string coins = first.Substring(first.LastIndexOf("coins=") + 6).Split(' ')[0];
+		string again = GameRun.Play("wait 5; show TopBar/coins; show stage1; show stage2; show Camera", save);
+		Assert.Contains("User data parse record succeed.", again);
+		Assert.Contains("coins  \"" + coins + "\"", again);
+		Assert.Contains("star1  [StageVectorStageStarOn]", After(again, "show stage1"));
+		Assert.Contains("stageBg  [StageVectorStageOn]", After(again, "show stage2"));
+		Assert.EndsWith("Camera  <bgmClipmainmenu 0>\n", again);
+	}
+
+	// J27: the ad configuration request fails, so the code falls back to QQ ads; no banner (the 640x960 screen has no
+	// room for it); after a loss the fail window and the interstitial, which asks the SDK to cache an ad.
+	[Fact]
+	public void AdsFallBackToQQAndTheInterstitialFollowsALoss()
+	{
+		string output = Lost.Value;
+		Assert.DoesNotContain("Exception", output);
+		Assert.Contains("AdsServerConfig  error", output);
+		Assert.Contains("_adsType =================3=======", output);
+		Assert.DoesNotContain("Banner()", output);
+		string loss = output.Substring(output.IndexOf("ShowInterstitialAD  enter"));
+		Assert.Contains("currentActivity.EnableSplashAd()", loss);
+		Assert.Contains("start cache all ADS\nAndroidJava com.unity3d.player.UnityPlayer.currentActivity.loadQQInterstitial()", loss);
+		Assert.Contains("stageFailedWindowPrefab(Clone)", After(output, "show MessageWindow"));
+	}
+
+	// J28: Replay in the fail window sends the fail-level event (as the loss itself does).
+	[Fact]
+	public void ReplaySendsTheFailLevelEvent()
+	{
+		Assert.Contains("Umeng GA.FailLevel Level 4", After(Lost.Value, "click replayButton"));
+	}
+
+	// J26: after Replay the stage popup is the game over panel: leaderboard and cross-promotion rows, and play again.
+	[Fact]
+	public void GameOverPanelShowsItsRowsAndPlaysAgain()
+	{
+		string panel = After(Lost.Value, "show LeaderPanel");
+		Assert.Contains("Name-Label  \"LOADING... LEADBOARD...\"", panel);
+		Assert.Contains("Name-Label  \"Hex Maze\"\n      Price-Label  \"[FREE]\"\n      App-Icon  [hex maze]", panel);
+		Assert.Contains("Name-Label  \"JewelsQuest!\"", panel);
+		Assert.Contains("GameView  StartStage  4", After(Lost.Value, "click PlayButton"));
+	}
+
+	// J26: the spin wheel, the Facebook buttons, the store's back, the message blank and the prop offer's close.
+	[Fact]
+	public void OtherWindowsOpenAndCloseFromTheirButtons()
+	{
+		string output = GameRun.Play(Start + "click spin; show miikWindow; click miikWindow/close; click settings; wait 1s; "
+			+ "click facebook; click share; show settings; click buyDiamonds; click diamondShopWindow/back; click buyCoins; "
+			+ "click PurchaseItem6/button; click warningWindow/blank; wait 3s; show MessageWindow; click stage9; wait 2s; "
+			+ "click collapseButton; click prop2Button; show purchaseBoosterWindow/priceLabel; click purchaseBoosterWindow/close; "
+			+ "show MessageWindow", Save("StageLockRecord9=0", "Prop2CountRecordName=0"));
+		Assert.Contains("> show miikWindow\nmiikWindow\n  close\n", output);
+		Assert.Contains("_buttonLabel  \"Connect\"", After(output, "show settings"));
+		Assert.Contains("> click diamondShopWindow/back\nUIManager  ShowView  1\n", output);
+		Assert.Contains("MessageWindowBlankClick  enter", output);
+		Assert.Equal("> show MessageWindow\nMessageWindow", After(output, "show MessageWindow"));
+		Assert.Contains("priceLabel  \"70\"", output);
+		Assert.EndsWith("> show MessageWindow\nMessageWindow\n", output);
+	}
+}
