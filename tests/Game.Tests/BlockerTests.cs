@@ -168,4 +168,47 @@ public class BlockerTests
 		Assert.StartsWith(" 0 | 765 766", Row(board, 0));
 		Assert.DoesNotContain(".", board.Substring(board.IndexOf('\n')));
 	}
+
+	// Stage 7: the enemy beside a match loses a level (26 to 25), and the bugs multiply on the obstacles' turn.
+	[Fact]
+	public void EnemyDowngradesAndBugsMultiply()
+	{
+		string output = PlayStage(7, "wait 2s; board; drag 3 4 right; wait 3s; board");
+		string start = After(output, "board", 1).Replace('\n', ' ');
+		string end = After(output, "board", 2).Replace('\n', ' ');
+		Assert.Equal(2, Count(start, " 27 "));
+		Assert.Equal(3, Count(end, " 27 "));
+		Assert.StartsWith(" 4 |   1   1   2   5  25", Row(After(output, "board", 2), 4));
+	}
+
+	// Stage 10: the candy pot beside a match grows (721 to 722); the fixed foam beside a match breaks.
+	[Fact]
+	public void CandyPotGrowsAndFixedFoamBreaks()
+	{
+		string output = PlayStage(10, "wait 2s; drag 6 2 up; wait 6s; board; drag 2 5 up; wait 4s; board");
+		string first = After(output, "board", 1);
+		Assert.Contains(" 722 ", Row(first, 7));
+		Assert.Contains(" 702 ", Row(first, 3));
+		Assert.DoesNotContain(" 702 ", After(output, "board", 2).Replace('\n', ' '));
+	}
+
+	// Stage 11: the UFO beside a match goes and the flower beside it opens (36 to 37); cells under the wall are
+	// filled through the portals, so the column above the wall moves down.
+	[Fact]
+	public void UfoGoesFlowersOpenAndPortalsCarryCubesThroughTheWall()
+	{
+		string ufo = PlayStage(11, "wait 2s; drag 6 4 up; wait 3s; board");
+		string board = After(ufo, "board", 1);
+		Assert.DoesNotContain(" 751 ", board.Replace('\n', ' '));
+		Assert.StartsWith(" 7 |   3  37", Row(board, 7));
+
+		string portal = PlayStage(11, "wait 2s; board; drag 3 5 up; wait 3s; board");
+		string start = After(portal, "board", 1);
+		string end = After(portal, "board", 2);
+		Assert.Equal(" 5 |   2   5   4   3  36   5   4   5   5", Row(start, 5));
+		Assert.Equal(" 6 |   3   4 751   3   4 759   4   4   2", Row(start, 6));
+		Assert.Equal(" 4 |   1   1   2   1  37   5   4   .   .", Row(end, 4));
+		Assert.Equal(" 5 |   2   5   4   3   4   5   4   4   5", Row(end, 5));
+		Assert.Contains("  37   1   2", Row(end, 2));
+	}
 }
