@@ -277,9 +277,6 @@ public static class Scene
 		"    touchToUseWindow!",
 		"    trainingBanner!: JMTrainingWindowBlankClick UISprite",
 		"      label: UILabel",
-		// The particle pack's demo rig (its camera turns round an effect that flies off in a random direction).
-		"CFX~Demo: CFX_Demo_RotateCamera rotationCenter=Splash",
-		"  effect: CFX_Demo_RandomDir CFX_Demo_RandomDirectionTranslate",
 	};
 
 	public static void Build(int stages)
