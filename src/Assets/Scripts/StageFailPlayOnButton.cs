@@ -19,6 +19,7 @@ public class StageFailPlayOnButton : MonoBehaviour {
 		MusicManager.GetInstance().PlayButtonClickSound();
 		MessageWindow.GetInstance().CloseOutMovesWindow();
 		StageManager.GetInstance().StageMoves += 6;
+		GameTopBannerView.GetInstance().UpdateMoves();
 		UserManager.GetInstance().UseDiamonds(10);
 		GameEngine.GetInstance().CheckViewWindowMoving();
 		GameEngine.GetInstance().NotifyGamePlayOn();
