@@ -7,21 +7,7 @@ public class BlockerTests
 {
 	static string PlayStage(int stage, string input)
 	{
-		string dir = GameRun.NewSaveDir();
-		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"StageLockRecord" + stage + "\":\"0\"}");
-		return GameRun.Play("wait 5; click dailyBonusWindow/close; click stage" + stage + "; " + input, dir);
-	}
-
-	// The output of the n-th command that starts with cmd, up to the next command.
-	static string After(string output, string cmd, int n)
-	{
-		int at = -1;
-		for (int i = 0; i < n; i++)
-		{
-			at = output.IndexOf("> " + cmd, at + 1);
-		}
-		int end = output.IndexOf("\n> ", at + 1);
-		return end < 0 ? output.Substring(at) : output.Substring(at, end - at);
+		return GameRun.Play("wait 5; click dailyBonusWindow/close; click stage" + stage + "; " + input, GameRun.Save("StageLockRecord" + stage + "=0"));
 	}
 
 	static int Count(string text, string what)
@@ -63,7 +49,7 @@ public class BlockerTests
 		{
 			Assert.Contains("StageTargetBannerText  \"" + banner + "\"", output);
 		}
-		string board = After(output, "board", 1).Replace('\n', ' ');
+		string board = GameRun.After(output, "board", 1).Replace('\n', ' ');
 		foreach (int piece in pieces)
 		{
 			Assert.Contains(" " + piece + " ", board);
@@ -71,7 +57,7 @@ public class BlockerTests
 		if (stage == 6 || stage == 8)
 		{
 			// the trapped fruits of the rescue modes: snow in 6, mud in 8
-			Assert.Equal(2, Count(After(output, "show _gamePanel", 1), stage == 6 ? "[CubeTrappedFg]" : "[trappedMud]"));
+			Assert.Equal(2, Count(GameRun.After(output, "show _gamePanel", 1), stage == 6 ? "[CubeTrappedFg]" : "[trappedMud]"));
 		}
 	}
 
@@ -80,9 +66,9 @@ public class BlockerTests
 	public void MudDowngradesUnderAMatchAndTheSoapSpreadsPao()
 	{
 		string output = PlayStage(3, "wait 2s; show _backgroundPanel; drag 0 1 up; wait 3s; show _backgroundPanel; drag 5 3 up; wait 6s; show _backgroundPanel");
-		string start = After(output, "show _backgroundPanel", 1);
-		string afterMud = After(output, "show _backgroundPanel", 2);
-		string afterSoap = After(output, "show _backgroundPanel", 3);
+		string start = GameRun.After(output, "show _backgroundPanel", 1);
+		string afterMud = GameRun.After(output, "show _backgroundPanel", 2);
+		string afterSoap = GameRun.After(output, "show _backgroundPanel", 3);
 		Assert.Equal(29, Count(start, "[CubeMud"));
 		Assert.Equal(6, Count(start, "[CubeMud2]"));
 		Assert.Equal(27, Count(afterMud, "[CubeMud"));
@@ -97,16 +83,16 @@ public class BlockerTests
 	public void ChainsAndCloudsPeelUnderAMatch()
 	{
 		string chains = PlayStage(4, "wait 2s; show _gamePanel; drag 4 1 right; wait 3s; board; show _gamePanel");
-		Assert.Equal(2, Count(After(chains, "show _gamePanel", 1), "[Chain1]"));
-		Assert.Equal(1, Count(After(chains, "show _gamePanel", 2), "[Chain1]"));
-		Assert.StartsWith(" 3 |   2   2   5", Row(After(chains, "board", 1), 3));
+		Assert.Equal(2, Count(GameRun.After(chains, "show _gamePanel", 1), "[Chain1]"));
+		Assert.Equal(1, Count(GameRun.After(chains, "show _gamePanel", 2), "[Chain1]"));
+		Assert.StartsWith(" 3 |   2   2   5", Row(GameRun.After(chains, "board", 1), 3));
 
 		string clouds = PlayStage(8, "wait 2s; show _gamePanel; drag 6 3 right; wait 3s; board; drag 4 2 up; wait 3s; show _gamePanel");
-		string start = After(clouds, "show _gamePanel", 1);
+		string start = GameRun.After(clouds, "show _gamePanel", 1);
 		Assert.Equal(1, Count(start, "[CloudWall1]"));
 		Assert.Equal(1, Count(start, "[CloudChain1]"));
-		Assert.StartsWith(" 6 |   1", Row(After(clouds, "board", 1), 6));
-		string end = After(clouds, "show _gamePanel", 2);
+		Assert.StartsWith(" 6 |   1", Row(GameRun.After(clouds, "board", 1), 6));
+		string end = GameRun.After(clouds, "show _gamePanel", 2);
 		Assert.Equal(0, Count(end, "[CloudWall1]"));
 		Assert.Equal(0, Count(end, "[CloudChain1]"));
 		Assert.Equal(1, Count(end, "[CloudWall2]"));
@@ -118,15 +104,15 @@ public class BlockerTests
 	public void BombCountersCountDownIceSpreadsAndThePumpkinGrows()
 	{
 		string output = PlayStage(9, "wait 2s; show _gamePanel; drag 5 4 right; wait 3s; board; show _gamePanel");
-		string start = After(output, "show _gamePanel", 1);
-		string end = After(output, "show _gamePanel", 2);
+		string start = GameRun.After(output, "show _gamePanel", 1);
+		string end = GameRun.After(output, "show _gamePanel", 2);
 		Assert.Equal(2, Count(start, "bombCounter  \"15\""));
 		Assert.Equal(2, Count(end, "bombCounter  \"14\""));
 		Assert.Equal(2, Count(start, "[CubeSpreadIce]"));
 		Assert.True(Count(end, "[CubeSpreadIce]") > 2);
 		Assert.Contains("[cubePumpkin2]", start);
 		Assert.Contains("[cubePumpkin3]", end);
-		Assert.Contains(" 62 ", Row(After(output, "board", 1), 7));
+		Assert.Contains(" 62 ", Row(GameRun.After(output, "board", 1), 7));
 	}
 
 	// The honey pot and the mushrooms react to a match beside them.
@@ -134,11 +120,11 @@ public class BlockerTests
 	public void HoneyPotAndMushroomsReactToAMatchBesideThem()
 	{
 		string output = PlayStage(5, "wait 2s; show _gamePanel; drag 3 5 up; wait 3s; board; show _gamePanel");
-		string start = After(output, "show _gamePanel", 1);
-		string end = After(output, "show _gamePanel", 2);
+		string start = GameRun.After(output, "show _gamePanel", 1);
+		string end = GameRun.After(output, "show _gamePanel", 2);
 		Assert.Contains("[CubeHoneyPot1]", start);
 		Assert.Contains("[CubeHoneyPot2]", end);
-		Assert.Contains("  88 ", Row(After(output, "board", 1), 2));
+		Assert.Contains("  88 ", Row(GameRun.After(output, "board", 1), 2));
 		Assert.Equal(5, Count(start, "[CubeMushroom"));
 		Assert.Equal(4, Count(end, "[CubeMushroom"));
 	}
@@ -149,12 +135,12 @@ public class BlockerTests
 	public void ConveyorCarriesItsRowAndABorderDowngrades()
 	{
 		string conveyor = PlayStage(2, "wait 3s; board; drag 11 3 right; wait 4s; board");
-		Assert.StartsWith(" 9 |   4   3   5   4   5   5   2   5   3", Row(After(conveyor, "board", 1), 9));
-		Assert.StartsWith(" 9 |   3   4   3   5   4   5   5   2", Row(After(conveyor, "board", 2), 9));
+		Assert.StartsWith(" 9 |   4   3   5   4   5   5   2   5   3", Row(GameRun.After(conveyor, "board", 1), 9));
+		Assert.StartsWith(" 9 |   3   4   3   5   4   5   5   2", Row(GameRun.After(conveyor, "board", 2), 9));
 
 		string border = PlayStage(2, "wait 3s; show _backgroundPanel; drag 4 2 up; wait 4s; show _backgroundPanel");
-		Assert.Contains("Frame_Border_4_4  [CubeBlockBorder2]", After(border, "show _backgroundPanel", 1));
-		Assert.Contains("Frame_Border_4_4  [CubeBlockBorder1]", After(border, "show _backgroundPanel", 2));
+		Assert.Contains("Frame_Border_4_4  [CubeBlockBorder2]", GameRun.After(border, "show _backgroundPanel", 1));
+		Assert.Contains("Frame_Border_4_4  [CubeBlockBorder1]", GameRun.After(border, "show _backgroundPanel", 2));
 	}
 
 	// Stage 12: the bowling block sits on the bottom row, loses a ball to a match beside it, and every cell refills.
@@ -162,9 +148,9 @@ public class BlockerTests
 	public void BowlingLosesABallAndTheBoardRefills()
 	{
 		string output = PlayStage(12, "wait 2s; show _gamePanel; drag 2 2 up; wait 6s; board; show _gamePanel");
-		Assert.Contains("BowlingBall-1  [CubeBowling-Ball]", After(output, "show _gamePanel", 1));
-		Assert.Contains("BowlingBall-1  (hidden)", After(output, "show _gamePanel", 2));
-		string board = After(output, "board", 1);
+		Assert.Contains("BowlingBall-1  [CubeBowling-Ball]", GameRun.After(output, "show _gamePanel", 1));
+		Assert.Contains("BowlingBall-1  (hidden)", GameRun.After(output, "show _gamePanel", 2));
+		string board = GameRun.After(output, "board", 1);
 		Assert.StartsWith(" 0 | 765 766", Row(board, 0));
 		Assert.DoesNotContain(".", board.Substring(board.IndexOf('\n')));
 	}
@@ -174,11 +160,11 @@ public class BlockerTests
 	public void EnemyDowngradesAndBugsMultiply()
 	{
 		string output = PlayStage(7, "wait 2s; board; drag 3 4 right; wait 3s; board");
-		string start = After(output, "board", 1).Replace('\n', ' ');
-		string end = After(output, "board", 2).Replace('\n', ' ');
+		string start = GameRun.After(output, "board", 1).Replace('\n', ' ');
+		string end = GameRun.After(output, "board", 2).Replace('\n', ' ');
 		Assert.Equal(2, Count(start, " 27 "));
 		Assert.Equal(3, Count(end, " 27 "));
-		Assert.StartsWith(" 4 |   1   1   2   5  25", Row(After(output, "board", 2), 4));
+		Assert.StartsWith(" 4 |   1   1   2   5  25", Row(GameRun.After(output, "board", 2), 4));
 	}
 
 	// Stage 10: the candy pot beside a match grows (721 to 722); the fixed foam beside a match breaks.
@@ -186,10 +172,10 @@ public class BlockerTests
 	public void CandyPotGrowsAndFixedFoamBreaks()
 	{
 		string output = PlayStage(10, "wait 2s; drag 6 2 up; wait 6s; board; drag 2 5 up; wait 4s; board");
-		string first = After(output, "board", 1);
+		string first = GameRun.After(output, "board", 1);
 		Assert.Contains(" 722 ", Row(first, 7));
 		Assert.Contains(" 702 ", Row(first, 3));
-		Assert.DoesNotContain(" 702 ", After(output, "board", 2).Replace('\n', ' '));
+		Assert.DoesNotContain(" 702 ", GameRun.After(output, "board", 2).Replace('\n', ' '));
 	}
 
 	// Stage 11: the UFO beside a match goes and the flower beside it opens (36 to 37); cells under the wall are
@@ -198,13 +184,13 @@ public class BlockerTests
 	public void UfoGoesFlowersOpenAndPortalsCarryCubesThroughTheWall()
 	{
 		string ufo = PlayStage(11, "wait 2s; drag 6 4 up; wait 3s; board");
-		string board = After(ufo, "board", 1);
+		string board = GameRun.After(ufo, "board", 1);
 		Assert.DoesNotContain(" 751 ", board.Replace('\n', ' '));
 		Assert.StartsWith(" 7 |   3  37", Row(board, 7));
 
 		string portal = PlayStage(11, "wait 2s; board; drag 3 5 up; wait 3s; board");
-		string start = After(portal, "board", 1);
-		string end = After(portal, "board", 2);
+		string start = GameRun.After(portal, "board", 1);
+		string end = GameRun.After(portal, "board", 2);
 		Assert.Equal(" 5 |   2   5   4   3  36   5   4   5   5", Row(start, 5));
 		Assert.Equal(" 6 |   3   4 751   3   4 759   4   4   2", Row(start, 6));
 		Assert.Equal(" 4 |   1   1   2   1  37   5   4   .   .", Row(end, 4));

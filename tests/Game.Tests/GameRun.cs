@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Text.Json;
+using Xunit;
 
 // Runs the start (example/) as a process of its own, as a player would: typed commands in, what the screen
 // shows and Debug.Log out. The game's singletons are static, so each run is a fresh game.
@@ -11,6 +14,28 @@ public static class GameRun
 		string dir = Path.Combine(Path.GetTempPath(), "fruitgame-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
 		return dir;
+	}
+
+	// A fresh save folder holding these PlayerPrefs ("Key=Value"), as a player's progress leaves it.
+	public static string Save(params string[] prefs)
+	{
+		string dir = NewSaveDir();
+		Dictionary<string, string> d = new Dictionary<string, string>();
+		foreach (string p in prefs)
+			d[p.Substring(0, p.IndexOf('='))] = p.Substring(p.IndexOf('=') + 1);
+		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), JsonSerializer.Serialize(d));
+		return dir;
+	}
+
+	// What the n-th run of a command printed, up to the next command.
+	public static string After(string output, string command, int n = 1)
+	{
+		int start = -1;
+		for (int i = 0; i < n; i++)
+			start = output.IndexOf("> " + command + "\n", start + 1);
+		Assert.True(start >= 0, command);
+		int end = output.IndexOf("\n> ", start + 2);
+		return end < 0 ? output.Substring(start) : output.Substring(start, end - start);
 	}
 
 	public static string Play(string input)

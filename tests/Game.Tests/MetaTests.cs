@@ -9,26 +9,6 @@ public class MetaTests
 {
 	const string Start = "wait 5; click dailyBonusWindow/close; ";
 
-	// A fresh save folder holding these PlayerPrefs ("Key=Value").
-	static string Save(params string[] prefs)
-	{
-		string dir = GameRun.NewSaveDir();
-		List<string> pairs = new List<string>();
-		foreach (string p in prefs)
-			pairs.Add("\"" + p.Replace("=", "\":\"") + "\"");
-		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{" + string.Join(",", pairs) + "}");
-		return dir;
-	}
-
-	// What a command printed, up to the next command.
-	static string After(string output, string command)
-	{
-		int start = output.IndexOf("> " + command + "\n");
-		Assert.True(start >= 0, command);
-		int end = output.IndexOf("\n> ", start + 2);
-		return end < 0 ? output.Substring(start) : output.Substring(start, end - start);
-	}
-
 	// Plays as a player would after the setup commands: reads the board and makes a matching swap, until the output
 	// shows the marker; then runs the commands that follow.
 	static string PlayUntil(string save, string setup, string marker, string then)
@@ -106,7 +86,7 @@ public class MetaTests
 	// Stage 4 (diamond mode: the code wins only gather and boss stages) played until it is lost, then Replay and Play.
 	static readonly Lazy<string> Lost = new Lazy<string>(delegate
 	{
-		return PlayUntil(Save("StageLockRecord4=0", "HighestStageRecord=3"), Start + "click stage4; wait 3s", "GA.FailLevel",
+		return PlayUntil(GameRun.Save("StageLockRecord4=0", "HighestStageRecord=3"), Start + "click stage4; wait 3s", "GA.FailLevel",
 			"wait 5s; show MessageWindow; click replayButton; wait 5; show LeaderPanel; click PlayButton; wait 5");
 	});
 
@@ -116,14 +96,14 @@ public class MetaTests
 	{
 		string claimed = "BonusItemStatusRecordPrefix1=1;BonusItemStatusRecordPrefix2=1;BonusItemStatusRecordPrefix3=1;";
 		string output = GameRun.Play("wait 5; show item3; show item4; click item4; wait 5; show bonusFlashWindow; show item4",
-			Save((claimed + "BonusItemCheckTimePrefix3=" + DateTime.Now.AddDays(-1)).Split(';')));
-		Assert.EndsWith("hand  (hidden)\n  claimed", After(output, "show item3"));
-		Assert.EndsWith("buttonBg\n  icon\n  hand\n  claimed  (hidden)", After(output, "show item4"));
+			GameRun.Save((claimed + "BonusItemCheckTimePrefix3=" + DateTime.Now.AddDays(-1)).Split(';')));
+		Assert.EndsWith("hand  (hidden)\n  claimed", GameRun.After(output, "show item3"));
+		Assert.EndsWith("buttonBg\n  icon\n  hand\n  claimed  (hidden)", GameRun.After(output, "show item4"));
 		Assert.Contains("icon  [propsBoost1]\n  label  \"+1\"", output);
 		Assert.EndsWith("hand  (hidden)\n  claimed\n", output);
 		string reset = GameRun.Play("wait 5; show item1; show item3",
-			Save((claimed + "BonusItemCheckTimePrefix3=" + DateTime.Now.AddDays(-3)).Split(';')));
-		Assert.EndsWith("hand\n  claimed  (hidden)", After(reset, "show item1"));
+			GameRun.Save((claimed + "BonusItemCheckTimePrefix3=" + DateTime.Now.AddDays(-3)).Split(';')));
+		Assert.EndsWith("hand\n  claimed  (hidden)", GameRun.After(reset, "show item1"));
 		Assert.EndsWith("hand  (hidden)\n  claimed  (hidden)\n", reset);
 	}
 
@@ -166,8 +146,8 @@ public class MetaTests
 		string again = GameRun.Play("wait 5; show TopBar/coins; show stage1; show stage2; show Camera", save);
 		Assert.Contains("User data parse record succeed.", again);
 		Assert.Contains("coins  \"" + coins + "\"", again);
-		Assert.Contains("star1  [StageVectorStageStarOn]", After(again, "show stage1"));
-		Assert.Contains("stageBg  [StageVectorStageOn]", After(again, "show stage2"));
+		Assert.Contains("star1  [StageVectorStageStarOn]", GameRun.After(again, "show stage1"));
+		Assert.Contains("stageBg  [StageVectorStageOn]", GameRun.After(again, "show stage2"));
 		Assert.EndsWith("Camera  <bgmClipmainmenu 0>\n", again);
 	}
 
@@ -184,25 +164,25 @@ public class MetaTests
 		string loss = output.Substring(output.IndexOf("ShowInterstitialAD  enter"));
 		Assert.Contains("currentActivity.EnableSplashAd()", loss);
 		Assert.Contains("start cache all ADS\nAndroidJava com.unity3d.player.UnityPlayer.currentActivity.loadQQInterstitial()", loss);
-		Assert.Contains("stageFailedWindowPrefab(Clone)", After(output, "show MessageWindow"));
+		Assert.Contains("stageFailedWindowPrefab(Clone)", GameRun.After(output, "show MessageWindow"));
 	}
 
 	// J28: Replay in the fail window sends the fail-level event (as the loss itself does).
 	[Fact]
 	public void ReplaySendsTheFailLevelEvent()
 	{
-		Assert.Contains("Umeng GA.FailLevel Level 4", After(Lost.Value, "click replayButton"));
+		Assert.Contains("Umeng GA.FailLevel Level 4", GameRun.After(Lost.Value, "click replayButton"));
 	}
 
 	// J26: after Replay the stage popup is the game over panel: leaderboard and cross-promotion rows, and play again.
 	[Fact]
 	public void GameOverPanelShowsItsRowsAndPlaysAgain()
 	{
-		string panel = After(Lost.Value, "show LeaderPanel");
+		string panel = GameRun.After(Lost.Value, "show LeaderPanel");
 		Assert.Contains("Name-Label  \"LOADING... LEADBOARD...\"", panel);
 		Assert.Contains("Name-Label  \"Hex Maze\"\n      Price-Label  \"[FREE]\"\n      App-Icon  [hex maze]", panel);
 		Assert.Contains("Name-Label  \"JewelsQuest!\"", panel);
-		Assert.Contains("GameView  StartStage  4", After(Lost.Value, "click PlayButton"));
+		Assert.Contains("GameView  StartStage  4", GameRun.After(Lost.Value, "click PlayButton"));
 	}
 
 	// J26: the spin wheel, the Facebook buttons, the store's back, the message blank and the prop offer's close.
@@ -213,12 +193,12 @@ public class MetaTests
 			+ "click facebook; click share; show settings; click buyDiamonds; click diamondShopWindow/back; click buyCoins; "
 			+ "click PurchaseItem6/button; click warningWindow/blank; wait 3s; show MessageWindow; click stage9; wait 2s; "
 			+ "click collapseButton; click prop2Button; show purchaseBoosterWindow/priceLabel; click purchaseBoosterWindow/close; "
-			+ "show MessageWindow", Save("StageLockRecord9=0", "Prop2CountRecordName=0"));
+			+ "show MessageWindow", GameRun.Save("StageLockRecord9=0", "Prop2CountRecordName=0"));
 		Assert.Contains("> show miikWindow\nmiikWindow\n  close\n", output);
-		Assert.Contains("_buttonLabel  \"Connect\"", After(output, "show settings"));
+		Assert.Contains("_buttonLabel  \"Connect\"", GameRun.After(output, "show settings"));
 		Assert.Contains("> click diamondShopWindow/back\nUIManager  ShowView  1\n", output);
 		Assert.Contains("MessageWindowBlankClick  enter", output);
-		Assert.Equal("> show MessageWindow\nMessageWindow", After(output, "show MessageWindow"));
+		Assert.Equal("> show MessageWindow\nMessageWindow", GameRun.After(output, "show MessageWindow"));
 		Assert.Contains("priceLabel  \"70\"", output);
 		Assert.EndsWith("> show MessageWindow\nMessageWindow\n", output);
 	}

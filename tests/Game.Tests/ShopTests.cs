@@ -12,11 +12,7 @@ public class ShopTests
 	// A save folder as a player's progress leaves it: PlayerPrefs ("Key=Value") and, when coins >= 0, the user record.
 	static string Save(int coins, int diamonds, params string[] prefs)
 	{
-		string dir = GameRun.NewSaveDir();
-		Dictionary<string, string> d = new Dictionary<string, string>();
-		foreach (string p in prefs)
-			d[p.Split('=')[0]] = p.Split('=')[1];
-		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), JsonSerializer.Serialize(d));
+		string dir = GameRun.Save(prefs);
 		if (coins >= 0)
 		{
 			byte[] r = new byte[29];

@@ -6,35 +6,18 @@ using Xunit;
 
 public class StartTests
 {
-	// A fresh save folder holding these PlayerPrefs, as a JSON object's body ("\"StageLockRecord2\":\"0\"").
-	static string SaveWith(string prefs)
-	{
-		string dir = GameRun.NewSaveDir();
-		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{" + prefs + "}");
-		return dir;
-	}
-
-	// What the command printed, up to the next command.
-	static string After(string output, string command)
-	{
-		int start = output.IndexOf("> " + command + "\n");
-		Assert.True(start >= 0, command);
-		int end = output.IndexOf("\n> ", start + 2);
-		return end < 0 ? output.Substring(start) : output.Substring(start, end - start);
-	}
-
 	// J1: the scene starts on the map with its music; stage 1 is open, the others locked, with their saved stars.
 	[Fact]
 	public void MapShowsStagesWithTheirSavedStarsAndMusicPlays()
 	{
-		string save = SaveWith("\"StarLockRecord1\":\"2\",\"StageLockRecord2\":\"0\",\"StarLockRecord2\":\"3\"");
+		string save = GameRun.Save("StarLockRecord1=2", "StageLockRecord2=0", "StarLockRecord2=3");
 		string output = GameRun.Play("show stage1; show stage2; show stage3; show Camera", save);
 		Assert.DoesNotContain("Exception", output);
 		Assert.Contains("UIManager  ShowView  1", output);
 		Assert.Contains("stageBg  [StageVectorStageOn]\n  star1  [StageVectorStageStarOn]\n  star2  [StageVectorStageStarOn]\n"
-			+ "  star3  [StageVectorStageStarOff]", After(output, "show stage1"));
-		Assert.Contains("star3  [StageVectorStageStarOn]", After(output, "show stage2"));
-		Assert.Contains("stageLabel  (hidden)\n  stageBg  [StageVectorStageOff]", After(output, "show stage3"));
+			+ "  star3  [StageVectorStageStarOff]", GameRun.After(output, "show stage1"));
+		Assert.Contains("star3  [StageVectorStageStarOn]", GameRun.After(output, "show stage2"));
+		Assert.Contains("stageLabel  (hidden)\n  stageBg  [StageVectorStageOff]", GameRun.After(output, "show stage3"));
 		Assert.Contains("Camera  <bgmClipmainmenu 0.6>", output);
 	}
 
@@ -64,11 +47,11 @@ public class StartTests
 	{
 		string output = GameRun.Play("click dailyBonusWindow/close; click stage1; show StageView; wait 2s; show TopBanner; board");
 		Assert.Contains("GameView  StartStage  1", output);
-		string panel = After(output, "show StageView");
+		string panel = GameRun.After(output, "show StageView");
 		Assert.Contains("StageTargetBannerText  \"Gather required fruits\\nYou can draw 25 lines\"", panel);
 		Assert.Contains("gather1  [Cube1Gather]\n          gatherLabel1  \"6\"", panel);
 		Assert.Contains("gather1  [Cube2Gather]\n          gatherLabel1  \"6\"", panel);
-		string banner = After(output, "show TopBanner");
+		string banner = GameRun.After(output, "show TopBanner");
 		Assert.Contains("_gatherFruit2\n    gather1  [Cube2Gather]", banner);
 		Assert.Contains("targetMovesObj  \"25\"", banner);
 		Assert.Contains(" 8 |   2   4   2   4   4   1   4   4   2", output);
@@ -79,14 +62,14 @@ public class StartTests
 	[Fact]
 	public void OtherStageModesShowTheirOwnTargets()
 	{
-		string open = "\"StageLockRecord4\":\"0\",\"StageLockRecord13\":\"0\"";
-		string diamond = GameRun.Play("click stage4; show StageView; wait 2s; show TopBanner", SaveWith(open));
+		string open = GameRun.Save("StageLockRecord4=0", "StageLockRecord13=0");
+		string diamond = GameRun.Play("click stage4; show StageView; wait 2s; show TopBanner", open);
 		Assert.Contains("StageData  stage 4 mode=4 moves=30 size=9x9", diamond);
 		Assert.Contains("\"Collet 3 MagicBeans\\nYou can draw 30 lines\"", diamond);
 		Assert.DoesNotContain("gatherItem", diamond);
 		Assert.DoesNotContain("_gatherFruit", diamond);
 		Assert.Contains("targetMovesObj  \"30\"", diamond);
-		string boss = GameRun.Play("click stage13; show StageTarget; wait 2s; show TopBanner", SaveWith(open));
+		string boss = GameRun.Play("click stage13; show StageTarget; wait 2s; show TopBanner", open);
 		Assert.Contains("StageTarget\n  bossObj\n", boss);
 		Assert.Contains("bossLifeLabel  \"24/24\"", boss);
 	}
@@ -96,7 +79,7 @@ public class StartTests
 	public void PreGameBoosterAddsMovesAtTheStart()
 	{
 		string output = GameRun.Play("click dailyBonusWindow/close; click stage3; click booster1; click buyButton; click PlayButton; "
-			+ "wait 2s; show targetMovesObj", SaveWith("\"StageLockRecord3\":\"0\""));
+			+ "wait 2s; show targetMovesObj", GameRun.Save("StageLockRecord3=0"));
 		Assert.Contains("SetBoostEnable  enter  bIndex=1", output);
 		Assert.Contains("targetMovesObj  \"35\"", output);
 	}
@@ -107,7 +90,7 @@ public class StartTests
 	{
 		string output = GameRun.Play("click dailyBonusWindow/close; click stage2; where _gamePanel; wait 5s; where _gamePanel; "
 			+ "show MessageWindow; drag 2 3 down; wait 1s; show targetMovesObj; drag 9 3 up; wait 2s; show targetMovesObj",
-			SaveWith("\"StageLockRecord2\":\"0\""));
+			GameRun.Save("StageLockRecord2=0"));
 		Assert.Contains("_gamePanel at 0, 0", output);
 		Assert.Contains("_gamePanel at 0, -240", output);
 		Assert.Contains("stageTargetBannerPrefab(Clone)  \"Reach 3000 score.\\nYou can draw 25 lines\"", output);
@@ -122,7 +105,7 @@ public class StartTests
 		string save = GameRun.NewSaveDir();
 		string output = GameRun.Play("click dailyBonusWindow/close; click stage1; wait 2s; show trainingBanner; drag 3 4 down; wait 2s; "
 			+ "show trainingBanner; click trainingBanner; wait 1s; show MessageWindow", save);
-		Assert.Contains("\"把一个水果拖到旁边，连成3个相同的就能消除！\"", After(output, "show trainingBanner"));
+		Assert.Contains("\"把一个水果拖到旁边，连成3个相同的就能消除！\"", GameRun.After(output, "show trainingBanner"));
 		Assert.Contains("\"消除顶部显示的水果，收集够数量就能过关！\"", output);
 		Assert.EndsWith("> show MessageWindow\nMessageWindow\n", output);
 		string again = GameRun.Play("click dailyBonusWindow/close; click stage1; wait 2s; board; show MessageWindow", save);
@@ -151,8 +134,8 @@ public class StartTests
 		Assert.Contains("coins  \"200\"\n  diamonds  \"30\"\n  currentStage  \"1\"\n  lives  \"5\"\n  lifeTime  \"已满\"", output);
 		Assert.Contains("combo  \"连击 x0\"\n> drag", output);
 		Assert.EndsWith("combo  \"连击 x1\"\n", output);
-		string save = SaveWith("\"StageLockRecord3\":\"0\",\"CurrentLivesRecord\":\"3\",\"LastGameTimeRecord\":\""
-			+ DateTime.Now.AddMinutes(-10).ToString("s") + "\"");
+		string save = GameRun.Save("StageLockRecord3=0", "CurrentLivesRecord=3",
+			"LastGameTimeRecord=" + DateTime.Now.AddMinutes(-10).ToString("s"));
 		string lives = GameRun.Play("show TopBar; click stage3", save);
 		Assert.Contains("lives  \"3\"", lives);
 		Assert.Matches(new Regex("lifeTime  \"(19:[0-5]\\d|20:00)\""), lives);
