@@ -204,7 +204,7 @@ public static class Scene
 		"      Chui: ChuiScript UISprite",
 		"    _powerPanel: UIPanel",
 		"      backgroundNot: UISprite",
-		"      GameHint: GameHint UISprite",
+		"    GameHint: GameHint UISprite",
 		"    _gameParticleObjs",
 		"    fishObject: UISprite",
 		"    _fruitsNumDraggedLabel: UILabel",
