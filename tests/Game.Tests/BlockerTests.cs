@@ -10,16 +10,6 @@ public class BlockerTests
 		return GameRun.Play("wait 5; click dailyBonusWindow/close; click stage" + stage + "; " + input, GameRun.Save("StageLockRecord" + stage + "=0"));
 	}
 
-	static int Count(string text, string what)
-	{
-		int n = 0;
-		for (int at = text.IndexOf(what); at >= 0; at = text.IndexOf(what, at + what.Length))
-		{
-			n++;
-		}
-		return n;
-	}
-
 	static string Row(string board, int row)
 	{
 		string label = (row < 10 ? " " : "") + row + " |";
@@ -57,7 +47,7 @@ public class BlockerTests
 		if (stage == 6 || stage == 8)
 		{
 			// the trapped fruits of the rescue modes: snow in 6, mud in 8
-			Assert.Equal(2, Count(GameRun.After(output, "show _gamePanel", 1), stage == 6 ? "[CubeTrappedFg]" : "[trappedMud]"));
+			Assert.Equal(2, GameRun.Count(GameRun.After(output, "show _gamePanel", 1), stage == 6 ? "[CubeTrappedFg]" : "[trappedMud]"));
 		}
 	}
 
@@ -69,12 +59,12 @@ public class BlockerTests
 		string start = GameRun.After(output, "show _backgroundPanel", 1);
 		string afterMud = GameRun.After(output, "show _backgroundPanel", 2);
 		string afterSoap = GameRun.After(output, "show _backgroundPanel", 3);
-		Assert.Equal(29, Count(start, "[CubeMud"));
-		Assert.Equal(6, Count(start, "[CubeMud2]"));
-		Assert.Equal(27, Count(afterMud, "[CubeMud"));
-		Assert.Equal(5, Count(afterMud, "[CubeMud2]"));
-		Assert.Equal(0, Count(afterMud, "[CubePao1]"));
-		Assert.Equal(6, Count(afterSoap, "[CubePao1]"));
+		Assert.Equal(29, GameRun.Count(start, "[CubeMud"));
+		Assert.Equal(6, GameRun.Count(start, "[CubeMud2]"));
+		Assert.Equal(27, GameRun.Count(afterMud, "[CubeMud"));
+		Assert.Equal(5, GameRun.Count(afterMud, "[CubeMud2]"));
+		Assert.Equal(0, GameRun.Count(afterMud, "[CubePao1]"));
+		Assert.Equal(6, GameRun.Count(afterSoap, "[CubePao1]"));
 	}
 
 	// A chain comes off when its cube is matched (the cube stays); a cloud wall goes when a neighbour clears,
@@ -83,20 +73,20 @@ public class BlockerTests
 	public void ChainsAndCloudsPeelUnderAMatch()
 	{
 		string chains = PlayStage(4, "wait 2s; show _gamePanel; drag 4 1 right; wait 3s; board; show _gamePanel");
-		Assert.Equal(2, Count(GameRun.After(chains, "show _gamePanel", 1), "[Chain1]"));
-		Assert.Equal(1, Count(GameRun.After(chains, "show _gamePanel", 2), "[Chain1]"));
+		Assert.Equal(2, GameRun.Count(GameRun.After(chains, "show _gamePanel", 1), "[Chain1]"));
+		Assert.Equal(1, GameRun.Count(GameRun.After(chains, "show _gamePanel", 2), "[Chain1]"));
 		Assert.StartsWith(" 3 |   2   2   5", Row(GameRun.After(chains, "board", 1), 3));
 
 		string clouds = PlayStage(8, "wait 2s; show _gamePanel; drag 6 3 right; wait 3s; board; drag 4 2 up; wait 3s; show _gamePanel");
 		string start = GameRun.After(clouds, "show _gamePanel", 1);
-		Assert.Equal(1, Count(start, "[CloudWall1]"));
-		Assert.Equal(1, Count(start, "[CloudChain1]"));
+		Assert.Equal(1, GameRun.Count(start, "[CloudWall1]"));
+		Assert.Equal(1, GameRun.Count(start, "[CloudChain1]"));
 		Assert.StartsWith(" 6 |   1", Row(GameRun.After(clouds, "board", 1), 6));
 		string end = GameRun.After(clouds, "show _gamePanel", 2);
-		Assert.Equal(0, Count(end, "[CloudWall1]"));
-		Assert.Equal(0, Count(end, "[CloudChain1]"));
-		Assert.Equal(1, Count(end, "[CloudWall2]"));
-		Assert.Equal(1, Count(end, "[CloudChain2]"));
+		Assert.Equal(0, GameRun.Count(end, "[CloudWall1]"));
+		Assert.Equal(0, GameRun.Count(end, "[CloudChain1]"));
+		Assert.Equal(1, GameRun.Count(end, "[CloudWall2]"));
+		Assert.Equal(1, GameRun.Count(end, "[CloudChain2]"));
 	}
 
 	// After a move: the bomb counters count down, the spreading ice spreads, and the pumpkin beside the match grows.
@@ -106,10 +96,10 @@ public class BlockerTests
 		string output = PlayStage(9, "wait 2s; show _gamePanel; drag 5 4 right; wait 3s; board; show _gamePanel");
 		string start = GameRun.After(output, "show _gamePanel", 1);
 		string end = GameRun.After(output, "show _gamePanel", 2);
-		Assert.Equal(2, Count(start, "bombCounter  \"15\""));
-		Assert.Equal(2, Count(end, "bombCounter  \"14\""));
-		Assert.Equal(2, Count(start, "[CubeSpreadIce]"));
-		Assert.True(Count(end, "[CubeSpreadIce]") > 2);
+		Assert.Equal(2, GameRun.Count(start, "bombCounter  \"15\""));
+		Assert.Equal(2, GameRun.Count(end, "bombCounter  \"14\""));
+		Assert.Equal(2, GameRun.Count(start, "[CubeSpreadIce]"));
+		Assert.True(GameRun.Count(end, "[CubeSpreadIce]") > 2);
 		Assert.Contains("[cubePumpkin2]", start);
 		Assert.Contains("[cubePumpkin3]", end);
 		Assert.Contains(" 62 ", Row(GameRun.After(output, "board", 1), 7));
@@ -125,8 +115,8 @@ public class BlockerTests
 		Assert.Contains("[CubeHoneyPot1]", start);
 		Assert.Contains("[CubeHoneyPot2]", end);
 		Assert.Contains("  88 ", Row(GameRun.After(output, "board", 1), 2));
-		Assert.Equal(5, Count(start, "[CubeMushroom"));
-		Assert.Equal(4, Count(end, "[CubeMushroom"));
+		Assert.Equal(5, GameRun.Count(start, "[CubeMushroom"));
+		Assert.Equal(4, GameRun.Count(end, "[CubeMushroom"));
 	}
 
 	// Stage 2: the conveyor on row 9 carries its cubes one cell to the right after a move, the last to the first
@@ -162,8 +152,8 @@ public class BlockerTests
 		string output = PlayStage(7, "wait 2s; board; drag 3 4 right; wait 3s; board");
 		string start = GameRun.After(output, "board", 1).Replace('\n', ' ');
 		string end = GameRun.After(output, "board", 2).Replace('\n', ' ');
-		Assert.Equal(2, Count(start, " 27 "));
-		Assert.Equal(3, Count(end, " 27 "));
+		Assert.Equal(2, GameRun.Count(start, " 27 "));
+		Assert.Equal(3, GameRun.Count(end, " 27 "));
 		Assert.StartsWith(" 4 |   1   1   2   5  25", Row(GameRun.After(output, "board", 2), 4));
 	}
 

@@ -20,37 +20,7 @@ public class BoardTests
 	// Stage N opened on a fresh save folder (StageLockRecordN = 0).
 	static string PlayStage(int stage, string input)
 	{
-		return GameRun.Play("wait 5; click dailyBonusWindow/close; click stage" + stage + "; wait 3s; " + input, Opened(stage));
-	}
-
-	static string Opened(int stage)
-	{
-		string dir = GameRun.NewSaveDir();
-		File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), "{\"StageLockRecord" + stage + "\":\"0\"}");
-		return dir;
-	}
-
-	// What the n-th (from 0) command starting with cmd printed, up to the next command.
-	static string Part(string output, string cmd, int n)
-	{
-		int at = -1;
-		for (int i = 0; i <= n; i++)
-		{
-			at = output.IndexOf("> " + cmd, at + 1);
-			Assert.True(at >= 0, cmd);
-		}
-		int end = output.IndexOf("\n> ", at + 1);
-		return end < 0 ? output.Substring(at) : output.Substring(at, end - at);
-	}
-
-	static int Count(string text, string what)
-	{
-		int n = 0;
-		for (int at = text.IndexOf(what); at >= 0; at = text.IndexOf(what, at + 1))
-		{
-			n++;
-		}
-		return n;
+		return GameRun.Play("wait 5; click dailyBonusWindow/close; click stage" + stage + "; wait 3s; " + input, GameRun.Save("StageLockRecord" + stage + "=0"));
 	}
 
 	// J3: the swap clears the three fruits (the cubes above fall into row 2), takes a move, and the gathered
@@ -60,10 +30,10 @@ public class BoardTests
 	{
 		string output = TutorialSwap.Value;
 		Assert.DoesNotContain("Exception", output);
-		Assert.Contains(" 2 |   1   2   1   1   3   4   1", Part(output, "board", 0));
-		Assert.Contains(" 2 |   1   2   3   4   3   4   1", Part(output, "board", 1));
-		Assert.Contains("scoreLabel  \"41\"", Part(output, "show GameView/scoreLabel", 0));
-		string banner = Part(output, "show TopBanner", 0);
+		Assert.Contains(" 2 |   1   2   1   1   3   4   1", GameRun.After(output, "board", 1));
+		Assert.Contains(" 2 |   1   2   3   4   3   4   1", GameRun.After(output, "board", 2));
+		Assert.Contains("scoreLabel  \"41\"", GameRun.After(output, "show GameView/scoreLabel", 1));
+		string banner = GameRun.After(output, "show TopBanner", 1);
 		Assert.Contains("gatherLabel1  \"1\"", banner);
 		Assert.Contains("targetMovesObj  \"24\"", banner);
 	}
@@ -74,12 +44,12 @@ public class BoardTests
 	public void ClearedCellsRefillAndTheLineTheFallMakesClearsToo()
 	{
 		string output = TutorialSwap.Value;
-		string fallen = Part(output, "board", 1), settled = Part(output, "board", 2);
+		string fallen = GameRun.After(output, "board", 2), settled = GameRun.After(output, "board", 3);
 		Assert.Contains(" 5 |   1   1   1   2", fallen);
 		Assert.DoesNotContain(".", fallen);
 		Assert.DoesNotContain(" 5 |   1   1   1", settled);
 		Assert.DoesNotContain(".", settled);
-		string banner = Part(output, "show TopBanner", 1);
+		string banner = GameRun.After(output, "show TopBanner", 2);
 		Assert.Contains("gatherOk\n", banner);
 		Assert.Contains("targetMovesObj  \"24\"", banner);
 	}
@@ -90,10 +60,10 @@ public class BoardTests
 	public void SwapThatLinesUpNothingSwapsBack()
 	{
 		string output = GameRun.Play(Stage1 + "board; drag 0 0 up; wait 10; board; wait 20; board; show TopBanner/targetMovesObj; show GameView/combo");
-		string before = Part(output, "board", 0).Substring(8), swapped = Part(output, "board", 1);
+		string before = GameRun.After(output, "board", 1).Substring(8), swapped = GameRun.After(output, "board", 2);
 		Assert.Contains(" 1 |   4   1   1   4", swapped);
 		Assert.Contains(" 0 |   2   4   2   2", swapped);
-		Assert.Equal(before, Part(output, "board", 2).Substring(8));
+		Assert.Equal(before, GameRun.After(output, "board", 3).Substring(8));
 		Assert.Contains("targetMovesObj  \"25\"", output);
 		Assert.Contains("combo  \"连击 x0\"", output);
 	}
@@ -119,9 +89,9 @@ public class BoardTests
 	public void CellsUnderAWallAreFilledBySliding()
 	{
 		string output = PlayStage(3, "drag 6 0 right; wait 20; board; wait 1s; board");
-		Assert.Contains(" 7 |   1   5", Part(output, "board", 0));
-		Assert.Contains(" 6 |   1   5", Part(output, "board", 0));
-		string filled = Part(output, "board", 1);
+		Assert.Contains(" 7 |   1   5", GameRun.After(output, "board", 1));
+		Assert.Contains(" 6 |   1   5", GameRun.After(output, "board", 1));
+		string filled = GameRun.After(output, "board", 2);
 		Assert.Contains(" 8 |   .", filled);
 		Assert.DoesNotContain(".", filled.Substring(filled.IndexOf(" 7 |")));
 		Assert.DoesNotContain(" 7 |   1", filled);
@@ -139,8 +109,8 @@ public class BoardTests
 		string five = GameRun.Play(Stage1 + "drag 0 6 up; wait 5s; board; drag 0 4 up; wait 15; show _powerPanel");
 		Assert.Contains(" 0 |   4   4   2   2   4   2   2", five);
 		Assert.Contains("[FishPower_5_02]", five);
-		Assert.Equal(Codes(Part(five, "board", 0)).FindAll(delegate(int c) { return c == 2; }).Count - 5,
-			Count(Part(five, "show _powerPanel", 0), "fishPowerPrefab_5_4"));
+		Assert.Equal(Codes(GameRun.After(five, "board", 1)).FindAll(delegate(int c) { return c == 2; }).Count - 5,
+			GameRun.Count(GameRun.After(five, "show _powerPanel", 1), "fishPowerPrefab_5_4"));
 	}
 
 	// J10: after these moves on stage 9 (found by trying) no swap lines anything up, the bugs and pumpkins having
@@ -153,8 +123,8 @@ public class BoardTests
 			+ "drag 1 4 right; wait 150; drag 4 5 up; wait 180; drag 8 2 right; wait 90; drag 5 5 up; wait 150; drag 7 5 up; "
 			+ "wait 80; drag 3 5 up; wait 80; drag 7 2 right; wait 210; drag 5 1 right; wait 150; drag 5 2 up; wait 80; "
 			+ "drag 6 2 right; wait 170; drag 0 8 up; wait 40; drag 3 6 up; wait 80; board; show _powerPanel; wait 90; board");
-		Assert.Contains("[NoMatch]", Part(output, "show _powerPanel", 0));
-		string before = Part(output, "board", 0).Substring(8), after = Part(output, "board", 1).Substring(8);
+		Assert.Contains("[NoMatch]", GameRun.After(output, "show _powerPanel", 1));
+		string before = GameRun.After(output, "board", 1).Substring(8), after = GameRun.After(output, "board", 2).Substring(8);
 		Assert.NotEqual(before, after);
 		List<int> a = Codes(before), b = Codes(after);
 		a.Sort();
@@ -170,7 +140,7 @@ public class BoardTests
 		const string Cube = "_gamePanel/cubePrefab(Clone)/Background";
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Example.dll") + "\" --seed 1");
 		info.RedirectStandardInput = info.RedirectStandardOutput = true;
-		info.Environment["GAME_SAVE_DIR"] = Opened(4);
+		info.Environment["GAME_SAVE_DIR"] = GameRun.Save("StageLockRecord4=0");
 		string output = "", line;
 		using (Process p = Process.Start(info))
 		{

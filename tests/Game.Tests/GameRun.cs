@@ -38,6 +38,15 @@ public static class GameRun
 		return end < 0 ? output.Substring(start) : output.Substring(start, end - start);
 	}
 
+	// How often a piece of text stands in another (not overlapping).
+	public static int Count(string text, string what)
+	{
+		int n = 0;
+		for (int at = text.IndexOf(what); at >= 0; at = text.IndexOf(what, at + what.Length))
+			n++;
+		return n;
+	}
+
 	public static string Play(string input)
 	{
 		return Play(input, NewSaveDir());

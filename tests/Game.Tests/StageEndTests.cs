@@ -52,7 +52,7 @@ public class StageEndTests
 		Assert.Contains("\"21\"", GameRun.After(output, "show targetMovesObj"));
 		Assert.Contains("targetMovesObj  \"0\"", GameRun.After(output, "show TopBanner"));
 		string panel = GameRun.After(output, "show StagePassPanel");
-		Assert.Equal(3, Count(panel, "[BigStar]"));
+		Assert.Equal(3, GameRun.Count(panel, "[BigStar]"));
 		Assert.Contains("_stageScoreLabel  \"2158\"", panel);
 		Assert.Contains("_highScoreLabel  \"2158\"", panel);
 		Assert.Contains("coinsRBullet", panel);
@@ -75,14 +75,14 @@ public class StageEndTests
 		GameRun.Play(WinStage1 + "wait 20s", dir);
 		string output = GameRun.Play(Map + "show stage1; click stage1; wait 2s; " + Swaps("6 6 right", "6 4 up")
 			+ "wait 20s; show StagePassPanel; show coins", dir);
-		Assert.Equal(3, Count(GameRun.After(output, "show stage1"), "[StageVectorStageStarOn]"));
+		Assert.Equal(3, GameRun.Count(GameRun.After(output, "show stage1"), "[StageVectorStageStarOn]"));
 		string panel = GameRun.After(output, "show StagePassPanel");
 		Assert.Contains("_stageScoreLabel  \"1483\"", panel);
 		Assert.Contains("_highScoreLabel  \"2158\"", panel);
 		Assert.Contains("_rewardLabel  \"0\"", panel);
 		Assert.Contains("  _nextStageButton\n", panel);
 		Assert.Contains("coins  \"550\"", GameRun.After(output, "show coins"));
-		Assert.Equal(2, Count(output, "UIManager  ShowView  1"));
+		Assert.Equal(2, GameRun.Count(output, "UIManager  ShowView  1"));
 	}
 
 	// J8: matched fruits 1-3 hit the boss; below 60% of its life it attacks; at 0 the stage is won with one star
@@ -97,7 +97,7 @@ public class StageEndTests
 		Assert.Contains("InvokeBossAttack  enter", output);
 		Assert.Contains("bossLifeLabel  \"0/24\"", GameRun.After(output, "show TopBanner/Boss"));
 		string panel = GameRun.After(output, "show StagePassPanel");
-		Assert.Equal(1, Count(panel, "[BigStar]"));
+		Assert.Equal(1, GameRun.Count(panel, "[BigStar]"));
 		Assert.Contains("_rewardLabel  \"0\"", panel);
 		Assert.Contains("  _nextStageButton\n", panel);
 		Assert.Contains("! no active object", GameRun.After(output, "show MainView/StagePassPanel"));
@@ -122,7 +122,7 @@ public class StageEndTests
 		Assert.Contains("playOnButton", GameRun.After(output, "show MessageWindow"));
 		Assert.Contains("UIManager  ShowView  1", GameRun.After(output, "click homeButton"));
 		Assert.Contains("diamonds  \"20\"", GameRun.After(output, "show diamonds"));
-		Assert.Equal(2, Count(output, "Umeng GA.FailLevel Level 5"));
+		Assert.Equal(2, GameRun.Count(output, "Umeng GA.FailLevel Level 5"));
 	}
 
 	// J12: Play on short of diamonds (25 of the 30 spent on coins) opens the diamond shop over the fail window;
@@ -140,13 +140,4 @@ public class StageEndTests
 		Assert.Contains("! no active object", GameRun.After(output, "show MessageWindow/stageFailedWindowPrefab(Clone)"));
 	}
 
-	static int Count(string text, string part)
-	{
-		int n = 0;
-		for (int i = text.IndexOf(part); i >= 0; i = text.IndexOf(part, i + 1))
-		{
-			n++;
-		}
-		return n;
-	}
 }
