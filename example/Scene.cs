@@ -291,6 +291,9 @@ public static class Scene
 			AddFieldChildren(p);
 		foreach (Component c in components.ToArray())
 			Wire(c);
+		// the map's five pages of 640 px (StageTopGridScript), 16 stages a page in 4 rows of 4
+		for (int i = 0; i < stages; i++)
+			named["stage" + (i + 1)][0].transform.localPosition = new Vector3(i / 16 * 640 + i % 4 * 140 - 210, 240 - i % 16 / 4 * 160, 0);
 		Engine.EndLoad();
 	}
 

@@ -43,7 +43,11 @@ public partial class StageData
 			stage = MapPanel.STAGE_NUM;
 		if (stage < 1)
 			stage = 1;
-		LoadStage(stage);
+		LoadStage(StageLayout(stage));
+		if (stage < OTHER_MODES_FIRST_STAGE && _stageMode != StageManager.STAGE_MODE_BOSS)
+		{
+			SetGatherStage(stage);
+		}
 
 		CopyLayer(_data, data);
 		CopyLayer(_dataArrow, arrow);

@@ -17,19 +17,19 @@ public class BlockerTests
 		return board.Substring(at + 1, board.IndexOf('\n', at + 1) - at - 1);
 	}
 
-	// J9: each mode's target comes from the stage data into the stage banner, and the mode's pieces are on the board.
+	// J9: each mode's target (stages 70 to 80) comes from the stage data into the stage banner, and the mode's pieces are on the board.
 	[Theory]
-	[InlineData(2, "Reach 3000 score.\\nYou can draw 25 lines", new int[] { 773, 774, 775, 776 })]
-	[InlineData(3, "Clear all the mud\\nYou can draw 30 lines", new int[] { 714, 715 })]
-	[InlineData(4, "Collet 3 MagicBeans\\nYou can draw 30 lines", new int[] { 64 })]
-	[InlineData(5, "Clear all mushrooms\\nYou can draw 30 lines", new int[] { 8, 9, 87 })]
-	[InlineData(6, "Rescue trapped fruits\\nYou can draw 25 lines", new int[] { })]
-	[InlineData(7, "Clear all monsters\\nYou can draw 30 lines", new int[] { 24, 25, 26, 27 })]
-	[InlineData(8, "Rescue muddy fruits\\nYou can draw 30 lines", new int[] { 96, 97 })]
-	[InlineData(9, "Fullfill colored fruits!\\nYou can draw 30 lines", new int[] { 111, 136, 61 })]
-	[InlineData(10, "Collect birds\\nYou can draw 30 lines", new int[] { 32, 666, 702, 721, 780 })]
-	[InlineData(11, "Collect flowers\\nYou can draw 30 lines", new int[] { 36, 751, 759 })]
-	[InlineData(12, null, new int[] { 747, 765, 766, 767, 768, 769, 770, 771, 772 })]
+	[InlineData(70, "Reach 3000 score.\\nYou can draw 25 lines", new int[] { 773, 774, 775, 776 })]
+	[InlineData(71, "Clear all the mud\\nYou can draw 30 lines", new int[] { 714, 715 })]
+	[InlineData(72, "Collet 3 MagicBeans\\nYou can draw 30 lines", new int[] { 64 })]
+	[InlineData(73, "Clear all mushrooms\\nYou can draw 30 lines", new int[] { 8, 9, 87 })]
+	[InlineData(74, "Rescue trapped fruits\\nYou can draw 25 lines", new int[] { })]
+	[InlineData(75, "Clear all monsters\\nYou can draw 30 lines", new int[] { 24, 25, 26, 27 })]
+	[InlineData(76, "Rescue muddy fruits\\nYou can draw 30 lines", new int[] { 96, 97 })]
+	[InlineData(77, "Fullfill colored fruits!\\nYou can draw 30 lines", new int[] { 111, 136, 61 })]
+	[InlineData(78, "Collect birds\\nYou can draw 30 lines", new int[] { 32, 666, 702, 721, 780 })]
+	[InlineData(79, "Collect flowers\\nYou can draw 30 lines", new int[] { 36, 751, 759 })]
+	[InlineData(80, null, new int[] { 747, 765, 766, 767, 768, 769, 770, 771, 772 })]
 	public void ModeTargetLoadsAndItsPiecesAreOnTheBoard(int stage, string banner, int[] pieces)
 	{
 		string output = PlayStage(stage, "show StageTargetBannerText; wait 2s; board; show _gamePanel");
@@ -44,10 +44,10 @@ public class BlockerTests
 		{
 			Assert.Contains(" " + piece + " ", board);
 		}
-		if (stage == 6 || stage == 8)
+		if (stage == 74 || stage == 76)
 		{
-			// the trapped fruits of the rescue modes: snow in 6, mud in 8
-			Assert.Equal(2, GameRun.Count(GameRun.After(output, "show _gamePanel", 1), stage == 6 ? "[CubeTrappedFg]" : "[trappedMud]"));
+			// the trapped fruits of the rescue modes: snow in 74, mud in 76
+			Assert.Equal(2, GameRun.Count(GameRun.After(output, "show _gamePanel", 1), stage == 74 ? "[CubeTrappedFg]" : "[trappedMud]"));
 		}
 	}
 
@@ -72,12 +72,12 @@ public class BlockerTests
 	[Fact]
 	public void ChainsAndCloudsPeelUnderAMatch()
 	{
-		string chains = PlayStage(4, "wait 2s; show _gamePanel; drag 4 1 right; wait 3s; board; show _gamePanel");
+		string chains = PlayStage(72, "wait 2s; show _gamePanel; drag 4 1 right; wait 3s; board; show _gamePanel");
 		Assert.Equal(2, GameRun.Count(GameRun.After(chains, "show _gamePanel", 1), "[Chain1]"));
 		Assert.Equal(1, GameRun.Count(GameRun.After(chains, "show _gamePanel", 2), "[Chain1]"));
 		Assert.StartsWith(" 3 |   2   2   5", Row(GameRun.After(chains, "board", 1), 3));
 
-		string clouds = PlayStage(8, "wait 2s; show _gamePanel; drag 6 3 right; wait 3s; board; drag 4 2 up; wait 3s; show _gamePanel");
+		string clouds = PlayStage(76, "wait 2s; show _gamePanel; drag 6 3 right; wait 3s; board; drag 4 2 up; wait 3s; show _gamePanel");
 		string start = GameRun.After(clouds, "show _gamePanel", 1);
 		Assert.Equal(1, GameRun.Count(start, "[CloudWall1]"));
 		Assert.Equal(1, GameRun.Count(start, "[CloudChain1]"));
@@ -93,7 +93,7 @@ public class BlockerTests
 	[Fact]
 	public void BombCountersCountDownIceSpreadsAndThePumpkinGrows()
 	{
-		string output = PlayStage(9, "wait 2s; show _gamePanel; drag 5 4 right; wait 3s; board; show _gamePanel");
+		string output = PlayStage(77, "wait 2s; show _gamePanel; drag 5 4 right; wait 3s; board; show _gamePanel");
 		string start = GameRun.After(output, "show _gamePanel", 1);
 		string end = GameRun.After(output, "show _gamePanel", 2);
 		Assert.Equal(2, GameRun.Count(start, "bombCounter  \"15\""));
@@ -157,11 +157,11 @@ public class BlockerTests
 		Assert.StartsWith(" 4 |   1   1   2   5  25", Row(GameRun.After(output, "board", 2), 4));
 	}
 
-	// Stage 10: the candy pot beside a match grows (721 to 722); the fixed foam beside a match breaks.
+	// Stage 78 (egg): the candy pot beside a match grows (721 to 722); the fixed foam beside a match breaks.
 	[Fact]
 	public void CandyPotGrowsAndFixedFoamBreaks()
 	{
-		string output = PlayStage(10, "wait 2s; drag 6 2 up; wait 6s; board; drag 2 5 up; wait 4s; board");
+		string output = PlayStage(78, "wait 2s; drag 6 2 up; wait 6s; board; drag 2 5 up; wait 4s; board");
 		string first = GameRun.After(output, "board", 1);
 		Assert.Contains(" 722 ", Row(first, 7));
 		Assert.Contains(" 702 ", Row(first, 3));

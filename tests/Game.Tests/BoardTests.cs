@@ -113,12 +113,12 @@ public class BoardTests
 			GameRun.Count(GameRun.After(five, "show _powerPanel", 1), "fishPowerPrefab_5_4"));
 	}
 
-	// J10: after these moves on stage 9 (found by trying) no swap lines anything up, the bugs and pumpkins having
+	// J10: after these moves on stage 77 (colour sequence; found by trying) no swap lines anything up, the bugs and pumpkins having
 	// spread: the "NoMatch" banner shows and the cubes on the board are shuffled among themselves.
 	[Fact]
 	public void NoMoveLeftShowsNoMatchAndShuffles()
 	{
-		string output = PlayStage(9, "drag 2 3 right; wait 100; drag 5 7 up; wait 100; drag 3 3 right; wait 100; drag 0 3 up; wait 350; drag 3 1 right; "
+		string output = PlayStage(77, "drag 2 3 right; wait 100; drag 5 7 up; wait 100; drag 3 3 right; wait 100; drag 0 3 up; wait 350; drag 3 1 right; "
 			+ "wait 100; drag 6 1 right; wait 100; drag 3 3 up; wait 180; drag 4 4 right; wait 90; drag 0 8 up; wait 40; "
 			+ "drag 1 4 right; wait 150; drag 4 5 up; wait 180; drag 8 2 right; wait 90; drag 5 5 up; wait 150; drag 7 5 up; "
 			+ "wait 80; drag 3 5 up; wait 80; drag 7 2 right; wait 210; drag 5 1 right; wait 150; drag 5 2 up; wait 80; "
@@ -133,18 +133,18 @@ public class BoardTests
 	}
 
 	// J10: four seconds with no swap (of the clock: the code measures the idle time with DateTime.Now) and the hinted
-	// swap's cubes nudge towards each other; on stage 4 the first cube, (0,0), moves up towards (1,0).
+	// swap's cubes nudge towards each other; on stage 72 (diamond) the first cube, (0,0), moves up towards (1,0).
 	[Fact]
 	public void LongIdleNudgesTheHintedSwap()
 	{
 		const string Cube = "_gamePanel/cubePrefab(Clone)/Background";
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Example.dll") + "\" --seed 1");
 		info.RedirectStandardInput = info.RedirectStandardOutput = true;
-		info.Environment["GAME_SAVE_DIR"] = GameRun.Save("StageLockRecord4=0");
+		info.Environment["GAME_SAVE_DIR"] = GameRun.Save("StageLockRecord72=0");
 		string output = "", line;
 		using (Process p = Process.Start(info))
 		{
-			p.StandardInput.WriteLine("wait 5\nclick dailyBonusWindow/close\nclick stage4\nwait 4s\nwhere " + Cube);
+			p.StandardInput.WriteLine("wait 5\nclick dailyBonusWindow/close\nclick stage72\nwait 4s\nwhere " + Cube);
 			while ((line = p.StandardOutput.ReadLine()) != null && !line.StartsWith(Cube))
 			{
 			}

@@ -9,84 +9,10 @@ public class MetaTests
 {
 	const string Start = "wait 5; click dailyBonusWindow/close; ";
 
-	// Plays as a player would after the setup commands: reads the board and makes a matching swap, until the output
-	// shows the marker; then runs the commands that follow.
-	static string PlayUntil(string save, string setup, string marker, string then)
-	{
-		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Example.dll") + "\" --seed 1");
-		info.RedirectStandardInput = info.RedirectStandardOutput = true;
-		info.Environment["GAME_SAVE_DIR"] = save;
-		using (Process p = Process.Start(info))
-		{
-			string output = "";
-			p.StandardInput.WriteLine(setup.Replace("; ", "\n"));
-			HashSet<string> tried = new HashSet<string>();
-			string last = "", move = "";
-			for (int turn = 0; turn < 90 && !output.Contains(marker); turn++)
-			{
-				p.StandardInput.WriteLine("board");
-				List<int[]> rows = new List<int[]>();
-				string line, board = "";
-				while ((line = p.StandardOutput.ReadLine()) != null && !line.StartsWith("       0"))
-				{
-					output += line + "\n";
-					if (line.Contains(" |"))
-					{
-						board += line;
-						rows.Insert(0, Array.ConvertAll(line.Substring(4).Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries),
-							delegate(string s) { return s == "." ? 0 : int.Parse(s); }));
-					}
-				}
-				if (board == last)
-					tried.Add(move);
-				last = board;
-				move = FindSwap(rows, tried);
-				p.StandardInput.WriteLine(move == null ? "wait 1s" : move + "\nwait 2s");
-			}
-			p.StandardInput.WriteLine(then.Replace("; ", "\n"));
-			p.StandardInput.Close();
-			return output + p.StandardOutput.ReadToEnd();
-		}
-	}
-
-	static string FindSwap(List<int[]> b, HashSet<string> tried)
-	{
-		for (int x = 0; x < b.Count; x++)
-			for (int y = 0; y < b[x].Length; y++)
-				for (int d = 0; d < 2; d++)
-				{
-					int x2 = x + d, y2 = y + 1 - d;
-					string move = "drag " + x + " " + y + (d == 0 ? " right" : " up");
-					if (x2 >= b.Count || y2 >= b[x].Length || tried.Contains(move) || !Fruit(b[x][y]) || !Fruit(b[x2][y2]))
-						continue;
-					int t = b[x][y]; b[x][y] = b[x2][y2]; b[x2][y2] = t;
-					bool match = Line(b, x, y) || Line(b, x2, y2);
-					b[x2][y2] = b[x][y]; b[x][y] = t;
-					if (match)
-						return move;
-				}
-		return null;
-	}
-
-	static bool Fruit(int type)
-	{
-		return type >= 1 && type <= 6;
-	}
-
-	static bool Line(List<int[]> b, int x, int y)
-	{
-		int h = 1, v = 1;
-		for (int i = y - 1; i >= 0 && b[x][i] == b[x][y]; i--) h++;
-		for (int i = y + 1; i < b[x].Length && b[x][i] == b[x][y]; i++) h++;
-		for (int i = x - 1; i >= 0 && b[i][y] == b[x][y]; i--) v++;
-		for (int i = x + 1; i < b.Count && b[i][y] == b[x][y]; i++) v++;
-		return h >= 3 || v >= 3;
-	}
-
-	// Stage 4 (diamond mode: the code wins only gather and boss stages) played until it is lost, then Replay and Play.
+	// Stage 72 (diamond mode: the code wins only gather and boss stages) played until it is lost, then Replay and Play.
 	static readonly Lazy<string> Lost = new Lazy<string>(delegate
 	{
-		return PlayUntil(GameRun.Save("StageLockRecord4=0", "HighestStageRecord=3"), Start + "click stage4; wait 3s", "GA.FailLevel",
+		return GameRun.PlayUntil(GameRun.Save("StageLockRecord72=0", "HighestStageRecord=3"), Start + "click stage72; wait 3s", "GA.FailLevel",
 			"wait 5s; show MessageWindow; click replayButton; wait 5; show LeaderPanel; click PlayButton; wait 5");
 	});
 
@@ -139,7 +65,7 @@ public class MetaTests
 	{
 		string save = GameRun.NewSaveDir();
 		File.WriteAllBytes(Path.Combine(save, "SettingRecord.dat"), new byte[] { 1, 0, 1 });
-		string first = PlayUntil(save, "wait 5; click dailyBonusWindow/item1; wait 5; click dailyBonusWindow/close; click stage1; "
+		string first = GameRun.PlayUntil(save, "wait 5; click dailyBonusWindow/item1; wait 5; click dailyBonusWindow/close; click stage1; "
 			+ "wait 3s; click trainingBanner", "highestStage=1", "wait 10s");
 		Assert.Contains("GameServer: user data coins=250 diamonds=30 stage=1 highScore=0 highestStage=0", first);
 		string coins = first.Substring(first.LastIndexOf("coins=") + 6).Split(' ')[0];
@@ -171,7 +97,7 @@ public class MetaTests
 	[Fact]
 	public void ReplaySendsTheFailLevelEvent()
 	{
-		Assert.Contains("Umeng GA.FailLevel Level 4", GameRun.After(Lost.Value, "click replayButton"));
+		Assert.Contains("Umeng GA.FailLevel Level 72", GameRun.After(Lost.Value, "click replayButton"));
 	}
 
 	// J26: after Replay the stage popup is the game over panel: leaderboard and cross-promotion rows, and play again.
@@ -182,7 +108,7 @@ public class MetaTests
 		Assert.Contains("Name-Label  \"LOADING... LEADBOARD...\"", panel);
 		Assert.Contains("Name-Label  \"Hex Maze\"\n      Price-Label  \"[FREE]\"\n      App-Icon  [hex maze]", panel);
 		Assert.Contains("Name-Label  \"JewelsQuest!\"", panel);
-		Assert.Contains("GameView  StartStage  4", GameRun.After(Lost.Value, "click PlayButton"));
+		Assert.Contains("GameView  StartStage  72", GameRun.After(Lost.Value, "click PlayButton"));
 	}
 
 	// J26: the spin wheel, the Facebook buttons, the store's back, the message blank and the prop offer's close.

@@ -9,9 +9,9 @@ public class StageEndTests
 	const string Stage1 = Map + "click stage1; wait 2s; ";
 	// Stage 1 (gather 6 of fruit 1 and 6 of fruit 2 in 25 moves) is won with 21 moves left.
 	static readonly string WinStage1 = Stage1 + Swaps("5 2 right", "8 0 right", "1 6 up", "7 5 up", "0 4 up");
-	// Stage 5 (mushroom mode: never won, CheckVictory wins only gather and boss stages) runs out of its 30 moves;
+	// Stage 73 (mushroom mode: never won, CheckVictory wins only gather and boss stages) runs out of its 30 moves;
 	// the fail window shows after the loss's animation.
-	static readonly string LoseStage5 = "click stage5; wait 5s; " + Swaps("3 5 up", "4 8 up", "3 0 right", "0 6 up", "1 2 up",
+	static readonly string LoseStage5 = "click stage73; wait 5s; " + Swaps("3 5 up", "4 8 up", "3 0 right", "0 6 up", "1 2 up",
 		"3 3 right", "2 2 up", "4 0 right", "wait 2s", "6 0 up", "3 6 up", "3 2 up", "4 3 up", "1 6 right", "wait 2s", "3 7 up",
 		"2 5 right", "1 8 up", "2 0 right", "2 5 up", "2 6 up", "0 0 right", "wait 2s", "0 3 right", "wait 2s", "0 1 up", "1 5 up",
 		"5 3 up", "wait 4s", "5 6 right", "5 1 right", "wait 2s", "4 3 up", "wait 6s", "2 5 right", "wait 4s", "5 0 up", "5 0 up")
@@ -63,7 +63,18 @@ public class StageEndTests
 		Assert.Contains("coins  \"550\"", GameRun.After(output, "show coins"));
 		Assert.Contains("[StageVectorStageOn]", GameRun.After(output, "show stage2"));
 		Assert.Contains("StageData  stage 2", GameRun.After(output, "click _nextStageButton"));
-		Assert.Contains("Reach 3000 score", GameRun.After(output, "show StageView"));
+		Assert.Contains("Gather required fruits", GameRun.After(output, "show StageView"));
+	}
+
+	// J11: on a fresh save, stage 1 and then stage 2 (its layout played as a gather stage) are won by play, and
+	// stage 3 opens on the map.
+	[Fact]
+	public void StagesOneAndTwoAreWonByPlayAndStageThreeOpens()
+	{
+		string dir = GameRun.NewSaveDir();
+		Assert.Contains("highestStage=1", GameRun.PlayUntil(dir, Map + "click stage1; click PlayButton; wait 2s", "highestStage=1", ""));
+		Assert.Contains("highestStage=2", GameRun.PlayUntil(dir, Map + "click stage2; click PlayButton; wait 2s", "highestStage=2", ""));
+		Assert.Contains("stageBg  [StageVectorStageOn]", GameRun.Play("show stage3", dir));
 	}
 
 	// After a restart on the same save folder: the map shows the saved stars; a lower score keeps the saved best,
@@ -86,13 +97,13 @@ public class StageEndTests
 	}
 
 	// J8: matched fruits 1-3 hit the boss; below 60% of its life it attacks; at 0 the stage is won with one star
-	// and no coins (boss stages pay none), and the next button, shown at once, only closes the panel (no stage 14).
+	// and no coins (boss stages pay none), and the next button shows at once.
 	[Fact]
 	public void BossIsHitUntilItsLifeIsGoneAndTheStageIsWon()
 	{
 		string output = GameRun.Play(Map + "click stage13; wait 6s; show Boss; "
 			+ Swaps("1 3 up", "5 5 right", "5 5 right", "3 2 up", "6 1 right", "3 2 up", "8 6 right") + "show TopBanner/Boss; "
-			+ "wait 12s; show StagePassPanel; click _nextStageButton; show MainView/StagePassPanel; show StageView", GameRun.Save("StageLockRecord13=0"));
+			+ "wait 12s; show StagePassPanel", GameRun.Save("StageLockRecord13=0"));
 		Assert.Contains("bossLifeLabel  \"24/24\"", GameRun.After(output, "show Boss"));
 		Assert.Contains("InvokeBossAttack  enter", output);
 		Assert.Contains("bossLifeLabel  \"0/24\"", GameRun.After(output, "show TopBanner/Boss"));
@@ -100,8 +111,6 @@ public class StageEndTests
 		Assert.Equal(1, GameRun.Count(panel, "[BigStar]"));
 		Assert.Contains("_rewardLabel  \"0\"", panel);
 		Assert.Contains("  _nextStageButton\n", panel);
-		Assert.Contains("! no active object", GameRun.After(output, "show MainView/StagePassPanel"));
-		Assert.Contains("! no active object", GameRun.After(output, "show StageView"));
 	}
 
 	// J12: out of moves -> the fail window. Play on takes 10 diamonds for 6 more moves; when they run out again,
@@ -112,7 +121,7 @@ public class StageEndTests
 		string output = GameRun.Play(Map + LoseStage5 + "show stageFailedWindowPrefab(Clone); "
 			+ "click playOnButton; show targetMovesObj; show MessageWindow/stageFailedWindowPrefab(Clone); wait 1s; "
 			+ Swaps("4 4 up", "wait 6s", "1 6 right", "1 7 up", "1 4 right", "0 5 up", "2 5 right")
-			+ "wait 6s; show MessageWindow; click homeButton; show diamonds", GameRun.Save("StageLockRecord5=0"));
+			+ "wait 6s; show MessageWindow; click homeButton; show diamonds", GameRun.Save("StageLockRecord73=0"));
 		string window = GameRun.After(output, "show stageFailedWindowPrefab(Clone)");
 		Assert.Contains("homeButton", window);
 		Assert.Contains("replayButton", window);
@@ -122,7 +131,7 @@ public class StageEndTests
 		Assert.Contains("playOnButton", GameRun.After(output, "show MessageWindow"));
 		Assert.Contains("UIManager  ShowView  1", GameRun.After(output, "click homeButton"));
 		Assert.Contains("diamonds  \"20\"", GameRun.After(output, "show diamonds"));
-		Assert.Equal(2, GameRun.Count(output, "Umeng GA.FailLevel Level 5"));
+		Assert.Equal(2, GameRun.Count(output, "Umeng GA.FailLevel Level 73"));
 	}
 
 	// J12: Play on short of diamonds (25 of the 30 spent on coins) opens the diamond shop over the fail window;
@@ -132,7 +141,7 @@ public class StageEndTests
 	{
 		string output = GameRun.Play(Map + "click buyCoins; click PurchaseItem5/button; " + LoseStage5
 			+ "click playOnButton; show diamondShopWindow; show stageFailedWindowPrefab(Clone); click diamondShopWindow/close; "
-			+ "click replayButton; show StageView; show MessageWindow/stageFailedWindowPrefab(Clone)", GameRun.Save("StageLockRecord5=0"));
+			+ "click replayButton; show StageView; show MessageWindow/stageFailedWindowPrefab(Clone)", GameRun.Save("StageLockRecord73=0"));
 		Assert.Contains("PurchaseItem7", GameRun.After(output, "show diamondShopWindow"));
 		Assert.Contains("playOnButton", GameRun.After(output, "show stageFailedWindowPrefab(Clone)"));
 		Assert.Contains("UIManager  ShowView  1", GameRun.After(output, "click replayButton"));

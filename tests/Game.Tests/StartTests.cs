@@ -21,14 +21,14 @@ public class StartTests
 		Assert.Contains("Camera  <bgmClipmainmenu 0.6>", output);
 	}
 
-	// J1: the map follows the drag while pressed, then slides to the nearest of its five 640 px pages.
+	// J1: the map follows the drag while pressed, then slides to the nearest of its five 640 px pages; stage 80 is on the last.
 	[Fact]
 	public void MapDragSnapsToTheNearestPage()
 	{
-		string output = GameRun.Play("drag StageVector -400 0; wait 3s; where Map; drag stage5 -3000 0; wait 3s; where Map; "
+		string output = GameRun.Play("drag StageVector -400 0; wait 3s; where Map; drag stage5 -3000 0; wait 3s; where Map; where stage80; "
 			+ "drag StageVector 5000 0; wait 4s; where Map");
 		Assert.Contains("Map at -640, 0\n> drag stage5", output);
-		Assert.Contains("Map at -2560, 0\n> drag StageVector 5000", output);
+		Assert.Contains("Map at -2560, 0\n> where stage80\nstage80 at 2770, -240\n", output);
 		Assert.EndsWith("Map at 0, 0\n", output);
 	}
 
@@ -62,9 +62,9 @@ public class StartTests
 	[Fact]
 	public void OtherStageModesShowTheirOwnTargets()
 	{
-		string open = GameRun.Save("StageLockRecord4=0", "StageLockRecord13=0");
-		string diamond = GameRun.Play("click stage4; show StageView; wait 2s; show TopBanner", open);
-		Assert.Contains("StageData  stage 4 mode=4 moves=30 size=9x9", diamond);
+		string open = GameRun.Save("StageLockRecord72=0", "StageLockRecord13=0");
+		string diamond = GameRun.Play("click stage72; show StageView; wait 2s; show TopBanner", open);
+		Assert.Contains("StageData  stage 72 mode=4 moves=30 size=9x9", diamond);
 		Assert.Contains("\"Collet 3 MagicBeans\\nYou can draw 30 lines\"", diamond);
 		Assert.DoesNotContain("gatherItem", diamond);
 		Assert.DoesNotContain("_gatherFruit", diamond);
@@ -93,12 +93,13 @@ public class StartTests
 			GameRun.Save("StageLockRecord2=0"));
 		Assert.Contains("_gamePanel at 0, 0", output);
 		Assert.Contains("_gamePanel at 0, -240", output);
-		Assert.Contains("stageTargetBannerPrefab(Clone)  \"Reach 3000 score.\\nYou can draw 25 lines\"", output);
+		Assert.Contains("stageTargetBannerPrefab(Clone)  \"Gather required fruits\\nYou can draw 25 lines\"", output);
 		Assert.Contains("targetMovesObj  \"25\"\n> drag 9 3 up", output);
 		Assert.EndsWith("targetMovesObj  \"24\"\n", output);
 	}
 
 	// J14: stage 1 plays its preset layout with its two training steps; once trained, a random board and no banner.
+	// Stage 14 too: a touch on the banner goes on to the next step.
 	[Fact]
 	public void TutorialStageUsesItsLayoutAndStepsUntilTrained()
 	{
@@ -111,6 +112,11 @@ public class StartTests
 		string again = GameRun.Play("click dailyBonusWindow/close; click stage1; wait 2s; board; show MessageWindow", save);
 		Assert.DoesNotContain(" 8 |   2   4   2   4   4   1   4   4   2", again);
 		Assert.EndsWith("> show MessageWindow\nMessageWindow\n", again);
+		string stage14 = GameRun.Play("click dailyBonusWindow/close; click stage14; wait 2s; board; show trainingBanner; click trainingBanner; "
+			+ "wait 1s; show trainingBanner", GameRun.Save("StageLockRecord14=0"));
+		Assert.Contains(" 4 |   2   2   1   1   3   1   1   2   3", stage14);
+		Assert.Contains("\"连成5个会放出大能量鱼，能消除一大片水果！\"", GameRun.After(stage14, "show trainingBanner"));
+		Assert.Contains("\"从这一关起，每种水果要收集8个！\"", GameRun.After(stage14, "show trainingBanner", 2));
 	}
 
 	// J15: the back key closes an open window first, asks to quit on the map, hides the stage popup, pauses the game.

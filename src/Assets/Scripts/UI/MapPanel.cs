@@ -3,7 +3,7 @@ using UnityEngine;
 // The stage map: one "stageN" object (StageVectorClickScript) per stage of the stage data.
 public class MapPanel : MonoBehaviour
 {
-	public const int STAGE_NUM = 13;
+	public const int STAGE_NUM = 80;
 
 	private static MapPanel _instance;
 

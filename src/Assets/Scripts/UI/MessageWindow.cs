@@ -22,6 +22,22 @@ public class MessageWindow : MonoBehaviour
 	private static readonly string[] STAGE6_TRAINING = {
 		"在被困住的水果旁边连成3个，就能把它们救出来！"
 	};
+	private static readonly string[] STAGE14_TRAINING = {
+		"连成5个会放出大能量鱼，能消除一大片水果！",
+		"从这一关起，每种水果要收集8个！"
+	};
+	private static readonly string[] STAGE21_TRAINING = {
+		"泥巴里困着水果，在它旁边连成3个就能把它救出来！",
+		"在泥巴上消除水果，泥巴也会被清掉！"
+	};
+	private static readonly string[] STAGE27_TRAINING = {
+		"横竖连成L形或T形，也会放出能量鱼！",
+		"从这一关起，每种水果要收集10个！"
+	};
+	private static readonly string[] STAGE34_TRAINING = {
+		"被云朵包住的水果也能连，连上它云朵就会散开！",
+		"云朵墙挡住了格子，在它旁边消除水果就能打散它！"
+	};
 
 	private static MessageWindow _instance;
 
@@ -354,6 +370,14 @@ public class MessageWindow : MonoBehaviour
 			return STAGE3_TRAINING;
 		case 6:
 			return STAGE6_TRAINING;
+		case 14:
+			return STAGE14_TRAINING;
+		case 21:
+			return STAGE21_TRAINING;
+		case 27:
+			return STAGE27_TRAINING;
+		case 34:
+			return STAGE34_TRAINING;
 		default:
 			return null;
 		}
