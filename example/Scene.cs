@@ -171,6 +171,8 @@ public static class Scene
 		"          share: FacebookShareButtonClickScript UISprite",
 		"          restore: RestoreButton UISprite",
 		"          removeAd: StoreRemoveIADButton UISprite",
+		"          music: SettingMusicButton UISprite",
+		"          sound: SettingSoundButton UISprite",
 		"    StagePassPanel: StagePassPanel+",
 		"      _nextStageButton: UISprite StagePassNextButton",
 		"  GameView: GameView GameBackgroundColor",
