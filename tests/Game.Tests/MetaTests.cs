@@ -49,6 +49,15 @@ public class MetaTests
 		Assert.EndsWith("Camera  <bgmClipmainmenu 0.6>\n", output);
 	}
 
+	// Issue 15: the settings menu's music button turns the playing music off at once and saves it; a restart keeps it off.
+	[Fact]
+	public void MusicButtonTurnsTheMusicOffAndARestartKeepsIt()
+	{
+		string save = GameRun.NewSaveDir();
+		Assert.EndsWith("Camera  <bgmClipmainmenu 0>  <seButton 0.6>\n", GameRun.Play(Start + "click settings; click music; show Camera", save));
+		Assert.EndsWith("Camera  <bgmClipmainmenu 0>\n", GameRun.Play("wait 5; show Camera", save));
+	}
+
 	// J23: a button click and a match play their sound effects on the camera's audio sources.
 	[Fact]
 	public void ClicksAndMatchesPlayTheirSoundEffects()
