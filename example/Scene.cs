@@ -77,6 +77,8 @@ public static class Scene
 		"boost2BulletPrefab: Boost2BulletScript UISprite",
 		"boost3BulletPrefab: Boost3BulletScript UISprite",
 		"booster2Prefab: Props3Script UISprite",
+		"props1Prefab: Props1Script UISprite",
+		"props5Prefab: Props5Script UISprite",
 		"ballBulletPrefab: BallBulletScript UISprite",
 		"eggyBulletPrefab: EggyBulletScript UISprite",
 		"honeyBulletPrefab: HoneyBulletScript UISprite",

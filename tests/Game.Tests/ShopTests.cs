@@ -51,6 +51,32 @@ public class ShopTests
 		Assert.Contains("prop2NumLabel  \"2\"", again);
 	}
 
+	// Issue 14: prop 1 (the cat), pressed and then a cube, clears that cube (column 0 falls one cell onto it and a
+	// new cube is born at the top) and takes one prop, which the next start keeps.
+	[Fact]
+	public void Prop1ClearsThePressedCube()
+	{
+		string dir = Save(-1, 0, "StageLockRecord9=0");
+		string output = GameRun.Play(Start + "click stage9; wait 2s; board; click collapseButton; click prop1Button; "
+			+ "drag 4 0 up; wait 3s; board", dir);
+		Assert.DoesNotContain("\n! ", output);
+		List<string> before = Column0(GameRun.After(output, "board", 1)), after = Column0(GameRun.After(output, "board", 2));
+		before.RemoveAt(4);
+		after.RemoveAt(0);
+		Assert.Equal(before, after);
+		Assert.Contains("prop1NumLabel  \"2\"", GameRun.Play(Start + "click stage9; show prop1NumLabel", dir));
+	}
+
+	// Column 0 of a printed board, top row first.
+	static List<string> Column0(string board)
+	{
+		List<string> column = new List<string>();
+		foreach (string line in board.Split('\n'))
+			if (line.Contains(" |"))
+				column.Add(line.Split('|')[1].Trim().Split(' ')[0]);
+		return column;
+	}
+
 	// J13, J16 rules: no hammer left -> the hammer offer (500 coins, short: the coin shop); a prop used up -> its price.
 	[Fact]
 	public void UsedUpHammerAndPropOpenTheirOffers()

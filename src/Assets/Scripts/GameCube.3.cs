@@ -574,6 +574,26 @@ public partial class GameCube : MonoBehaviour {
 				GameEngine.GetInstance().InvokeMagicBoosterAt(3, this._xCo, this._yCo, this._type);
 			}
 		}
+		else if((GamePropsPanel.GetInstance().Prop1Pressed || GamePropsPanel.GetInstance().Prop5Pressed) && !IsNonBoosterCanUse())
+		{
+			if(!press)
+			{
+				int propType = GamePropsPanel.GetInstance().Prop1Pressed ? 1 : 5;
+				GameObject prop = (GameObject) Instantiate(propType == 1 ? GameEngine.GetInstance().props1Prefab : GameEngine.GetInstance().props5Prefab);
+				prop.transform.parent = this.transform.parent;
+				prop.transform.localPosition = this.transform.localPosition;
+				if(propType == 1)
+				{
+					(prop.GetComponent(typeof(Props1Script)) as Props1Script).SetXY(this._xCo, this._yCo);
+				}
+				else
+				{
+					(prop.GetComponent(typeof(Props5Script)) as Props5Script).SetXY(this._xCo, this._yCo);
+				}
+				GamePropsPanel.GetInstance().UseProp(propType);
+				GamePropsPanel.GetInstance().ResetPropsButton();
+			}
+		}
 		else if(IsChained())	
 		{
 			GameEngine.GetInstance().PrintDebugMessage("[" + this._xCo + "," + this._yCo + "] OnPress   IsChained");

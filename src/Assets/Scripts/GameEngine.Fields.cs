@@ -87,6 +87,8 @@ public partial class GameEngine : MonoBehaviour
 	public GameObject splashBulletPrefab;
 	public GameObject booster2Prefab;
 	public GameObject boost3BulletPrefab;
+	public GameObject props1Prefab;	// Props1Script, the cat
+	public GameObject props5Prefab;	// Props5Script, the egg
 	public GameObject prop3BulletPrefab;
 	public GameObject bossBulletPrefab;
 	public GameObject mudBulletPrefab;
