@@ -8,15 +8,8 @@ public class UIWidget : MonoBehaviour
 {
 	public enum Pivot
 	{
-		TopLeft,
-		Top,
-		TopRight,
-		Left,
 		Center,
-		Right,
-		BottomLeft,
-		Bottom,
-		BottomRight
+		Bottom
 	}
 
 	public int depth;
@@ -43,8 +36,6 @@ public class UISprite : UIWidget
 	public enum Type
 	{
 		Simple,
-		Sliced,
-		Tiled,
 		Filled
 	}
 
@@ -75,7 +66,6 @@ public class UILabel : UIWidget
 public class UIPanel : MonoBehaviour
 {
 	public Vector4 clipRange;
-	public float alpha = 1;
 }
 
 // Lays its active children out in rows of maxPerLine cells (a single row when 0), in name order.

@@ -1,4 +1,5 @@
 // Stand-in for the Umeng analytics SDK: there is no analytics service here; an event is logged.
+// Also Effect.Spine.SpineEffect, empty: the game names the Spine plug-in in a using directive only, so that it compiles.
 namespace Umeng
 {
 	public static class GA
@@ -10,7 +11,7 @@ namespace Umeng
 	}
 }
 
-// Named in a using directive only (the Spine effect plug-in); nothing of it is called.
+// Named in a using directive only (the Spine effect plug-in), so that it compiles; nothing of it is called.
 namespace Effect.Spine
 {
 	internal static class SpineEffect

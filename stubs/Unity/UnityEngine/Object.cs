@@ -37,11 +37,6 @@ namespace UnityEngine
 			return !(x == y);
 		}
 
-		public static implicit operator bool(Object o)
-		{
-			return !IsNull(o);
-		}
-
 		public override bool Equals(object other)
 		{
 			if (other == null)
@@ -203,16 +198,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			return owner.GetComponent(type);
-		}
-
-		public T GetComponent<T>() where T : Component
-		{
-			return owner.GetComponent(typeof(T)) as T;
-		}
-
-		public void SendMessage(string methodName, object value = null)
-		{
-			owner.SendMessage(methodName, value);
 		}
 	}
 

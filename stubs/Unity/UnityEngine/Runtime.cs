@@ -1,6 +1,7 @@
 // Stand-in for Unity's runtime services: Time, Debug, PlayerPrefs, Application, Screen, Input, coroutine
 // waits, WWW, JsonUtility, Physics and the camera, sound and trail components. There is no renderer, no
-// sound device and no network here: they keep their state and draw or play nothing.
+// sound device and no network here: they keep their state and draw or play nothing. SceneManager
+// (UnityEngine.SceneManagement) is empty: the game names it in a using directive only, so that it compiles.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -119,7 +120,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0,
 		Escape = 27
 	}
 
@@ -309,7 +309,7 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	// Named in a using directive only; nothing of it is called.
+	// Named in a using directive only, so that it compiles; nothing of it is called.
 	public static class SceneManager
 	{
 	}
