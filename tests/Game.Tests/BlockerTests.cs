@@ -7,7 +7,7 @@ public class BlockerTests
 {
 	static string PlayStage(int stage, string input)
 	{
-		return GameRun.Play("wait 5; click dailyBonusWindow/close; click stage" + stage + "; " + input, GameRun.Save("StageLockRecord" + stage + "=0"));
+		return GameRun.Play("wait 5; click dailyBonusWindow/close; click stage" + stage + "; click PlayButton; " + input, GameRun.Save("StageLockRecord" + stage + "=0"));
 	}
 
 	static string Row(string board, int row)

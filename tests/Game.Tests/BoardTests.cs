@@ -9,7 +9,7 @@ using Xunit;
 // Stage 1 starts from its preset tutorial layout, so its first swaps give the same board on every run.
 public class BoardTests
 {
-	const string Stage1 = "wait 5; click dailyBonusWindow/close; click stage1; wait 2s; ";
+	const string Stage1 = "wait 5; click dailyBonusWindow/close; click stage1; click PlayButton; wait 2s; ";
 
 	// The tutorial swap of stage 1: (3,4) down lines up three of fruit 1 on row 2.
 	static readonly Lazy<string> TutorialSwap = new Lazy<string>(delegate
@@ -20,7 +20,7 @@ public class BoardTests
 	// Stage N opened on a fresh save folder (StageLockRecordN = 0).
 	static string PlayStage(int stage, string input)
 	{
-		return GameRun.Play("wait 5; click dailyBonusWindow/close; click stage" + stage + "; wait 3s; " + input, GameRun.Save("StageLockRecord" + stage + "=0"));
+		return GameRun.Play("wait 5; click dailyBonusWindow/close; click stage" + stage + "; click PlayButton; wait 3s; " + input, GameRun.Save("StageLockRecord" + stage + "=0"));
 	}
 
 	// J3: the swap clears the three fruits (the cubes above fall into row 2), takes a move, and the gathered
@@ -144,7 +144,7 @@ public class BoardTests
 		string output = "", line;
 		using (Process p = Process.Start(info))
 		{
-			p.StandardInput.WriteLine("wait 5\nclick dailyBonusWindow/close\nclick stage72\nwait 4s\nwhere " + Cube);
+			p.StandardInput.WriteLine("wait 5\nclick dailyBonusWindow/close\nclick stage72\nclick PlayButton\nwait 4s\nwhere " + Cube);
 			while ((line = p.StandardOutput.ReadLine()) != null && !line.StartsWith(Cube))
 			{
 			}

@@ -12,7 +12,7 @@ public class MetaTests
 	// Stage 72 (diamond mode: the code wins only gather and boss stages) played until it is lost, then Replay and Play.
 	static readonly Lazy<string> Lost = new Lazy<string>(delegate
 	{
-		return GameRun.PlayUntil(GameRun.Save("StageLockRecord72=0", "HighestStageRecord=3"), Start + "click stage72; wait 3s", "GA.FailLevel",
+		return GameRun.PlayUntil(GameRun.Save("StageLockRecord72=0", "HighestStageRecord=3"), Start + "click stage72; click PlayButton; wait 3s", "GA.FailLevel",
 			"wait 5s; show MessageWindow; click replayButton; wait 5; show LeaderPanel; click PlayButton; wait 5");
 	});
 
@@ -62,7 +62,7 @@ public class MetaTests
 	[Fact]
 	public void ClicksAndMatchesPlayTheirSoundEffects()
 	{
-		string output = GameRun.Play(Start + "show Camera; click stage1; wait 2s; drag 3 4 down; wait 2s; show Camera");
+		string output = GameRun.Play(Start + "show Camera; click stage1; click PlayButton; wait 2s; drag 3 4 down; wait 2s; show Camera");
 		Assert.Contains("Camera  <bgmClipmainmenu 0.6>  <seButton 0.6>\n> click stage1", output);
 		Assert.EndsWith("<seClipDestroy 0.6>\n", output);
 	}
@@ -74,7 +74,7 @@ public class MetaTests
 	{
 		string save = GameRun.NewSaveDir();
 		File.WriteAllBytes(Path.Combine(save, "SettingRecord.dat"), new byte[] { 1, 0, 1 });
-		string first = GameRun.PlayUntil(save, "wait 5; click dailyBonusWindow/item1; wait 5; click dailyBonusWindow/close; click stage1; "
+		string first = GameRun.PlayUntil(save, "wait 5; click dailyBonusWindow/item1; wait 5; click dailyBonusWindow/close; click stage1; click PlayButton; "
 			+ "wait 3s; click trainingBanner", "highestStage=1", "wait 10s");
 		Assert.Contains("GameServer: user data coins=250 diamonds=30 stage=1 highScore=0 highestStage=0", first);
 		string coins = first.Substring(first.LastIndexOf("coins=") + 6).Split(' ')[0];
@@ -126,7 +126,7 @@ public class MetaTests
 	{
 		string output = GameRun.Play(Start + "click spin; show miikWindow; click miikWindow/close; click settings; wait 1s; "
 			+ "click facebook; click share; show settings; click buyDiamonds; click diamondShopWindow/back; click buyCoins; "
-			+ "click PurchaseItem6/button; click warningWindow/blank; wait 3s; show MessageWindow; click stage9; wait 2s; "
+			+ "click PurchaseItem6/button; click warningWindow/blank; wait 3s; show MessageWindow; click stage9; click PlayButton; wait 2s; "
 			+ "click collapseButton; click prop2Button; show purchaseBoosterWindow/priceLabel; click purchaseBoosterWindow/close; "
 			+ "show MessageWindow", GameRun.Save("StageLockRecord9=0", "Prop2CountRecordName=0"));
 		Assert.Contains("> show miikWindow\nmiikWindow\n  close\n", output);

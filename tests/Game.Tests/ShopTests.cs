@@ -39,14 +39,14 @@ public class ShopTests
 	public void BoostersAndPropsAreUsedAndTheirCountsSaved()
 	{
 		string dir = Save(-1, 0, "StageLockRecord9=0");
-		string output = GameRun.Play(Start + "click stage9; wait 2s; click boost1; drag 4 4 up; wait 1s; click boost3; drag 2 2 up; "
+		string output = GameRun.Play(Start + "click stage9; click PlayButton; wait 2s; click boost1; drag 4 4 up; wait 1s; click boost3; drag 2 2 up; "
 			+ "wait 1s; click collapseButton; click prop2Button; show PropsPanel", dir);
 		Assert.DoesNotContain("\n! ", output);
 		string props = After(output, "show PropsPanel");
 		Assert.Contains("prop1NumLabel  \"3\"", props);
 		Assert.Contains("prop2NumLabel  \"2\"", props);
 		Assert.Contains("prop3NumLabel  (hidden)", props);
-		string again = GameRun.Play(Start + "click stage9; show BottomBanner; show prop2NumLabel", dir);
+		string again = GameRun.Play(Start + "click stage9; click PlayButton; show BottomBanner; show prop2NumLabel", dir);
 		Assert.Contains("boost1\n    num  \"2\"\n  boost2\n    num  \"3\"\n  boost3\n    num  \"2\"", again);
 		Assert.Contains("prop2NumLabel  \"2\"", again);
 	}
@@ -57,14 +57,14 @@ public class ShopTests
 	public void Prop1ClearsThePressedCube()
 	{
 		string dir = Save(-1, 0, "StageLockRecord9=0");
-		string output = GameRun.Play(Start + "click stage9; wait 2s; board; click collapseButton; click prop1Button; "
+		string output = GameRun.Play(Start + "click stage9; click PlayButton; wait 2s; board; click collapseButton; click prop1Button; "
 			+ "drag 4 0 up; wait 3s; board", dir);
 		Assert.DoesNotContain("\n! ", output);
 		List<string> before = Column0(GameRun.After(output, "board", 1)), after = Column0(GameRun.After(output, "board", 2));
 		before.RemoveAt(4);
 		after.RemoveAt(0);
 		Assert.Equal(before, after);
-		Assert.Contains("prop1NumLabel  \"2\"", GameRun.Play(Start + "click stage9; show prop1NumLabel", dir));
+		Assert.Contains("prop1NumLabel  \"2\"", GameRun.Play(Start + "click stage9; click PlayButton; show prop1NumLabel", dir));
 	}
 
 	// Column 0 of a printed board, top row first.
@@ -81,7 +81,7 @@ public class ShopTests
 	[Fact]
 	public void UsedUpHammerAndPropOpenTheirOffers()
 	{
-		string output = GameRun.Play(Start + "click stage9; wait 2s; click boost1; show buyBoosterWindowPrefab(Clone)/_descLabel; "
+		string output = GameRun.Play(Start + "click stage9; click PlayButton; wait 2s; click boost1; show buyBoosterWindowPrefab(Clone)/_descLabel; "
 			+ "click buyButton; show coinShopWindow/close; click coinShopWindow/close; click collapseButton; click prop2Button; "
 			+ "show purchaseBoosterWindow/priceLabel", Save(-1, 0, "StageLockRecord9=0", "BoostNumRecord1=0", "Prop2CountRecordName=0"));
 		Assert.DoesNotContain("\n! ", output);
@@ -144,7 +144,7 @@ public class ShopTests
 			Engine.Step();
 			Play(Start + "click buyDiamonds");
 			AppStore.PayNextOrder();
-			Play("click PurchaseItem7/button; wait 10; show diamonds; click PurchaseCloseButton; click stage1; wait 1s");
+			Play("click PurchaseItem7/button; wait 10; show diamonds; click PurchaseCloseButton; click stage1; click PlayButton; wait 1s");
 			hidden = GamePropsPanel.GetInstance().transform.localPosition.y;
 			Play("click collapseButton; wait 2s");
 			shown = GamePropsPanel.GetInstance().transform.localPosition.y;
@@ -223,7 +223,7 @@ public class ShopTests
 	public void LimitedOfferStartsAtStageTenAndGoesToTheStore()
 	{
 		string dir = Save(-1, 0, "StageLockRecord10=0");
-		GameRun.Play(Start + "click stage10", dir);
+		GameRun.Play(Start + "click stage10; click PlayButton", dir);
 		string output = GameRun.Play(Start + "show offer; click offer; wait 10", dir);
 		Assert.Matches("timeLabel  \"07:59:5\\d\"", output);
 		Assert.Contains("AppStore: order LimitPackage", output);

@@ -6,12 +6,12 @@ public class StageEndTests
 {
 	// The map, with the daily bonus window closed (it opens at each start until a day is claimed).
 	const string Map = "wait 5; click dailyBonusWindow/close; ";
-	const string Stage1 = Map + "click stage1; wait 2s; ";
+	const string Stage1 = Map + "click stage1; click PlayButton; wait 2s; ";
 	// Stage 1 (gather 6 of fruit 1 and 6 of fruit 2 in 25 moves) is won with 21 moves left.
 	static readonly string WinStage1 = Stage1 + Swaps("5 2 right", "8 0 right", "1 6 up", "7 5 up", "0 4 up");
 	// Stage 73 (mushroom mode: never won, CheckVictory wins only gather and boss stages) runs out of its 30 moves;
 	// the fail window shows after the loss's animation.
-	static readonly string LoseStage5 = "click stage73; wait 5s; " + Swaps("3 5 up", "4 8 up", "3 0 right", "0 6 up", "1 2 up",
+	static readonly string LoseStage5 = "click stage73; click PlayButton; wait 5s; " + Swaps("3 5 up", "4 8 up", "3 0 right", "0 6 up", "1 2 up",
 		"3 3 right", "2 2 up", "4 0 right", "wait 2s", "6 0 up", "3 6 up", "3 2 up", "4 3 up", "1 6 right", "wait 2s", "3 7 up",
 		"2 5 right", "1 8 up", "2 0 right", "2 5 up", "2 6 up", "0 0 right", "wait 2s", "0 3 right", "wait 2s", "0 1 up", "1 5 up",
 		"5 3 up", "wait 4s", "5 6 right", "5 1 right", "wait 2s", "4 3 up", "wait 6s", "2 5 right", "wait 4s", "5 0 up", "5 0 up")
@@ -84,7 +84,7 @@ public class StageEndTests
 	{
 		string dir = GameRun.NewSaveDir();
 		GameRun.Play(WinStage1 + "wait 20s", dir);
-		string output = GameRun.Play(Map + "show stage1; click stage1; wait 2s; " + Swaps("6 6 right", "6 4 up")
+		string output = GameRun.Play(Map + "show stage1; click stage1; click PlayButton; wait 2s; " + Swaps("6 6 right", "6 4 up")
 			+ "wait 20s; show StagePassPanel; show coins", dir);
 		Assert.Equal(3, GameRun.Count(GameRun.After(output, "show stage1"), "[StageVectorStageStarOn]"));
 		string panel = GameRun.After(output, "show StagePassPanel");
@@ -101,7 +101,7 @@ public class StageEndTests
 	[Fact]
 	public void BossIsHitUntilItsLifeIsGoneAndTheStageIsWon()
 	{
-		string output = GameRun.Play(Map + "click stage13; wait 6s; show Boss; "
+		string output = GameRun.Play(Map + "click stage13; click PlayButton; wait 6s; show Boss; "
 			+ Swaps("1 3 up", "5 5 right", "5 5 right", "3 2 up", "6 1 right", "3 2 up", "8 6 right") + "show TopBanner/Boss; "
 			+ "wait 12s; show StagePassPanel", GameRun.Save("StageLockRecord13=0"));
 		Assert.Contains("bossLifeLabel  \"24/24\"", GameRun.After(output, "show Boss"));

@@ -45,7 +45,7 @@ public class StartTests
 	[Fact]
 	public void StageOneShowsItsTargetsThenItsBoard()
 	{
-		string output = GameRun.Play("click dailyBonusWindow/close; click stage1; show StageView; wait 2s; show TopBanner; board");
+		string output = GameRun.Play("click dailyBonusWindow/close; click stage1; show StageView; click PlayButton; wait 2s; show TopBanner; board");
 		Assert.Contains("GameView  StartStage  1", output);
 		string panel = GameRun.After(output, "show StageView");
 		Assert.Contains("StageTargetBannerText  \"Gather required fruits\\nYou can draw 25 lines\"", panel);
@@ -63,24 +63,26 @@ public class StartTests
 	public void OtherStageModesShowTheirOwnTargets()
 	{
 		string open = GameRun.Save("StageLockRecord72=0", "StageLockRecord13=0");
-		string diamond = GameRun.Play("click stage72; show StageView; wait 2s; show TopBanner", open);
+		string diamond = GameRun.Play("click stage72; click PlayButton; show StageView; wait 2s; show TopBanner", open);
 		Assert.Contains("StageData  stage 72 mode=4 moves=30 size=9x9", diamond);
 		Assert.Contains("\"Collet 3 MagicBeans\\nYou can draw 30 lines\"", diamond);
 		Assert.DoesNotContain("gatherItem", diamond);
 		Assert.DoesNotContain("_gatherFruit", diamond);
 		Assert.Contains("targetMovesObj  \"30\"", diamond);
-		string boss = GameRun.Play("click stage13; show StageTarget; wait 2s; show TopBanner", open);
+		string boss = GameRun.Play("click stage13; show StageTarget; click PlayButton; wait 2s; show TopBanner", open);
 		Assert.Contains("StageTarget\n  bossObj\n", boss);
 		Assert.Contains("bossLifeLabel  \"24/24\"", boss);
 	}
 
-	// J2: a pre-game booster bought in the stage description applies when the stage starts (+5 moves).
+	// J2: a pre-game booster bought in the stage description over the map applies when its Play starts the stage (+5 moves).
 	[Fact]
 	public void PreGameBoosterAddsMovesAtTheStart()
 	{
 		string output = GameRun.Play("click dailyBonusWindow/close; click stage3; click booster1; click buyButton; click PlayButton; "
 			+ "wait 2s; show targetMovesObj", GameRun.Save("StageLockRecord3=0"));
 		Assert.Contains("SetBoostEnable  enter  bIndex=1", output);
+		Assert.Contains("GameView  StartStage  3", GameRun.After(output, "click PlayButton"));
+		Assert.Equal(1, GameRun.Count(output, "GameView  StartStage"));
 		Assert.Contains("targetMovesObj  \"35\"", output);
 	}
 
@@ -88,7 +90,7 @@ public class StartTests
 	[Fact]
 	public void TallStageScrollsItsWindowToTheTopRows()
 	{
-		string output = GameRun.Play("click dailyBonusWindow/close; click stage2; where _gamePanel; wait 5s; where _gamePanel; "
+		string output = GameRun.Play("click dailyBonusWindow/close; click stage2; click PlayButton; where _gamePanel; wait 5s; where _gamePanel; "
 			+ "show MessageWindow; drag 2 3 down; wait 1s; show targetMovesObj; drag 9 3 up; wait 2s; show targetMovesObj",
 			GameRun.Save("StageLockRecord2=0"));
 		Assert.Contains("_gamePanel at 0, 0", output);
@@ -104,31 +106,33 @@ public class StartTests
 	public void TutorialStageUsesItsLayoutAndStepsUntilTrained()
 	{
 		string save = GameRun.NewSaveDir();
-		string output = GameRun.Play("click dailyBonusWindow/close; click stage1; wait 2s; show trainingBanner; drag 3 4 down; wait 2s; "
+		string output = GameRun.Play("click dailyBonusWindow/close; click stage1; click PlayButton; wait 2s; show trainingBanner; drag 3 4 down; wait 2s; "
 			+ "show trainingBanner; click trainingBanner; wait 1s; show MessageWindow", save);
 		Assert.Contains("\"把一个水果拖到旁边，连成3个相同的就能消除！\"", GameRun.After(output, "show trainingBanner"));
 		Assert.Contains("\"消除顶部显示的水果，收集够数量就能过关！\"", output);
 		Assert.EndsWith("> show MessageWindow\nMessageWindow\n", output);
-		string again = GameRun.Play("click dailyBonusWindow/close; click stage1; wait 2s; board; show MessageWindow", save);
+		string again = GameRun.Play("click dailyBonusWindow/close; click stage1; click PlayButton; wait 2s; board; show MessageWindow", save);
 		Assert.DoesNotContain(" 8 |   2   4   2   4   4   1   4   4   2", again);
 		Assert.EndsWith("> show MessageWindow\nMessageWindow\n", again);
-		string stage14 = GameRun.Play("click dailyBonusWindow/close; click stage14; wait 2s; board; show trainingBanner; click trainingBanner; "
+		string stage14 = GameRun.Play("click dailyBonusWindow/close; click stage14; click PlayButton; wait 2s; board; show trainingBanner; click trainingBanner; "
 			+ "wait 1s; show trainingBanner", GameRun.Save("StageLockRecord14=0"));
 		Assert.Contains(" 4 |   2   2   1   1   3   1   1   2   3", stage14);
 		Assert.Contains("\"连成5个会放出大能量鱼，能消除一大片水果！\"", GameRun.After(stage14, "show trainingBanner"));
 		Assert.Contains("\"从这一关起，每种水果要收集8个！\"", GameRun.After(stage14, "show trainingBanner", 2));
 	}
 
-	// J15: the back key closes an open window first, asks to quit on the map, hides the stage popup, pauses the game.
+	// J15: the back key closes an open window first, asks to quit on the map, hides the stage popup (the map stays),
+	// pauses the game.
 	[Fact]
 	public void BackKeyClosesWindowsAsksToQuitAndPauses()
 	{
 		string output = GameRun.Play("back; show dailyBonusWindow; back; show dialogWindow; back; click stage1; back; show StageView; "
-			+ "wait 2s; back; show pauseWindow");
+			+ "show stage1; click stage1; click PlayButton; wait 2s; back; show pauseWindow");
 		Assert.Contains("> show dailyBonusWindow\n! no active object", output);
 		Assert.Contains("MessageWindow  ShowMessage  Quit game? type=8", output);
 		Assert.Contains("dialogWindow\n  label  \"确认要退出游戏吗？\"", output);
 		Assert.Contains("> show StageView\n! no active object", output);
+		Assert.Contains("> show stage1\nstage1\n", output);
 		Assert.EndsWith("> show pauseWindow\npauseWindow\n", output);
 	}
 
@@ -136,7 +140,7 @@ public class StartTests
 	[Fact]
 	public void LabelsShowUserDataLivesAndCombo()
 	{
-		string output = GameRun.Play("show TopBar; click stage1; wait 2s; show combo; drag 3 4 down; wait 2s; show combo");
+		string output = GameRun.Play("show TopBar; click stage1; click PlayButton; wait 2s; show combo; drag 3 4 down; wait 2s; show combo");
 		Assert.Contains("coins  \"200\"\n  diamonds  \"30\"\n  currentStage  \"1\"\n  lives  \"5\"\n  lifeTime  \"已满\"", output);
 		Assert.Contains("combo  \"连击 x0\"\n> drag", output);
 		Assert.EndsWith("combo  \"连击 x1\"\n", output);

@@ -41,13 +41,12 @@ public class GameView : MonoBehaviour
 		Score = score;
 	}
 
-	// UIManager.ShowView(2): a new board (the game over panel's play again comes from the game view itself);
-	// the stage description stays up while the board is built row by row.
+	// UIManager.ShowView(2): a new board, from the stage description's Play; the description stays up while the
+	// board is built row by row.
 	public void StartStage()
 	{
 		Debug.Log("GameView  StartStage  " + Stage);
 		GameEngine.GetInstance().GameDestroy();
-		MainView.GetInstance().ShowStageView();
 		ComboManager.GetInstance().ResetCombo();
 		GameEngine.GetInstance().GameStart();
 		// The props that the stage opens, and the limited offer of its stages (10, 18, ...).

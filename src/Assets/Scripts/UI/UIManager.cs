@@ -36,8 +36,14 @@ public class UIManager : MonoBehaviour
 		return _currentView;
 	}
 
+	// The game view from the map: a stage clicked shows its popup over the map; the popup's Play starts the board.
 	public void ShowView(int view)
 	{
+		if (view == VIEW_GAME && !MainView.GetInstance().IsStageViewShow())
+		{
+			MainView.GetInstance().ShowStageView();
+			return;
+		}
 		Debug.Log("UIManager  ShowView  " + view);
 		_currentView = view;
 		// The diamond store was a view of its own (StoreBackButton leaves it with ShowView(1)): a view shown closes it.
