@@ -189,7 +189,11 @@ public partial class GameEngine : MonoBehaviour {
         }
 
         this.allCubes.Remove(cube);
-        GameView.GetInstance().UpdateScoreTo(GameView.GetInstance().Score + cubeScript.FruitScore);
+        // Gather and boss stages score the share of their targets reached (StageManager.CaculateScores).
+        if (StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_GATHER && StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_BOSS)
+        {
+            GameView.GetInstance().UpdateScoreTo(GameView.GetInstance().Score + cubeScript.FruitScore);
+        }
 
         GetInstance().NotifyDestroyCubes(xCo, yCo, cube);
 

@@ -14,7 +14,8 @@ public class BoardTests
 	// The tutorial swap of stage 1: (3,4) down lines up three of fruit 1 on row 2.
 	static readonly Lazy<string> TutorialSwap = new Lazy<string>(delegate
 	{
-		return GameRun.Play(Stage1 + "board; drag 3 4 down; wait 2s; board; show GameView/scoreLabel; show TopBanner; wait 2s; board; show TopBanner");
+		return GameRun.Play(Stage1 + "board; drag 3 4 down; wait 1s; show GameView/scoreLabel; wait 1s; board; show GameView/scoreLabel; "
+			+ "show TopBanner; wait 2s; board; show TopBanner");
 	});
 
 	// Stage N opened on a fresh save folder (StageLockRecordN = 0).
@@ -25,6 +26,7 @@ public class BoardTests
 
 	// J3: the swap clears the three fruits (the cubes above fall into row 2), takes a move, and the gathered
 	// fruits count on the banner and in the score (two of the three count twice: each raised its neighbour's output).
+	// The score is the share of the 12 targets gathered: 0 while the cubes fly to the banner, then 5 -> 41.
 	[Fact]
 	public void SwapLiningUpThreeClearsThemAndTakesAMove()
 	{
@@ -32,7 +34,8 @@ public class BoardTests
 		Assert.DoesNotContain("Exception", output);
 		Assert.Contains(" 2 |   1   2   1   1   3   4   1", GameRun.After(output, "board", 1));
 		Assert.Contains(" 2 |   1   2   3   4   3   4   1", GameRun.After(output, "board", 2));
-		Assert.Contains("scoreLabel  \"41\"", GameRun.After(output, "show GameView/scoreLabel", 1));
+		Assert.Contains("scoreLabel  \"0\"", GameRun.After(output, "show GameView/scoreLabel", 1));
+		Assert.Contains("scoreLabel  \"41\"", GameRun.After(output, "show GameView/scoreLabel", 2));
 		string banner = GameRun.After(output, "show TopBanner", 1);
 		Assert.Contains("gatherLabel1  \"1\"", banner);
 		Assert.Contains("targetMovesObj  \"24\"", banner);
