@@ -42,15 +42,17 @@ public class StageEndTests
 		Assert.Contains("targetMovesObj  \"24\"", banner);
 	}
 
-	// J11: all targets gathered -> the remaining moves become splash bullets -> the pass panel: three stars, the
-	// score saved as the best, 50 + 100 + 200 coins for the new stars, then the next button; it opens stage 2.
+	// J11: all targets gathered -> the remaining moves become splash bullets (J25: the combo stays at the 4 matching
+	// swaps) -> the pass panel: three stars, the score saved as the best, 50 + 100 + 200 coins for the new stars,
+	// then the next button; it opens stage 2.
 	[Fact]
 	public void WonStageEndsInBonusRoundThenPassPanelSavesStarsScoreAndPaysCoins()
 	{
-		string output = GameRun.Play(WinStage1 + "show targetMovesObj; wait 8s; show TopBanner; wait 8s; show StagePassPanel; "
+		string output = GameRun.Play(WinStage1 + "show targetMovesObj; wait 8s; show TopBanner; show combo; wait 8s; show StagePassPanel; "
 			+ "wait 3s; show MainView/StagePassPanel; show coins; show stage2; click _nextStageButton; show StageView");
 		Assert.Contains("\"21\"", GameRun.After(output, "show targetMovesObj"));
 		Assert.Contains("targetMovesObj  \"0\"", GameRun.After(output, "show TopBanner"));
+		Assert.Contains("combo  \"连击 x4\"", GameRun.After(output, "show combo"));
 		string panel = GameRun.After(output, "show StagePassPanel");
 		Assert.Equal(3, GameRun.Count(panel, "[BigStar]"));
 		Assert.Contains("_stageScoreLabel  \"2158\"", panel);

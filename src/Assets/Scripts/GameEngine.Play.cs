@@ -78,6 +78,7 @@ public partial class GameEngine : MonoBehaviour
 		_switching = false;
 		_userPlayedThisRound = true;
 		StageManager.GetInstance().StageMoves--;
+		ComboManager.GetInstance().Match();
 		GameTopBannerView.GetInstance().UpdateMoves();
 
 		// Update runs the obstacles' turn (CheckFruitsMoving) or the loss once the board is still

@@ -1,12 +1,12 @@
 using UnityEngine;
 
-// Counts the matching swaps in a row: each one takes a move, a swap that matches nothing (Wrong) breaks the row.
+// Counts the matching swaps in a row: each one adds one (not the bonus round's moves), a swap that matches
+// nothing (Wrong) breaks the row.
 public class ComboManager : MonoBehaviour
 {
 	private static ComboManager _instance;
 
-	// StageMoves when the row of matching swaps started.
-	private int _startMoves;
+	private int _combo;
 
 	public static ComboManager GetInstance()
 	{
@@ -20,18 +20,18 @@ public class ComboManager : MonoBehaviour
 
 	public int GetCombo()
 	{
-		int moves = StageManager.GetInstance().StageMoves;
-		// Moves given back (boosters, play on) start a new row.
-		if (moves > _startMoves)
-		{
-			_startMoves = moves;
-		}
-		return _startMoves - moves;
+		return _combo;
+	}
+
+	// A swap matched and took a move.
+	public void Match()
+	{
+		_combo++;
 	}
 
 	public void Wrong()
 	{
-		_startMoves = StageManager.GetInstance().StageMoves;
+		_combo = 0;
 	}
 
 	public void ResetCombo()
