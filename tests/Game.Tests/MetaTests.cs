@@ -67,23 +67,28 @@ public class MetaTests
 		Assert.EndsWith("<seClipDestroy 0.6>\n", output);
 	}
 
-	// J24, issue 9: coins change (the day's bonus, a won stage's stars) and are sent to the game server; after a restart
-	// on the same save folder the coins, the settings (music off) and the stars are as they were left.
+	// J24, issue 9: coins change (the day's bonus, a won stage's stars) and are sent to the game server with the high
+	// score (the won stage's); after a restart on the same save folder the coins, the settings (music off), the stars
+	// and the high score (sent with the diamonds spent on coins) are as they were left.
 	[Fact]
 	public void RestartKeepsCoinsSettingsAndStars()
 	{
 		string save = GameRun.NewSaveDir();
 		File.WriteAllBytes(Path.Combine(save, "SettingRecord.dat"), new byte[] { 1, 0, 1 });
 		string first = GameRun.PlayUntil(save, "wait 5; click dailyBonusWindow/item1; wait 5; click dailyBonusWindow/close; click stage1; click PlayButton; "
-			+ "wait 3s; click trainingBanner", "highestStage=1", "wait 10s");
+			+ "wait 3s; click trainingBanner", "highestStage=1", "wait 10s; show StagePassPanel");
 		Assert.Contains("GameServer: user data coins=250 diamonds=30 stage=1 highScore=0 highestStage=0", first);
 		string coins = first.Substring(first.LastIndexOf("coins=") + 6).Split(' ')[0];
-		string again = GameRun.Play("wait 5; show TopBar/coins; show stage1; show stage2; show Camera", save);
+		string score = GameRun.After(first, "show StagePassPanel").Split("_stageScoreLabel  \"")[1].Split('"')[0];
+		Assert.Contains("highScore=" + score + " highestStage=1", first);
+		string again = GameRun.Play("wait 5; show TopBar/coins; show stage1; show stage2; show Camera; click buyCoins; "
+			+ "click PurchaseItem5/button", save);
+		Assert.Contains("highScore=" + score + " highestStage=1", again);
 		Assert.Contains("User data parse record succeed.", again);
 		Assert.Contains("coins  \"" + coins + "\"", again);
 		Assert.Contains("star1  [StageVectorStageStarOn]", GameRun.After(again, "show stage1"));
 		Assert.Contains("stageBg  [StageVectorStageOn]", GameRun.After(again, "show stage2"));
-		Assert.EndsWith("Camera  <bgmClipmainmenu 0>\n", again);
+		Assert.Contains("Camera  <bgmClipmainmenu 0>\n> click buyCoins", again);
 	}
 
 	// J27: the ad configuration request fails, so the code falls back to QQ ads; no banner (the 640x960 screen has no

@@ -54,6 +54,9 @@ public class StagePassPanel : MonoBehaviour {
 		_star3.color = new Color(0.4f,0.4f,0.4f,1f);
 		
 		StageManager.SetStageScore(UserManager.GetInstance().Stage, GameView.GetInstance().Score);
+		if(GameView.GetInstance().Score > UserManager.GetInstance().GetHighScore()){
+			UserManager.GetInstance().SetNewHighScore(GameView.GetInstance().Score);
+		}
 		_stageScoreLabel.text = GameView.GetInstance().Score.ToString();
 		_highScoreLabel.text = StageManager.StageScore(UserManager.GetInstance().Stage).ToString();
 
