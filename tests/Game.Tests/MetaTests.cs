@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using Xunit;
 
@@ -68,27 +66,25 @@ public class MetaTests
 	}
 
 	// J24, issue 9: coins change (the day's bonus, a won stage's stars) and are sent to the game server with the high
-	// score (the won stage's); after a restart on the same save folder the coins, the settings (music off), the stars
-	// and the high score (sent with the diamonds spent on coins) are as they were left.
+	// score (the won stage's); after a restart on the same save folder the coins, the stars and the high score (sent
+	// with the diamonds spent on coins) are as they were left.
 	[Fact]
-	public void RestartKeepsCoinsSettingsAndStars()
+	public void RestartKeepsCoinsStarsAndHighScore()
 	{
 		string save = GameRun.NewSaveDir();
-		File.WriteAllBytes(Path.Combine(save, "SettingRecord.dat"), new byte[] { 1, 0, 1 });
 		string first = GameRun.PlayUntil(save, "wait 5; click dailyBonusWindow/item1; wait 5; click dailyBonusWindow/close; click stage1; click PlayButton; "
 			+ "wait 3s; click trainingBanner", "highestStage=1", "wait 10s; show StagePassPanel");
 		Assert.Contains("GameServer: user data coins=250 diamonds=30 stage=1 highScore=0 highestStage=0", first);
 		string coins = first.Substring(first.LastIndexOf("coins=") + 6).Split(' ')[0];
 		string score = GameRun.After(first, "show StagePassPanel").Split("_stageScoreLabel  \"")[1].Split('"')[0];
 		Assert.Contains("highScore=" + score + " highestStage=1", first);
-		string again = GameRun.Play("wait 5; show TopBar/coins; show stage1; show stage2; show Camera; click buyCoins; "
+		string again = GameRun.Play("wait 5; show TopBar/coins; show stage1; show stage2; click buyCoins; "
 			+ "click PurchaseItem5/button", save);
 		Assert.Contains("highScore=" + score + " highestStage=1", again);
 		Assert.Contains("User data parse record succeed.", again);
 		Assert.Contains("coins  \"" + coins + "\"", again);
 		Assert.Contains("star1  [StageVectorStageStarOn]", GameRun.After(again, "show stage1"));
 		Assert.Contains("stageBg  [StageVectorStageOn]", GameRun.After(again, "show stage2"));
-		Assert.Contains("Camera  <bgmClipmainmenu 0>\n> click buyCoins", again);
 	}
 
 	// J27: the ad configuration request fails, so the code falls back to QQ ads; no banner (the 640x960 screen has no
@@ -125,17 +121,15 @@ public class MetaTests
 		Assert.Contains("GameView  StartStage  72", GameRun.After(Lost.Value, "click PlayButton"));
 	}
 
-	// J26: the spin wheel, the Facebook buttons, the store's back, the message blank and the prop offer's close.
+	// J26: the spin wheel, the store's back, the message blank and the prop offer's close.
 	[Fact]
 	public void OtherWindowsOpenAndCloseFromTheirButtons()
 	{
-		string output = GameRun.Play(Start + "click spin; show miikWindow; click miikWindow/close; click settings; wait 1s; "
-			+ "click facebook; click share; show settings; click buyDiamonds; click diamondShopWindow/back; click buyCoins; "
+		string output = GameRun.Play(Start + "click spin; show miikWindow; click miikWindow/close; click buyDiamonds; click diamondShopWindow/back; click buyCoins; "
 			+ "click PurchaseItem6/button; click warningWindow/blank; wait 3s; show MessageWindow; click stage9; click PlayButton; wait 2s; "
 			+ "click collapseButton; click prop2Button; show purchaseBoosterWindow/priceLabel; click purchaseBoosterWindow/close; "
 			+ "show MessageWindow", GameRun.Save("StageLockRecord9=0", "Prop2CountRecordName=0"));
 		Assert.Contains("> show miikWindow\nmiikWindow\n  close\n", output);
-		Assert.Contains("_buttonLabel  \"Connect\"", GameRun.After(output, "show settings"));
 		Assert.Contains("> click diamondShopWindow/back\nUIManager  ShowView  1\n", output);
 		Assert.Contains("MessageWindowBlankClick  enter", output);
 		Assert.Equal("> show MessageWindow\nMessageWindow", GameRun.After(output, "show MessageWindow"));

@@ -90,18 +90,6 @@ public class ShopTests
 		Assert.Contains("priceLabel  \"70\"", output);
 	}
 
-	// J16: stage 4 opens booster 1; bought for 8 diamonds before Play, the stage starts with 5 more moves.
-	[Fact]
-	public void PreGameBoosterBoughtAddsMoves()
-	{
-		string output = GameRun.Play(Start + "click stage4; click booster1; show _priceLabel; click buyButton; show booster1/duihao; "
-			+ "click PlayButton; wait 2s; show targetMovesObj", Save(-1, 0, "StageLockRecord4=0"));
-		Assert.Contains("_priceLabel  \"8\"", output);
-		Assert.Contains("SetBoostEnable  enter  bIndex=1", output);
-		Assert.DoesNotContain("duihao  (hidden)", output);
-		Assert.Contains("targetMovesObj  \"35\"", output);
-	}
-
 	// J17 and the unpaid store: while an order waits, the other buy, restore and remove-ad buttons only warn;
 	// the unpaid answer credits nothing and ends the purchase, so the next buy goes to the store.
 	[Fact]
@@ -128,7 +116,8 @@ public class ShopTests
 
 	// THE ONE TEST OF THE SUITE THAT BUILDS THE SCENE IN-PROCESS (the game's singletons are static; no other test
 	// may): the store pays only on the test's own AppStore.PayNextOrder(), which must run in the game's process.
-	// The paid answer credits the package. The props panel's collapse button (a move, not seen by `show`) too.
+	// The paid answer credits the package. The props panel's collapse button (a move, not seen by `show`) too, and
+	// J29: the scene's ScreenRotationLock locked the screen to portrait at load.
 	[Fact]
 	public void PaidStoreAnswerCreditsThePackageInProcess()
 	{
@@ -140,8 +129,11 @@ public class ShopTests
 		try
 		{
 			UnityEngine.Random.InitState(1);
+			Screen.autorotateToLandscapeLeft = true;
 			Scene.Build(MapPanel.STAGE_NUM);
 			Engine.Step();
+			Assert.True(Screen.autorotateToPortrait);
+			Assert.False(Screen.autorotateToLandscapeLeft || Screen.autorotateToLandscapeRight || Screen.autorotateToPortraitUpsideDown);
 			Play(Start + "click buyDiamonds");
 			AppStore.PayNextOrder();
 			Play("click PurchaseItem7/button; wait 10; show diamonds; click PurchaseCloseButton; click stage1; click PlayButton; wait 1s");

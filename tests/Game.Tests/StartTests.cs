@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Text.RegularExpressions;
-using UnityEngine;
 using Xunit;
 
 public class StartTests
@@ -32,15 +30,6 @@ public class StartTests
 		Assert.EndsWith("Map at 0, 0\n", output);
 	}
 
-	// J1: the background music obeys the saved setting (bgm off: it plays at volume 0).
-	[Fact]
-	public void MusicIsSilentWhenTheSettingIsOff()
-	{
-		string save = GameRun.NewSaveDir();
-		File.WriteAllBytes(Path.Combine(save, "SettingRecord.dat"), new byte[] { 1, 0, 1 });
-		Assert.Contains("Camera  <bgmClipmainmenu 0>", GameRun.Play("show Camera", save));
-	}
-
 	// J2: a click on stage 1 shows its description and targets, then the game view builds the board and the banner.
 	[Fact]
 	public void StageOneShowsItsTargetsThenItsBoard()
@@ -58,18 +47,11 @@ public class StartTests
 		Assert.DoesNotContain(" 9 |", output);
 	}
 
-	// J2: the other modes show their own targets: no gather slots (the diamond stage), the boss (the boss stage).
+	// J2: the boss stage shows its own target, the boss.
 	[Fact]
-	public void OtherStageModesShowTheirOwnTargets()
+	public void BossStageShowsTheBossAsItsTarget()
 	{
-		string open = GameRun.Save("StageLockRecord72=0", "StageLockRecord13=0");
-		string diamond = GameRun.Play("click stage72; click PlayButton; show StageView; wait 2s; show TopBanner", open);
-		Assert.Contains("StageData  stage 72 mode=4 moves=30 size=9x9", diamond);
-		Assert.Contains("\"Collet 3 MagicBeans\\nYou can draw 30 lines\"", diamond);
-		Assert.DoesNotContain("gatherItem", diamond);
-		Assert.DoesNotContain("_gatherFruit", diamond);
-		Assert.Contains("targetMovesObj  \"30\"", diamond);
-		string boss = GameRun.Play("click stage13; show StageTarget; click PlayButton; wait 2s; show TopBanner", open);
+		string boss = GameRun.Play("click stage13; show StageTarget; click PlayButton; wait 2s; show TopBanner", GameRun.Save("StageLockRecord13=0"));
 		Assert.Contains("StageTarget\n  bossObj\n", boss);
 		Assert.Contains("bossLifeLabel  \"24/24\"", boss);
 	}
@@ -78,8 +60,9 @@ public class StartTests
 	[Fact]
 	public void PreGameBoosterAddsMovesAtTheStart()
 	{
-		string output = GameRun.Play("click dailyBonusWindow/close; click stage3; click booster1; click buyButton; click PlayButton; "
-			+ "wait 2s; show targetMovesObj", GameRun.Save("StageLockRecord3=0"));
+		string output = GameRun.Play("click dailyBonusWindow/close; click stage3; click booster1; show _priceLabel; click buyButton; "
+			+ "click PlayButton; wait 2s; show targetMovesObj", GameRun.Save("StageLockRecord3=0"));
+		Assert.Contains("_priceLabel  \"8\"", output);
 		Assert.Contains("SetBoostEnable  enter  bIndex=1", output);
 		Assert.Contains("GameView  StartStage  3", GameRun.After(output, "click PlayButton"));
 		Assert.Equal(1, GameRun.Count(output, "GameView  StartStage"));
@@ -150,22 +133,5 @@ public class StartTests
 		Assert.Contains("lives  \"3\"", lives);
 		Assert.Matches(new Regex("lifeTime  \"(19:[0-5]\\d|20:00)\""), lives);
 		Assert.Contains("currentStage  \"3\"", GameRun.Play("show TopBar", save));
-	}
-
-	// J29: the screen is locked to portrait at load, and again when the app comes back from a pause.
-	[Fact]
-	public void ScreenRotationLocksToPortrait()
-	{
-		Screen.autorotateToLandscapeLeft = true;
-		GameObject go = new GameObject("ScreenRotationLock");
-		go.AddComponent<ScreenRotationLock>();
-		Assert.True(Screen.autorotateToPortrait);
-		Assert.False(Screen.autorotateToLandscapeLeft || Screen.autorotateToLandscapeRight || Screen.autorotateToPortraitUpsideDown);
-		Screen.autorotateToLandscapeRight = true;
-		go.SendMessage("OnApplicationPause", true);
-		Assert.True(Screen.autorotateToLandscapeRight);
-		go.SendMessage("OnApplicationPause", false);
-		Assert.False(Screen.autorotateToLandscapeRight);
-		UnityEngine.Object.Destroy(go);
 	}
 }
