@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Threading;
 using Xunit;
 
@@ -141,11 +140,8 @@ public class BoardTests
 	public void LongIdleNudgesTheHintedSwap()
 	{
 		const string Cube = "_gamePanel/cubePrefab(Clone)/Background";
-		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Example.dll") + "\" --seed 1");
-		info.RedirectStandardInput = info.RedirectStandardOutput = true;
-		info.Environment["GAME_SAVE_DIR"] = GameRun.Save("StageLockRecord72=0");
 		string output = "", line;
-		using (Process p = Process.Start(info))
+		using (Process p = GameRun.Start(GameRun.Save("StageLockRecord72=0")))
 		{
 			p.StandardInput.WriteLine("wait 5\nclick dailyBonusWindow/close\nclick stage72\nclick PlayButton\nwait 4s\nwhere " + Cube);
 			while ((line = p.StandardOutput.ReadLine()) != null && !line.StartsWith(Cube))

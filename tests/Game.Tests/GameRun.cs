@@ -52,7 +52,8 @@ public static class GameRun
 		return Play(input, NewSaveDir());
 	}
 
-	static Process Start(string saveDir)
+	// The start as a process of its own, on that save folder, with its input and output redirected.
+	public static Process Start(string saveDir)
 	{
 		string dll = Path.Combine(AppContext.BaseDirectory, "Example.dll");
 		ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\" --seed 1");
