@@ -92,7 +92,7 @@ public class BackgroundSplashSprite : MonoBehaviour {
 		_state = STATE_VICTORY_SPLASH;
 		_sprite.alpha = al;
 		
-		_sprite.color = new Color(0f,0.6f,0.9f);
+		_sprite.color = new Color(0f,0.6f,0.9f,al);
 		rDirection = gDirection = bDirection = true;
 	}
 }
