@@ -80,7 +80,9 @@ public class Boost3BulletScript : MonoBehaviour {
 
 				Destroy(gameObject);
 				
-				_targetCube.DestroyMeBySuperPower(false);
+				if (_targetCube != null) {
+					_targetCube.DestroyMeBySuperPower(false);
+				}
 				GameEngine.GetInstance().ResetBackgroundBlockFlags();
 				
 				GameEngine.GetInstance().FlyingPropsNum--;
