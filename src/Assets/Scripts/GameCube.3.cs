@@ -391,7 +391,7 @@ public partial class GameCube : MonoBehaviour {
 				}
 				else
 				{
-					switch(sniffFallJumpScaleTimes)
+					switch(sniffDestroyScaleTimes)
 					{
 					case 3:
 						break;
@@ -410,10 +410,10 @@ public partial class GameCube : MonoBehaviour {
 					}
 				}
 				
-				this.transform.transform.localScale = new Vector3(this._sniffOriScale.x * this.sniffFallJumpWScaleAmt, this._sniffOriScale.y * (2 - this.sniffFallJumpWScaleAmt), this._sniffOriScale.z);
+				this.transform.transform.localScale = new Vector3(this._sniffOriScale.x * this.sniffDestroyScaleAmt, this._sniffOriScale.y * (2 - this.sniffDestroyScaleAmt), this._sniffOriScale.z);
 				
 				{
-					float additionHeight = GameEngine.GetInstance().tileHeight * (1 - sniffFallJumpWScaleAmt);
+					float additionHeight = GameEngine.GetInstance().tileHeight * (1 - sniffDestroyScaleAmt);
 					this.transform.localPosition = new Vector3(this._sniffOriPosition.x, this._sniffOriPosition.y + additionHeight, this._sniffOriPosition.z);					
 				}
 				break;

@@ -575,9 +575,9 @@ public partial class GameCube : MonoBehaviour
         BackupSniffPos();
 
         _sniff = 7;
-        sniffStageJumpDirection = true;
-        sniffStageJumpWScaleAmt = 1.0f;
-        sniffStageJumpScaleTimes = 1;
+        sniffDestroyScaleDirection = true;
+        sniffDestroyScaleAmt = 1.0f;
+        sniffDestroyScaleTimes = 1;
 
     }
     public void SniffStageJump()
