@@ -83,6 +83,8 @@ public partial class GameCube : MonoBehaviour
 			HaveDestroyed = true;
 			DisableChain();
 			
+			GameEngine.GetInstance().NotifyCubeNChained(_xCo, _yCo, _type, this.gameObject);
+			
 			MusicManager.GetInstance().PlaySE(52);
 			
 			{
