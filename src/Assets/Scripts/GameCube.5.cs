@@ -156,7 +156,7 @@ public partial class GameCube : MonoBehaviour
 
         if (_powerDestroyAll)
         {
-            _powerDestroyThisType = false;
+            _powerDestroyAll = false;
             GameEngine.GetInstance().InvokePowerGemEx(_lastCOX, _lastCOY, (int)SpecialCubeType.DESTROY_ALL, this);
         }
     }
