@@ -791,7 +791,7 @@ public partial class GameEngine : MonoBehaviour {
             {
                 int xco = cubeScript.GetCOX();
                 int yco = cubeScript.GetCOY();
-                if (IsTheSameType(cubeScript.GetCubeType(), _5PowerCubeType) && (!cubeScript.IsPowerSuperBomb()) && (yco >= _currentWindowStartRow && yco < _currentWindowStartRow + 9) && !cubeScript.IsDestroying())
+                if (IsTheSameType(cubeScript.GetCubeType(), _5PowerCubeType) && (!cubeScript.IsPowerSuperBomb()) && (xco >= _currentWindowStartRow && xco < _currentWindowStartRow + 9) && !cubeScript.IsDestroying())
                 {
                     SuperPowerPieceFlyFromTo1(_5PowerX, _5PowerY, xco, yco, cubeScript);
                 }
