@@ -108,7 +108,13 @@ public class UserManager
     {
         byte[] data = new byte[RECORD_LEN];
 
-        BufferTool.CopyMemory(data, 0, Encoding.Default.GetBytes(_name), 0, _name.Length);
+        string storedName = _name;
+        while (Encoding.Default.GetByteCount(storedName) > NAME_LEN)
+        {
+            storedName = storedName.Substring(0, storedName.Length - 1);
+        }
+        byte[] nameBytes = Encoding.Default.GetBytes(storedName);
+        BufferTool.CopyMemory(data, 0, nameBytes, 0, nameBytes.Length);
         BufferTool.CopyMemory(data, NAME_LEN, BitConverter.GetBytes(_highScore), 0, 4);
         BufferTool.CopyMemory(data, 14, BitConverter.GetBytes(_stage), 0, 4);
         BufferTool.CopyMemory(data, 18, BitConverter.GetBytes(_corns), 0, 4);
