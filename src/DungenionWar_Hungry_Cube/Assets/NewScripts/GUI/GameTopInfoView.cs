@@ -136,7 +136,8 @@ public class CubePowerScript : MonoBehaviour
 
         if(null == targetCubeObj || null == targetCubeObj)
         {
-            Destroy(targetCubeObj);
+            GameEngine.GetInstance().NotifyCubePowerFlyStopped();
+            Destroy(gameObject);
             return;
         }
 
@@ -148,6 +149,7 @@ public class CubePowerScript : MonoBehaviour
     {
         if(null == targetCubeObj)
         {
+            GameEngine.GetInstance().NotifyCubePowerFlyStopped();
             Destroy(gameObject);
             return;
         }
