@@ -411,7 +411,7 @@ public partial class GameEngine : MonoBehaviour {
 				}
 				else
 				{
-					i = 100;
+					i = xCo;
 				}
 			}
 			if (_cubeData[xCo, yCo] == null)
@@ -427,7 +427,7 @@ public partial class GameEngine : MonoBehaviour {
 				StoreTrappedTargetsEx(xCo, yCo);
 			}
 			j += DestroyCubeByMatch(xCo, yCo, num10++, _lastEggScript, false, (num9 == 1));
-			for (Int32 i = xCo - 1; i >= 0; i--)
+			for (Int32 i = xCo - 1; i >= _currentWindowStartRow; i--)
 			{
 				if (IsCubeOfTypeExDestroying(i, yCo, num4))
 				{
