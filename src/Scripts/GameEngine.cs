@@ -505,7 +505,8 @@ public partial class GameEngine : MonoBehaviour {
         {
             for (int j = yCo - 1; j <= yCo + 1; j++)
             {
-                if (!StageManager.GetInstance().BackgroundMudAll(i, j)
+                if (i >= 0 && i < this.row && j >= 0 && j < this.colum
+                    && !StageManager.GetInstance().BackgroundMudAll(i, j)
                     && !StageManager.GetInstance().BackgroundWallSingle(i, j)
                     && _cubeData[i, j] != null 
                     && !(_cubeData[i, j].GetComponent(typeof(GameCube)) as GameCube).IsNonMudTargetCube()
