@@ -72,6 +72,7 @@ public class HaloManager
 		dodgeAmt = 0f;
 		attackPlusAmt = 0;
 		attackSuperimposedAmt = 0;
+		attackSuperimposedAmtCurrent = 0;
 		protectionAmt = 0f;
 	}
 	public void ResetAIHalo()
@@ -82,6 +83,7 @@ public class HaloManager
 		aiDodgeAmt = 0f;
 		aiAttackPlusAmt = 0;
 		aiAttackSuperimposedAmt = 0;
+		aiAttackSuperimposedAmtCurrent = 0;
 		aiProtectionAmt = 0f;		
 	}
 	
