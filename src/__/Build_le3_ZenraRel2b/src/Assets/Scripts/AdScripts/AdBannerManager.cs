@@ -517,7 +517,7 @@ public class AdBannerManager : MonoBehaviour {
 	
 	private IEnumerator RetryLoadAdsInterstitialDo() {
         yield return new WaitForSeconds(6);
-        if(!IsServerQQAds())
+        if(IsServerQQAds())
 		{
 			activity.Call("loadQQInterstitial");
 		}
