@@ -525,7 +525,7 @@ public partial class GameEngine : MonoBehaviour
 		}
 		else if(blocksNum >= 5 && UserManager.GetInstance().Stage >= 2)
 		{
-			if(UnityEngine.Random.Range(1, 3) == 1)
+			if(clickedCubeScript.PowerTipsType == (int)SpecialCubeType.ROCKET_COL)
 			{
 				resPower = 11;
 			}
