@@ -447,7 +447,7 @@ public class StageManager
 				pAllComplete = false;
 			if (_gatherTarget4Enabel && GetGatherNum (4) < GetGatherTarget (4))
 				pAllComplete = false;
-			if (pAllComplete)
+			if (pAllComplete && pTotalTarget > 0)
 				return pTotalNum * 100 / pTotalTarget;
 			return (int)((precent1 + precent2 + precent3 + precent4) * 100f);
 		}
