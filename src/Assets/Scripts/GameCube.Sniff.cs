@@ -783,7 +783,7 @@ public partial class GameCube : MonoBehaviour {
 		
 		GameEngine.GetInstance().FlyingGatherBulletNum++;
 		
-		UISprite uisprite = ((UIWidget)giftBullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite);
+		UISprite uisprite = giftBullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
 		uisprite.spriteName = "CubeDiamondGather";
 		uisprite.depth = 50;
 		

@@ -159,7 +159,7 @@ public partial class GameEngine : MonoBehaviour {
         fpcp.transform.localPosition = GetCubePosition(x1, y1);
         foreach (GameObject i in allCubes)
         {
-            GameCube cubeScript = (GameCube)(i.GetComponent(typeof(GameCube)) as GameCube);
+            GameCube cubeScript = i.GetComponent(typeof(GameCube)) as GameCube;
             if (cubeScript.GetCubeType() == disType && cubeScript.GetCOX() >= _currentWindowStartRow && cubeScript.GetCOX() < _currentWindowStartRow + 9)
             {
                 if ((cubeScript.GetCOX() != x1 || cubeScript.GetCOY() != y1) &&
@@ -171,7 +171,7 @@ public partial class GameEngine : MonoBehaviour {
                     GameObject fpc = (GameObject)Instantiate(fishPowerPrefab_5_4);
                     fpc.transform.parent = _powerPanel.transform;
                     fpc.transform.localPosition = GetCubePosition(x1, y1);
-                    FishPower_5_4 fcs = (FishPower_5_4)(fpc.GetComponent(typeof(FishPower_5_4)) as FishPower_5_4);
+                    FishPower_5_4 fcs = fpc.GetComponent(typeof(FishPower_5_4)) as FishPower_5_4;
                     fcs.SetTargetCube(cubeScript);
                 }
             }
@@ -180,7 +180,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject fps1 = (GameObject)Instantiate(fishPowerPrefab_5_3);
         fps1.transform.parent = _powerPanel.transform;
         fps1.transform.localPosition = GetCubePosition(x1, y1);
-        FishPower_5_3 fss1 = (FishPower_5_3)(fps1.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3);
+        FishPower_5_3 fss1 = fps1.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
         fss1.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
         fss1.SetAlphaStep(0.04f);
         fss1.SetPhaseFrame(14, 20);
@@ -190,7 +190,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject fps2 = (GameObject)Instantiate(fishPowerPrefab_5_3);
         fps2.transform.parent = _powerPanel.transform;
         fps2.transform.localPosition = GetCubePosition(x1, y1);
-        FishPower_5_3 fss2 = (FishPower_5_3)(fps2.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3);
+        FishPower_5_3 fss2 = fps2.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
         fss2.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
         fss2.SetAlphaStep(0.04f);
         fss2.SetPhaseFrame(14, 20);
@@ -200,7 +200,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject fps3 = (GameObject)Instantiate(fishPowerPrefab_5_3);
         fps3.transform.parent = _powerPanel.transform;
         fps3.transform.localPosition = GetCubePosition(x1, y1);
-        FishPower_5_3 fss3 = (FishPower_5_3)(fps3.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3);
+        FishPower_5_3 fss3 = fps3.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
         fss3.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
         fss3.SetAlphaStep(0.04f);
         fss3.SetPhaseFrame(14, 20);
@@ -210,7 +210,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject fps4 = (GameObject)Instantiate(fishPowerPrefab_5_3);
         fps4.transform.parent = _powerPanel.transform;
         fps4.transform.localPosition = GetCubePosition(x1, y1);
-        FishPower_5_3 fss4 = (FishPower_5_3)(fps4.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3);
+        FishPower_5_3 fss4 = fps4.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
         fss4.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
         fss4.SetAlphaStep(0.04f);
         fss4.SetPhaseFrame(14, 20);
@@ -220,7 +220,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject fps5 = (GameObject)Instantiate(fishPowerPrefab_5_3);
         fps5.transform.parent = _powerPanel.transform;
         fps5.transform.localPosition = GetCubePosition(x1, y1);
-        FishPower_5_3 fss5 = (FishPower_5_3)(fps5.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3);
+        FishPower_5_3 fss5 = fps5.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
         fss5.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
         fss5.SetAlphaStep(0.04f);
         fss5.SetPhaseFrame(14, 20);
@@ -230,7 +230,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject fps6 = (GameObject)Instantiate(fishPowerPrefab_5_3);
         fps6.transform.parent = _powerPanel.transform;
         fps6.transform.localPosition = GetCubePosition(x1, y1);
-        FishPower_5_3 fss6 = (FishPower_5_3)(fps6.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3);
+        FishPower_5_3 fss6 = fps6.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
         fss6.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
         fss6.SetAlphaStep(0.04f);
         fss6.SetPhaseFrame(14, 20);
@@ -240,7 +240,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject fps7 = (GameObject)Instantiate(fishPowerPrefab_5_3);
         fps7.transform.parent = _powerPanel.transform;
         fps7.transform.localPosition = GetCubePosition(x1, y1);
-        FishPower_5_3 fss7 = (FishPower_5_3)(fps7.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3);
+        FishPower_5_3 fss7 = fps7.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
         fss7.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
         fss7.SetAlphaStep(0.04f);
         fss7.SetPhaseFrame(14, 20);
@@ -250,7 +250,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject fps8 = (GameObject)Instantiate(fishPowerPrefab_5_3);
         fps8.transform.parent = _powerPanel.transform;
         fps8.transform.localPosition = GetCubePosition(x1, y1);
-        FishPower_5_3 fss8 = (FishPower_5_3)(fps8.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3);
+        FishPower_5_3 fss8 = fps8.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
         fss8.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
         fss8.SetAlphaStep(0.04f);
         fss8.SetPhaseFrame(14, 20);
@@ -260,7 +260,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject fps9 = (GameObject)Instantiate(fishPowerPrefab_5_3);
         fps9.transform.parent = _powerPanel.transform;
         fps9.transform.localPosition = GetCubePosition(x1, y1);
-        FishPower_5_3 fss9 = (FishPower_5_3)(fps9.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3);
+        FishPower_5_3 fss9 = fps9.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
         fss9.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
         fss9.SetAlphaStep(0.04f);
         fss9.SetPhaseFrame(14, 20);
@@ -270,7 +270,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject fps10 = (GameObject)Instantiate(fishPowerPrefab_5_3);
         fps10.transform.parent = _powerPanel.transform;
         fps10.transform.localPosition = GetCubePosition(x1, y1);
-        FishPower_5_3 fss10 = (FishPower_5_3)(fps10.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3);
+        FishPower_5_3 fss10 = fps10.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
         fss10.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
         fss10.SetAlphaStep(0.04f);
         fss10.SetPhaseFrame(14, 20);
@@ -280,7 +280,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject fps11 = (GameObject)Instantiate(fishPowerPrefab_5_3);
         fps11.transform.parent = _powerPanel.transform;
         fps11.transform.localPosition = GetCubePosition(x1, y1);
-        FishPower_5_3 fss11 = (FishPower_5_3)(fps11.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3);
+        FishPower_5_3 fss11 = fps11.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
         fss11.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
         fss11.SetAlphaStep(0.04f);
         fss11.SetPhaseFrame(14, 20);
@@ -290,7 +290,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject fps12 = (GameObject)Instantiate(fishPowerPrefab_5_3);
         fps12.transform.parent = _powerPanel.transform;
         fps12.transform.localPosition = GetCubePosition(x1, y1);
-        FishPower_5_3 fss12 = (FishPower_5_3)(fps12.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3);
+        FishPower_5_3 fss12 = fps12.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
         fss12.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
         fss12.SetAlphaStep(0.04f);
         fss12.SetPhaseFrame(14, 20);
@@ -300,7 +300,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject fps13 = (GameObject)Instantiate(fishPowerPrefab_5_3);
         fps13.transform.parent = _powerPanel.transform;
         fps13.transform.localPosition = GetCubePosition(x1, y1);
-        FishPower_5_3 fss13 = (FishPower_5_3)(fps13.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3);
+        FishPower_5_3 fss13 = fps13.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
         fss13.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
         fss13.SetAlphaStep(0.04f);
         fss13.SetPhaseFrame(14, 20);
@@ -347,11 +347,11 @@ public partial class GameEngine : MonoBehaviour {
 
         foreach (GameObject i in allCubes)
         {
-            ((GameCube)(i.GetComponent(typeof(GameCube)) as GameCube)).PowerFruitsLiveOneStepFlag = true;
+            (i.GetComponent(typeof(GameCube)) as GameCube).PowerFruitsLiveOneStepFlag = true;
         }
         foreach (GameObject i in allCubes)
         {
-            GameCube cubeScript = (GameCube)(i.GetComponent(typeof(GameCube)) as GameCube);
+            GameCube cubeScript = i.GetComponent(typeof(GameCube)) as GameCube;
             cubeScript.HaveDestroyedByPower = false;
             cubeScript.HaveDestroyed = false;
         }
@@ -370,7 +370,7 @@ public partial class GameEngine : MonoBehaviour {
         }
         foreach (GameObject i in allCubes)
         {
-            GameCube cubeScript = (GameCube)(i.GetComponent(typeof(GameCube)) as GameCube);
+            GameCube cubeScript = i.GetComponent(typeof(GameCube)) as GameCube;
             if ((!StageManager.GetInstance().BackgroundBlockWall(xCo, yCo)) && cubeScript.GetPrevX() == xCo && cubeScript.GetPrevY() == yCo && (!backgroundBlockDestroyFlag[xCo, yCo]))
             {
                 if (cubeScript.IsPowerCube())
@@ -421,7 +421,7 @@ public partial class GameEngine : MonoBehaviour {
         }
         foreach (GameObject i in allCubes)
         {
-            GameCube cubeScript = (GameCube)(i.GetComponent(typeof(GameCube)) as GameCube);
+            GameCube cubeScript = i.GetComponent(typeof(GameCube)) as GameCube;
             if (cubeScript.GetLastX() == xCo && cubeScript.GetLastY() == yCo)
             {
                 cubeScript.ChangeToMushroom();
@@ -448,7 +448,7 @@ public partial class GameEngine : MonoBehaviour {
         }
         foreach (GameObject i in allCubes)
         {
-            GameCube cubeScript = (GameCube)(i.GetComponent(typeof(GameCube)) as GameCube);
+            GameCube cubeScript = i.GetComponent(typeof(GameCube)) as GameCube;
             if (cubeScript.GetLastX() == xCo && cubeScript.GetLastY() == yCo)
             {
                 cubeScript.ShowDestroyStarParticle();
@@ -476,7 +476,7 @@ public partial class GameEngine : MonoBehaviour {
         }
         foreach (GameObject i in allCubes)
         {
-            GameCube cubeScript = (GameCube)(i.GetComponent(typeof(GameCube)) as GameCube);
+            GameCube cubeScript = i.GetComponent(typeof(GameCube)) as GameCube;
             if (cubeScript.GetLastX() == xCo && cubeScript.GetLastY() == yCo)
             {
                 cubeScript.ShowDestroyStarParticle();
@@ -786,7 +786,7 @@ public partial class GameEngine : MonoBehaviour {
         MusicManager.GetInstance().PlaySE(44, 100, 4);
         foreach (GameObject i in allCubes)
         {
-            GameCube cubeScript = (GameCube)(i.GetComponent(typeof(GameCube)) as GameCube);
+            GameCube cubeScript = i.GetComponent(typeof(GameCube)) as GameCube;
             if (cubeScript != null)
             {
                 int xco = cubeScript.GetCOX();

@@ -229,7 +229,7 @@ public partial class GameEngine : MonoBehaviour
 
 
 		if (this._superPowerFlag) {
-			if (((Component)this._gamePanel).transform.Find("SuperPower") == null) {
+			if (this._gamePanel.transform.Find("SuperPower") == null) {
 				this._superPowerFrameIndex++;
 
 				if (this._superPowerFrameIndex > 5) {
@@ -279,7 +279,7 @@ public partial class GameEngine : MonoBehaviour
                 // 动画结束做一次检查空位
                 this.CheckEmptyCubeAll();
 
-                this._orignalPosition = ((Component)this._gamePanel).transform.localPosition;
+                this._orignalPosition = this._gamePanel.transform.localPosition;
 
 
                 CheckDisappearAll();
@@ -305,18 +305,18 @@ public partial class GameEngine : MonoBehaviour
             }
             else
             {
-                if (((Component)this._gamePanel).transform.localPosition.y < positionY)
+                if (this._gamePanel.transform.localPosition.y < positionY)
                 {
                     // 每向上移动一块，就检查是否消除及是否需要生成新的powerfruit
-                    if (((Component)this._gamePanel).transform.localPosition.y % tileHeight <= -60f && (((Component)this._gamePanel).transform.localPosition.y + currentSpeed) % tileHeight > -60f)
+                    if (this._gamePanel.transform.localPosition.y % tileHeight <= -60f && (this._gamePanel.transform.localPosition.y + currentSpeed) % tileHeight > -60f)
                     {
-                        CheckPowerFruitFlyAgain((int)(((Component)this._gamePanel).transform.localPosition.y / tileHeight));
+                        CheckPowerFruitFlyAgain((int)(this._gamePanel.transform.localPosition.y / tileHeight));
                     }
-                    this.SetViewWindowByY(((Component)this._gamePanel).transform.localPosition.y + currentSpeed);
+                    this.SetViewWindowByY(this._gamePanel.transform.localPosition.y + currentSpeed);
                 }
                 else
                 {
-                    this.SetViewWindowByY(((Component)this._gamePanel).transform.localPosition.y - currentSpeed);
+                    this.SetViewWindowByY(this._gamePanel.transform.localPosition.y - currentSpeed);
                 }
             }
         }
@@ -1037,7 +1037,7 @@ public partial class GameEngine : MonoBehaviour
 							birthType = 6;
 						}
 						cube = (GameObject)Object.Instantiate(this.cubePrefab);
-						cube.transform.parent = ((Component)this._gamePanel).transform;
+						cube.transform.parent = this._gamePanel.transform;
 						cube.transform.localScale = new Vector3(1f, 1f, 1f);
 						cube.transform.localPosition = GetCubePosition(this._gameInitIndexX, this._gameInitIndexY);
 						gameCube = cube.GetComponent(typeof(GameCube)) as GameCube;
