@@ -819,7 +819,7 @@ public partial class GameCube : MonoBehaviour {
 	
 	}
 	
-	private Boolean InvokeDestroyEffect(Boolean destroying = false) 
+	private bool InvokeDestroyEffect(bool destroying = false) 
 	{
 		GameObject alterGo = null;
 		if (destroying)

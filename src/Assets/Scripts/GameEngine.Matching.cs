@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public partial class GameEngine : MonoBehaviour {
@@ -21,7 +20,7 @@ public partial class GameEngine : MonoBehaviour {
 		Debug.Log("GenerateDiamondPos IIIIIIIIIII  pos="+_nextDiamondPos);
 	}
 	
-	private Int32 GetCubeTypeEx1(Int32 xCo, Int32 yCo)
+	private int GetCubeTypeEx1(int xCo, int yCo)
 	{
 		foreach (GameObject item in allCubes)
 		{
@@ -35,7 +34,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 	
 	
-	public Boolean IsTheSameType(Int32 t1, Int32 t2)
+	public bool IsTheSameType(int t1, int t2)
 	{
 		if (t1 == t2)
 		{
@@ -76,15 +75,15 @@ public partial class GameEngine : MonoBehaviour {
 		return false;
 	}
 	
-	private Int32 GenerateRandomType(Int32 xCo, Int32 yCo)
+	private int GenerateRandomType(int xCo, int yCo)
 	{
-		Int32 num = UnityEngine.Random.Range(1, _cubeTypeCount+1);
+		int num = UnityEngine.Random.Range(1, _cubeTypeCount+1);
 		if (InState(EngineState.STATE_WAIT))
 		{
-			Int32 num2 = -1;
-			Int32 num3 = -1;
-			Int32 num4 = -1;
-			Int32 num5 = -1;
+			int num2 = -1;
+			int num3 = -1;
+			int num4 = -1;
+			int num5 = -1;
 			num2 = GetCubeTypeEx1(xCo - 1, yCo);
 			if (StageManager.GetInstance().IsGatherBird() && num2 == StageManager.GetInstance().GetGatherBirtStartType())
 			{
@@ -159,22 +158,22 @@ public partial class GameEngine : MonoBehaviour {
 	
 	
 	
-	public Int32 GetMagicFactor()
+	public int GetMagicFactor()
 	{
 		return magicFactor;
 	}
 	
 	
-	public Boolean CheckDisappearAll()
+	public bool CheckDisappearAll()
 	{
-		Boolean result = false;
-		for (Int32 i = _currentWindowStartRow; i < _currentWindowStartRow + 9; i++)
+		bool result = false;
+		for (int i = _currentWindowStartRow; i < _currentWindowStartRow + 9; i++)
 		{
-			for (Int32 j = 0; j < colum; j++)
+			for (int j = 0; j < colum; j++)
 			{
 				if (!ISDestroying(i, j))
 				{
-					Boolean flag = CheckDisappear(i, j);
+					bool flag = CheckDisappear(i, j);
 					if (flag)
 					{
 						result = flag;
@@ -185,17 +184,17 @@ public partial class GameEngine : MonoBehaviour {
 		return result;
 	}
 	
-	private Boolean CheckDisappear(Int32 xCo, Int32 yCo)
+	private bool CheckDisappear(int xCo, int yCo)
 	{
-		Int32 num = 0;
-		Int32 j = 0;
-		Boolean result = false;
+		int num = 0;
+		int j = 0;
+		bool result = false;
 		GameCube gameCube = null;
-		Boolean flag = false;
-		Int32 num2 = 0;
-		Int32 num4 = 0;
-		Int32 num5 = 0;
-		Int32 num6 = 0;
+		bool flag = false;
+		int num2 = 0;
+		int num4 = 0;
+		int num5 = 0;
+		int num6 = 0;
 		if (_cubeData[xCo, yCo] == null)
 		{
 			return result;
@@ -215,7 +214,7 @@ public partial class GameEngine : MonoBehaviour {
 			return false;
 		}
 		num = 1;
-		for (Int32 i = xCo - 1; i >= _currentWindowStartRow; i--)
+		for (int i = xCo - 1; i >= _currentWindowStartRow; i--)
 		{
 			if (IsCubeOfType(i, yCo, _data[xCo, yCo]))
 			{
@@ -227,7 +226,7 @@ public partial class GameEngine : MonoBehaviour {
 				i = -1;
 			}
 		}
-		for (Int32 i = xCo + 1; i < _currentWindowStartRow + 9; i++)
+		for (int i = xCo + 1; i < _currentWindowStartRow + 9; i++)
 		{
 			if (IsCubeOfType(i, yCo, _data[xCo, yCo]))
 			{
@@ -239,9 +238,9 @@ public partial class GameEngine : MonoBehaviour {
 				i = 100;
 			}
 		}
-		Int32 num7 = num;
+		int num7 = num;
 		num = 1;
-		for (Int32 i = yCo - 1; i >= 0; i--)
+		for (int i = yCo - 1; i >= 0; i--)
 		{
 			if (IsCubeOfType(xCo, i, _data[xCo, yCo]))
 			{
@@ -252,7 +251,7 @@ public partial class GameEngine : MonoBehaviour {
 				i = -1;
 			}
 		}
-		for (Int32 i = yCo + 1; i < colum; i++)
+		for (int i = yCo + 1; i < colum; i++)
 		{
 			if (IsCubeOfType(xCo, i, _data[xCo, yCo]))
 			{
@@ -263,8 +262,8 @@ public partial class GameEngine : MonoBehaviour {
 				i = 100;
 			}
 		}
-		Int32 num8 = num;
-		Int32 num9 = -1;
+		int num8 = num;
+		int num9 = -1;
 		if (num7 >= 5 || num8 >= 5)
 		{
 			num9 = 5;
@@ -374,8 +373,8 @@ public partial class GameEngine : MonoBehaviour {
 		}
 		if (num7 >= 3)
 		{
-			Boolean flag2 = false;
-			Int32 num10 = 0;
+			bool flag2 = false;
+			int num10 = 0;
 			if (num4 == 32 || num4 == 33 || num4 == 34)
 			{
 				_lastEggScript = gameCube;
@@ -395,7 +394,7 @@ public partial class GameEngine : MonoBehaviour {
 			{
 				InvokeSkillMagic(xCo, yCo, _data[xCo, yCo]);
 			}
-			for (Int32 i = xCo + num5; i > xCo; i--)
+			for (int i = xCo + num5; i > xCo; i--)
 			{
 				if (IsCubeOfTypeExDestroying(i, yCo, num4))
 				{
@@ -427,7 +426,7 @@ public partial class GameEngine : MonoBehaviour {
 				StoreTrappedTargetsEx(xCo, yCo);
 			}
 			j += DestroyCubeByMatch(xCo, yCo, num10++, _lastEggScript, false, (num9 == 1));
-			for (Int32 i = xCo - 1; i >= _currentWindowStartRow; i--)
+			for (int i = xCo - 1; i >= _currentWindowStartRow; i--)
 			{
 				if (IsCubeOfTypeExDestroying(i, yCo, num4))
 				{
@@ -450,7 +449,7 @@ public partial class GameEngine : MonoBehaviour {
 		}
 		if (num8 >= 3)
 		{
-			Boolean flag3 = false;
+			bool flag3 = false;
 			if (num4 == 32 || num4 == 33 || num4 == 34)
 			{
 				_lastEggScript = gameCube;
@@ -486,7 +485,7 @@ public partial class GameEngine : MonoBehaviour {
 			{
 				InvokeSkillMagic(xCo, yCo, _data[xCo, yCo]);
 			}
-			for (Int32 i = yCo - 1; i >= 0; i--)
+			for (int i = yCo - 1; i >= 0; i--)
 			{
 				if (IsCubeOfTypeExDestroying(xCo, i, num4))
 				{
@@ -505,7 +504,7 @@ public partial class GameEngine : MonoBehaviour {
 					i = -1;
 				}
 			}
-			for (Int32 i = yCo + 1; i < colum; i++)
+			for (int i = yCo + 1; i < colum; i++)
 			{
 				if (IsCubeOfTypeExDestroying(xCo, i, num4))
 				{
@@ -534,12 +533,12 @@ public partial class GameEngine : MonoBehaviour {
 	}
 	
 	
-	public Boolean IsSuperPowerSplashing()
+	public bool IsSuperPowerSplashing()
 	{
 		return _superPowerFlag;
 	}
 	
-	private void SuperPowerPieceFlyFromToCube1(Int32 x1, Int32 y1, GameObject cube)
+	private void SuperPowerPieceFlyFromToCube1(int x1, int y1, GameObject cube)
 	{
 		if (x1 < _currentWindowStartRow || x1 >= _currentWindowStartRow + 9)
 		{
@@ -562,7 +561,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 	
 	
-	private void SuperPowerPieceFlyFromToCube(Int32 x1, Int32 y1, GameObject cube)
+	private void SuperPowerPieceFlyFromToCube(int x1, int y1, GameObject cube)
 	{
 		if (x1 < _currentWindowStartRow || x1 >= _currentWindowStartRow + 9)
 		{
@@ -595,7 +594,7 @@ public partial class GameEngine : MonoBehaviour {
 		superPowerScript.CubeBaseScript = gameCube;
 	}
 	
-	private void SuperPowerPieceFlyFromTo1(Int32 x1, Int32 y1, Int32 x2, Int32 y2, GameCube cubeScript)
+	private void SuperPowerPieceFlyFromTo1(int x1, int y1, int x2, int y2, GameCube cubeScript)
 	{
 		if (x1 < _currentWindowStartRow || x1 >= _currentWindowStartRow + 9)
 		{
@@ -613,7 +612,7 @@ public partial class GameEngine : MonoBehaviour {
 		{
 			return;
 		}
-		if (cubeScript.transform.localPosition.y > (Single)row * tileHeight)
+		if (cubeScript.transform.localPosition.y > (float)row * tileHeight)
 		{
 			return;
 		}
@@ -630,7 +629,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 	
 	
-	private void SuperPowerPieceFlyFromTo(Int32 x1, Int32 y1, Int32 x2, Int32 y2)
+	private void SuperPowerPieceFlyFromTo(int x1, int y1, int x2, int y2)
 	{
 		if (x1 < _currentWindowStartRow || x1 >= _currentWindowStartRow + 9)
 		{
@@ -672,10 +671,10 @@ public partial class GameEngine : MonoBehaviour {
 		superPowerScript.CubeObj = _cubeData[x2, y2];
 	}
 	
-	public void InvokeMagicBoosterAt(Int32 boostIndex, Int32 xCo, Int32 yCo, Int32 targetType = 0)
+	public void InvokeMagicBoosterAt(int boostIndex, int xCo, int yCo, int targetType = 0)
 	{
-		Int32 num;
-		Int32 num2;
+		int num;
+		int num2;
 		GameCube gameCube;
 		switch (boostIndex)
 		{
@@ -756,12 +755,12 @@ public partial class GameEngine : MonoBehaviour {
 		}
 	}
 	
-	public void StartPowerLastForSeconds(Single se)
+	public void StartPowerLastForSeconds(float se)
 	{
 		base.StartCoroutine("PowerLast", se);
 	}
 	
-	private System.Collections.IEnumerator PowerLast(Single seconds)
+	private System.Collections.IEnumerator PowerLast(float seconds)
 	{
 		PowerBirth();
 		yield return new WaitForSeconds(seconds);

@@ -5,7 +5,7 @@ public partial class GameEngine: MonoBehaviour
 {
 	public GameObject GetARandomFruitForBoss(out int xCo, out int yCo)
 	{
-		Boolean f = false;
+		bool f = false;
 		var k = 0;
 		xCo = yCo = 0;
 		while (k < 1000) {
@@ -46,7 +46,7 @@ public partial class GameEngine: MonoBehaviour
 	
 	public GameObject GetARandomFruitForPumpkin(out int xCo, out int yCo)
 	{
-		Boolean f = false;
+		bool f = false;
 		var k = 0;
 		xCo = yCo = 0;
 		while (k < 1000) {
@@ -87,7 +87,7 @@ public partial class GameEngine: MonoBehaviour
 	
 	public GameObject GetARandomFruit(out int xCo, out int yCo)
 	{
-		Boolean f = false;
+		bool f = false;
 		var k = 0;
 		xCo = yCo = 0;
 		while (k < 1000) {
@@ -123,7 +123,7 @@ public partial class GameEngine: MonoBehaviour
 	
 	public GameObject GetARandomFruitForPower(out int xCo, out int yCo)
 	{
-		Boolean f = false;
+		bool f = false;
 		var k = 0;
 		xCo = yCo = 0;
 		while (k < 1000) {
@@ -164,7 +164,7 @@ public partial class GameEngine: MonoBehaviour
 		_splashMaxStep = StageManager.GetInstance().StageMoves;
 	}
 
-	public Boolean FishPowerDisplaying
+	public bool FishPowerDisplaying
 	{
 		get { return fishPowerDisplayCount > 0; }
 		set { fishPowerDisplaying = value; }
