@@ -13,10 +13,10 @@ public class CubeColorMuskScript : MonoBehaviour {
 
     const float ALPHA_SPEED = 5.0f;
 
-    public void SetXY(int xxx, int yyy)
+    public void SetXY(int xCo, int yCo)
     {
-        _xCo = xxx;
-        _yCo = yyy;
+        _xCo = xCo;
+        _yCo = yCo;
     }
 
     // Use this for initialization

@@ -117,9 +117,9 @@ public partial class GameCube : MonoBehaviour
 			goGatherBullet.name = "HoneyBullet";
 			goGatherBullet.transform.localScale = new Vector3(1f, 1f, 1f);
 			++GameEngine.GetInstance().FlyingGatherBulletNum;
-			UISprite ustxImg = goGatherBullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			ustxImg.spriteName = "CubeHoneyGather";
-			ustxImg.depth = 50;
+			UISprite gatherSprite = goGatherBullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			gatherSprite.spriteName = "CubeHoneyGather";
+			gatherSprite.depth = 50;
 			
 			if(86 == StageManager.GetInstance().GetGatherType(1))
 			{
@@ -554,9 +554,9 @@ public partial class GameCube : MonoBehaviour
 			goGatherBullet.name = "HoneyBullet";
 			goGatherBullet.transform.localScale = new Vector3(1f, 1f, 1f);
 			++GameEngine.GetInstance().FlyingGatherBulletNum;
-			UISprite ustxImg = goGatherBullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			ustxImg.spriteName = "CubeHoneyGather";
-			ustxImg.depth = 50;
+			UISprite gatherSprite = goGatherBullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			gatherSprite.spriteName = "CubeHoneyGather";
+			gatherSprite.depth = 50;
 			
 			if(86 == StageManager.GetInstance().GetGatherType(1))
 			{

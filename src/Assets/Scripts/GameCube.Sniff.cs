@@ -241,9 +241,9 @@ public partial class GameCube : MonoBehaviour {
 					}
 				}
 				
-				float tmpk = this.sniffStageJumpWScaleAmt - (this.sniffStageJumpWScaleAmt - 1) / 2;
+				float jumpScale = this.sniffStageJumpWScaleAmt - (this.sniffStageJumpWScaleAmt - 1) / 2;
 				this.transform.transform.localScale = new Vector3(this._sniffOriScale.x 
-				* tmpk, this._sniffOriScale.y * (2 - tmpk), this._sniffOriScale.z);
+				* jumpScale, this._sniffOriScale.y * (2 - jumpScale), this._sniffOriScale.z);
 				
 				{
 					float additionHeight = GameEngine.GetInstance().tileHeight

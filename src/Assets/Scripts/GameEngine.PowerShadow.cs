@@ -368,8 +368,8 @@ public partial class GameEngine : MonoBehaviour
 
     private void UpdateCubeCredits()
     {
-        if (StageManager.GetInstance().StageMode != 6
-            && StageManager.GetInstance().StageMode != 8
+        if (StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_RESCUE
+            && StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_RESCUE_FROM_MUD
             && !StageManager.GetInstance().IsGatherRescue()
             && !StageManager.GetInstance().IsGatherRescueInMud())
         {
@@ -387,8 +387,8 @@ public partial class GameEngine : MonoBehaviour
 
     private void SetCubeCredits()
     {
-        if (StageManager.GetInstance().StageMode != 6
-            && StageManager.GetInstance().StageMode != 8
+        if (StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_RESCUE
+            && StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_RESCUE_FROM_MUD
             && !StageManager.GetInstance().IsGatherRescue()
             && !StageManager.GetInstance().IsGatherRescueInMud())
         {
@@ -976,7 +976,7 @@ public partial class GameEngine : MonoBehaviour
 
     private void UpdateFruitNumDragged(int count)
     {
-        if (StageManager.GetInstance().StageMode != 9)
+        if (StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_COLOR_SQE)
         {
             return;
         }
@@ -988,7 +988,7 @@ public partial class GameEngine : MonoBehaviour
 
     private void ShowFruitNumDragged(float x11, float y11)
     {
-        if (StageManager.GetInstance().StageMode != 9)
+        if (StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_COLOR_SQE)
         {
             return;
         }

@@ -729,11 +729,11 @@ public class StageManager
 		colum = GameEngine.GetInstance ().colum;
 		_currentStage = 1;
 		
-		_stageData = new int[80, STAGE_MODE_PIG];
-		_stageDataArrow = new int[80, STAGE_MODE_PIG];
-		_stageDataVolution = new int[80, STAGE_MODE_PIG];
-		_stageDataColor = new int[80, STAGE_MODE_PIG];
-		_stageDataBorder = new int[80, STAGE_MODE_PIG];
+		_stageData = new int[80, 12];
+		_stageDataArrow = new int[80, 12];
+		_stageDataVolution = new int[80, 12];
+		_stageDataColor = new int[80, 12];
+		_stageDataBorder = new int[80, 12];
 		
 		_stageDataSand = new int[80, 12];
 		_stageDataMud = new int[80, 12];

@@ -60,7 +60,7 @@ public class StagePassPanel : MonoBehaviour {
 		_stageScoreLabel.text = GameView.GetInstance().Score.ToString();
 		_highScoreLabel.text = StageManager.StageScore(UserManager.GetInstance().Stage).ToString();
 
-		if(StageManager.GetInstance().StageMode == 13){
+		if(StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_BOSS){
 			_nextStageButton.gameObject.SetActive(true);
 			_nextStageButtonSpriteText.gameObject.SetActive(true);
 		}else{
@@ -109,7 +109,7 @@ public class StagePassPanel : MonoBehaviour {
 			                                                       _star1.transform.localPosition.y,
 			                                                       _star1.transform.localPosition.z - 100f);
 			MusicManager.GetInstance().PlaySE(7,100,2);
-			if(StageManager.GetInstance().StageMode != 13)
+			if(StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_BOSS)
 				if(prevStars < 1)
 					for(int i=0;i<5;i++){
 						GameObject coinsRObj;
@@ -141,7 +141,7 @@ public class StagePassPanel : MonoBehaviour {
 			                                                       _star2.transform.localPosition.y,
 			                                                       _star2.transform.localPosition.z - 100f);
 			MusicManager.GetInstance().PlaySE(7,100,2);
-			if(StageManager.GetInstance().StageMode != 13)
+			if(StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_BOSS)
 				if(prevStars < 2)
 					for(int i=0;i<10;i++){
 						GameObject coinsRObj;
@@ -173,7 +173,7 @@ public class StagePassPanel : MonoBehaviour {
 			                                                       _star3.transform.localPosition.y,
 			                                                       _star3.transform.localPosition.z - 100f);
 			MusicManager.GetInstance().PlaySE(7,100,2);
-			if(StageManager.GetInstance().StageMode != 13)
+			if(StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_BOSS)
 				if(prevStars < 3)
 					for(int i=0;i<20;i++){
 						GameObject coinsRObj;

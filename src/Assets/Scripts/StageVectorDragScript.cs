@@ -12,7 +12,6 @@ public class StageVectorDragScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		bool p = _pressed;
 	}
 	
 	bool _pressed;
