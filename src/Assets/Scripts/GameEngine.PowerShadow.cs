@@ -8,7 +8,7 @@ public partial class GameEngine : MonoBehaviour
     {
         switch (type)
         {
-            case 1:
+            case (int)SpecialCubeType.BOMB_ONCE:
                 tScript.FruitScore = 800;
                 MusicManager.GetInstance().PlaySE(42, 100, 4);
                 for (int x = xCo + 1; x >= xCo - 1; x--)
@@ -21,17 +21,17 @@ public partial class GameEngine : MonoBehaviour
                 MessageWindow.GetInstance().CloseTrainingBanner();
                 StartCoroutine("PowerLast", 0.3f);
                 break;
-            case 2:
+            case (int)SpecialCubeType.ROCKET_ROW:
                 MusicManager.GetInstance().PlaySE(43, 100, 4);
                 InvokeRowPowerAt(xCo, yCo);
                 break;
-            case 3: //竖条
+            case (int)SpecialCubeType.ROCKET_COL: //竖条
                 MusicManager.GetInstance().PlaySE(43, 100, 4);
                 InvokeColumPowerAt(xCo, yCo);
                 break;
-            case 4:
+            case (int)SpecialCubeType.ROCKET_CROSS:
                 break;
-            case 5: //相同炸弹
+            case (int)SpecialCubeType.SUPERPOWER: //相同炸弹
                 MusicManager.GetInstance().PlaySE(44, 100, 4);
                 {
                     int targetCType = UnityEngine.Random.Range(1, _cubeTypeCount + 1);
@@ -79,7 +79,7 @@ public partial class GameEngine : MonoBehaviour
                 }
                 _superBombTargetPowerType = -1;
                 break;
-            case 6:
+            case (int)SpecialCubeType.BOMB_FIVE:
                 tScript.FruitScore = 800;
                 MusicManager.GetInstance().PlaySE(42, 100, 4);
                 for (int x = xCo + 2; x >= xCo - 2; x--)
@@ -92,7 +92,7 @@ public partial class GameEngine : MonoBehaviour
                 MessageWindow.GetInstance().CloseTrainingBanner();
                 StartCoroutine("PowerLast", 0.5f);
                 break;
-            case 7: //超级炸弹
+            case (int)SpecialCubeType.DESTROY_ALL: //超级炸弹
                 {
                     MusicManager.GetInstance().PlaySE(44, 100, 4);
                     foreach (GameObject o in allCubes)
