@@ -57,7 +57,7 @@ public partial class GameCube : MonoBehaviour
 			if (this._bowlingLevel > 10)
 			{
 				GameEngine.GetInstance().PlayBowlingBreakEffect(this._bowlingBallSprites[9].transform.position);
-				GameEngine.GetInstance().BirthABowlingRandom(this._xCo, this._yCo, base.transform.position);
+				GameEngine.GetInstance().BirthABowlingRandom(this._xCo, this._yCo, transform.position);
 				GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
 				UnityEngine.Object.Destroy(base.gameObject);
 				GameEngine.GetInstance().DestroyCubeIm(this._xCo + 1, this._yCo);
@@ -95,7 +95,7 @@ public partial class GameCube : MonoBehaviour
 			{
 				GameEngine.GetInstance().PlayPanBreakEffect(this._panSprites[0].transform.position);
 				GameEngine.GetInstance().PlayPanDropEffect(this._panSprites[0].transform.position, this._panLevel - 1);
-				GameEngine.GetInstance().BirthAPanRandom(this._xCo, this._yCo, base.transform.position);
+				GameEngine.GetInstance().BirthAPanRandom(this._xCo, this._yCo, transform.position);
 				GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
 				UnityEngine.Object.Destroy(base.gameObject);
 				GameEngine.GetInstance().DestroyCubeIm(this._xCo + 1, this._yCo);
@@ -145,7 +145,7 @@ public partial class GameCube : MonoBehaviour
 			this._bearFrameIndex = 0;
 			this._bearShakeFlag = true;
 			this._bearShakeGap = 2f;
-			GameEngine.GetInstance().PlayBearDropEffect(base.transform.position);
+			GameEngine.GetInstance().PlayBearDropEffect(transform.position);
 			this._bearAttackCounter--;
 			this._bearLevel--;
 			if (!normalMatchFlag)
@@ -160,7 +160,7 @@ public partial class GameCube : MonoBehaviour
 			}
 			if (this._bearLevel < 0)
 			{
-				GameEngine.GetInstance().BirthABearRandom(this._xCo, this._yCo, base.transform.position);
+				GameEngine.GetInstance().BirthABearRandom(this._xCo, this._yCo, transform.position);
 				GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
 				UnityEngine.Object.Destroy(base.gameObject);
 				GameEngine.GetInstance().DestroyCubeIm(this._xCo + 1, this._yCo);
@@ -228,7 +228,7 @@ public partial class GameCube : MonoBehaviour
 		{
 			return;
 		}
-		MusicManager.GetInstance().PlaySE(52, POWER_TIPS_FRAME_COUNT, 4);
+		MusicManager.GetInstance().PlaySE(52, 100, 4);
 		GameEngine.GetInstance().BirthPaoAround(this._xCo, this._yCo);
 	}
 
@@ -248,7 +248,7 @@ public partial class GameCube : MonoBehaviour
 			ChangeCubeType(37);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, this._type, this);
 			SniffSelectJump();
-			GameEngine.GetInstance().PlayFlowerDowngradeEffect(base.transform.position);
+			GameEngine.GetInstance().PlayFlowerDowngradeEffect(transform.position);
 		}
 		else if (this._type == 37)
 		{
@@ -256,41 +256,41 @@ public partial class GameCube : MonoBehaviour
 			ChangeCubeType(38);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, this._type, this);
 			SniffSelectJump();
-			GameEngine.GetInstance().PlayFlowerDowngradeEffect(base.transform.position);
+			GameEngine.GetInstance().PlayFlowerDowngradeEffect(transform.position);
 		}
 		else if (this._type == 38)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
-			gameObject.transform.parent = base.transform.parent.parent;
-			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+			bullet.transform.parent = transform.parent.parent;
+			bullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.01f);
+			bullet.transform.localScale = new Vector3(1f, 1f, 1f);
 			GameEngine.GetInstance().FlyingGatherBulletNum++;
-			UISprite uISprite = gameObject.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			uISprite.spriteName = "cubeFlower3";
-			uISprite.depth = 50;
+			UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			bulletSprite.spriteName = "cubeFlower3";
+			bulletSprite.depth = 50;
 			if (38 == StageManager.GetInstance().GetGatherType(1))
 			{
-				GatherBullet gatherBullet = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-				gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
-				gatherBullet.cubeType = this._type;
+				GatherBullet bulletScript1 = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+				bulletScript1.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
+				bulletScript1.cubeType = this._type;
 			}
 			else if (38 == StageManager.GetInstance().GetGatherType(2))
 			{
-				GatherBullet gatherBullet2 = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-				gatherBullet2.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-				gatherBullet2.cubeType = this._type;
+				GatherBullet bulletScript2 = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+				bulletScript2.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+				bulletScript2.cubeType = this._type;
 			}
 			else if (38 == StageManager.GetInstance().GetGatherType(3))
 			{
-				GatherBullet gatherBullet3 = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-				gatherBullet3.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
-				gatherBullet3.cubeType = this._type;
+				GatherBullet bulletScript3 = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+				bulletScript3.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
+				bulletScript3.cubeType = this._type;
 			}
 			else if (38 == StageManager.GetInstance().GetGatherType(4))
 			{
-				GatherBullet gatherBullet4 = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-				gatherBullet4.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
-				gatherBullet4.cubeType = this._type;
+				GatherBullet bulletScript4 = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+				bulletScript4.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
+				bulletScript4.cubeType = this._type;
 			}
 			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
 			UnityEngine.Object.Destroy(base.gameObject);
@@ -369,7 +369,7 @@ public partial class GameCube : MonoBehaviour
 			ChangeCubeType(717);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, this._type, this);
 			SniffSelectJump();
-			GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, base.transform.position, 3, UnityEngine.Random.Range(1, 7));
+			GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, transform.position, 3, UnityEngine.Random.Range(1, 7));
 		}
 	}
 
@@ -394,33 +394,33 @@ public partial class GameCube : MonoBehaviour
 			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
 			if (IsCandyPotCube1())
 			{
-				GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, base.transform.position, 3, 1);
-				GameEngine.GetInstance().PlayCandyPotBreakEffect(base.transform.position, 1);
+				GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, transform.position, 3, 1);
+				GameEngine.GetInstance().PlayCandyPotBreakEffect(transform.position, 1);
 			}
 			if (IsCandyPotCube2())
 			{
-				GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, base.transform.position, 3, 2);
-				GameEngine.GetInstance().PlayCandyPotBreakEffect(base.transform.position, 2);
+				GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, transform.position, 3, 2);
+				GameEngine.GetInstance().PlayCandyPotBreakEffect(transform.position, 2);
 			}
 			if (IsCandyPotCube3())
 			{
-				GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, base.transform.position, 3, 3);
-				GameEngine.GetInstance().PlayCandyPotBreakEffect(base.transform.position, 3);
+				GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, transform.position, 3, 3);
+				GameEngine.GetInstance().PlayCandyPotBreakEffect(transform.position, 3);
 			}
 			if (IsCandyPotCube4())
 			{
-				GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, base.transform.position, 3, 4);
-				GameEngine.GetInstance().PlayCandyPotBreakEffect(base.transform.position, 4);
+				GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, transform.position, 3, 4);
+				GameEngine.GetInstance().PlayCandyPotBreakEffect(transform.position, 4);
 			}
 			if (IsCandyPotCube5())
 			{
-				GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, base.transform.position, 3, 5);
-				GameEngine.GetInstance().PlayCandyPotBreakEffect(base.transform.position, 5);
+				GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, transform.position, 3, 5);
+				GameEngine.GetInstance().PlayCandyPotBreakEffect(transform.position, 5);
 			}
 			if (IsCandyPotCube6())
 			{
-				GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, base.transform.position, 3, 6);
-				GameEngine.GetInstance().PlayCandyPotBreakEffect(base.transform.position, 6);
+				GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, transform.position, 3, 6);
+				GameEngine.GetInstance().PlayCandyPotBreakEffect(transform.position, 6);
 			}
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
@@ -480,7 +480,7 @@ public partial class GameCube : MonoBehaviour
 		if (this._windmillSec1Flag && this._windmillSec2Flag && this._windmillSec3Flag && this._windmillSec4Flag && this._windmillSec5Flag && this._windmillSec6Flag)
 		{
 			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
-			GameEngine.GetInstance().BirthAWindmillRandom(this._xCo, this._yCo, base.transform.position, 6);
+			GameEngine.GetInstance().BirthAWindmillRandom(this._xCo, this._yCo, transform.position, 6);
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
 		else
@@ -501,31 +501,31 @@ public partial class GameCube : MonoBehaviour
 		}
 		if (IsHatCube1())
 		{
-			GameEngine.GetInstance().BirthAHatRandom(this._xCo, this._yCo, base.transform.position, 1);
+			GameEngine.GetInstance().BirthAHatRandom(this._xCo, this._yCo, transform.position, 1);
 		}
 		if (IsHatCube2())
 		{
-			GameEngine.GetInstance().BirthAHatRandom(this._xCo, this._yCo, base.transform.position, 2);
+			GameEngine.GetInstance().BirthAHatRandom(this._xCo, this._yCo, transform.position, 2);
 		}
 		if (IsHatCube3())
 		{
-			GameEngine.GetInstance().BirthAHatRandom(this._xCo, this._yCo, base.transform.position, 3);
+			GameEngine.GetInstance().BirthAHatRandom(this._xCo, this._yCo, transform.position, 3);
 		}
 		if (IsHatCube4())
 		{
-			GameEngine.GetInstance().BirthAHatRandom(this._xCo, this._yCo, base.transform.position, 4);
+			GameEngine.GetInstance().BirthAHatRandom(this._xCo, this._yCo, transform.position, 4);
 		}
 		if (IsHatCube5())
 		{
-			GameEngine.GetInstance().BirthAHatRandom(this._xCo, this._yCo, base.transform.position, 5);
+			GameEngine.GetInstance().BirthAHatRandom(this._xCo, this._yCo, transform.position, 5);
 		}
 		if (IsHatCube6())
 		{
-			GameEngine.GetInstance().BirthAHatRandom(this._xCo, this._yCo, base.transform.position, 6);
+			GameEngine.GetInstance().BirthAHatRandom(this._xCo, this._yCo, transform.position, 6);
 		}
 		if (IsHatCubeNormal())
 		{
-			GameEngine.GetInstance().BirthAHatRandom(this._xCo, this._yCo, base.transform.position, 0);
+			GameEngine.GetInstance().BirthAHatRandom(this._xCo, this._yCo, transform.position, 0);
 		}
 		GameTopBannerView.GetInstance().UpdateTargetObj();
 	}
@@ -628,7 +628,7 @@ public partial class GameCube : MonoBehaviour
 			SetSelectedType(0);
 			this._selected = false;
 			SetCubeType(33, false);
-			GameEngine.GetInstance().PlayEggyDowngradeEffect(base.transform.position);
+			GameEngine.GetInstance().PlayEggyDowngradeEffect(transform.position);
 			GameEngine.GetInstance().NotifyEggGrowedAt(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY);
 		}
 		else if (this._type == 33)
@@ -646,70 +646,70 @@ public partial class GameCube : MonoBehaviour
 			SetSelectedType(0);
 			this._selected = false;
 			SetCubeType(34, false);
-			GameEngine.GetInstance().PlayEggyDowngradeEffect(base.transform.position);
+			GameEngine.GetInstance().PlayEggyDowngradeEffect(transform.position);
 			GameEngine.GetInstance().NotifyEggGrowedAt(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY);
 		}
 		else if (this._type == 34)
 		{
 			SetCubeType(35, false);
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
-			gameObject.transform.parent = base.transform.parent.parent;
-			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+			bullet.transform.parent = transform.parent.parent;
+			bullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.01f);
+			bullet.transform.localScale = new Vector3(1f, 1f, 1f);
 			GameEngine.GetInstance().FlyingGatherBulletNum++;
-			UISprite uISprite = gameObject.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			uISprite.spriteName = "cubeEgg4";
-			uISprite.depth = 50;
+			UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			bulletSprite.spriteName = "cubeEgg4";
+			bulletSprite.depth = 50;
 			if (StageManager.GetInstance().IsGatherBird())
 			{
 				if (35 == StageManager.GetInstance().GetGatherType(1))
 				{
-					GatherBullet gatherBullet = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-					gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
-					gatherBullet.cubeType = this._type;
+					GatherBullet bulletScript1 = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+					bulletScript1.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
+					bulletScript1.cubeType = this._type;
 				}
 				else if (35 == StageManager.GetInstance().GetGatherType(2))
 				{
-					GatherBullet gatherBullet2 = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-					gatherBullet2.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-					gatherBullet2.cubeType = this._type;
+					GatherBullet bulletScript2 = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+					bulletScript2.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+					bulletScript2.cubeType = this._type;
 				}
 				else if (35 == StageManager.GetInstance().GetGatherType(3))
 				{
-					GatherBullet gatherBullet3 = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-					gatherBullet3.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
-					gatherBullet3.cubeType = this._type;
+					GatherBullet bulletScript3 = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+					bulletScript3.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
+					bulletScript3.cubeType = this._type;
 				}
 				else if (35 == StageManager.GetInstance().GetGatherType(4))
 				{
-					GatherBullet gatherBullet4 = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-					gatherBullet4.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
-					gatherBullet4.cubeType = this._type;
+					GatherBullet bulletScript4 = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+					bulletScript4.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
+					bulletScript4.cubeType = this._type;
 				}
 			}
 			else if (35 == StageManager.GetInstance().GetGatherType(1))
 			{
-				GatherBullet gatherBullet5 = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-				gatherBullet5.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
-				gatherBullet5.cubeType = this._type;
+				GatherBullet bulletScript1 = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+				bulletScript1.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
+				bulletScript1.cubeType = this._type;
 			}
 			else if (35 == StageManager.GetInstance().GetGatherType(2))
 			{
-				GatherBullet gatherBullet6 = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-				gatherBullet6.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-				gatherBullet6.cubeType = this._type;
+				GatherBullet bulletScript2 = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+				bulletScript2.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+				bulletScript2.cubeType = this._type;
 			}
 			else if (35 == StageManager.GetInstance().GetGatherType(3))
 			{
-				GatherBullet gatherBullet7 = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-				gatherBullet7.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
-				gatherBullet7.cubeType = this._type;
+				GatherBullet bulletScript3 = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+				bulletScript3.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
+				bulletScript3.cubeType = this._type;
 			}
 			else if (35 == StageManager.GetInstance().GetGatherType(4))
 			{
-				GatherBullet gatherBullet8 = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-				gatherBullet8.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
-				gatherBullet8.cubeType = this._type;
+				GatherBullet bulletScript4 = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+				bulletScript4.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
+				bulletScript4.cubeType = this._type;
 			}
 			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
 			UnityEngine.Object.Destroy(base.gameObject);

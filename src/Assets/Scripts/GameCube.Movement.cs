@@ -8,7 +8,7 @@ public partial class GameCube : MonoBehaviour
         {
             return;
         }
-        if (StageManager.GetInstance().StageMode == 13 && StageManager.GetInstance().IsCubeTypeForBoss(_type))
+        if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_BOSS && StageManager.GetInstance().IsCubeTypeForBoss(_type))
         {
             if (StageManager.GetInstance().BackgroundMudAll(_xCo, _yCo))
             {
@@ -18,21 +18,21 @@ public partial class GameCube : MonoBehaviour
             {
                 return;
             }
-            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(GatherBulletPrefab);
-            gameObject.transform.parent = base.transform.parent.parent;
-            gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-            gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+            GameObject bossBullet = (GameObject)UnityEngine.Object.Instantiate(GatherBulletPrefab);
+            bossBullet.transform.parent = transform.parent.parent;
+            bossBullet.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.1f);
+            bossBullet.transform.localScale = new Vector3(1f, 1f, 1f);
             GameEngine.GetInstance().FlyingGatherBulletNum++;
-            UISprite uISprite = (UISprite)gameObject.transform.Find("s").GetComponent(typeof(UISprite));
-            uISprite.spriteName = "Cube" + (_type).ToString() + "Gather";
-            uISprite.depth = 50;
-            GatherBullet gatherBullet = (GatherBullet)gameObject.GetComponent(typeof(GatherBullet));
-            gatherBullet.targetTransform = GameTopBannerView.GetInstance().bossCubeTargetAnchor.transform;
-            gatherBullet.cubeType = _type;
-            gatherBullet.Output = OutputNum;
+            UISprite bossBulletSprite = (UISprite)bossBullet.transform.Find("s").GetComponent(typeof(UISprite));
+            bossBulletSprite.spriteName = "Cube" + (_type).ToString() + "Gather";
+            bossBulletSprite.depth = 50;
+            GatherBullet bossBulletScript = (GatherBullet)bossBullet.GetComponent(typeof(GatherBullet));
+            bossBulletScript.targetTransform = GameTopBannerView.GetInstance().bossCubeTargetAnchor.transform;
+            bossBulletScript.cubeType = _type;
+            bossBulletScript.Output = OutputNum;
             return;
         }
-        if (StageManager.GetInstance().StageMode != 3)
+        if (StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_GATHER)
         {
             return;
         }
@@ -46,18 +46,18 @@ public partial class GameCube : MonoBehaviour
             {
                 return;
             }
-            GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(GatherBulletPrefab);
-            gameObject2.transform.parent = base.transform.parent.parent;
-            gameObject2.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-            gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
+            GameObject bullet1 = (GameObject)UnityEngine.Object.Instantiate(GatherBulletPrefab);
+            bullet1.transform.parent = transform.parent.parent;
+            bullet1.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.1f);
+            bullet1.transform.localScale = new Vector3(1f, 1f, 1f);
             GameEngine.GetInstance().FlyingGatherBulletNum++;
-            UISprite uISprite2 = (UISprite)gameObject2.transform.Find("s").GetComponent(typeof(UISprite));
-            uISprite2.spriteName = "Cube" + (_type).ToString() + "Gather";
-            uISprite2.depth = 50;
-            GatherBullet gatherBullet2 = (GatherBullet)gameObject2.GetComponent(typeof(GatherBullet));
-            gatherBullet2.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
-            gatherBullet2.cubeType = _type;
-            gatherBullet2.Output = OutputNum;
+            UISprite bulletSprite1 = (UISprite)bullet1.transform.Find("s").GetComponent(typeof(UISprite));
+            bulletSprite1.spriteName = "Cube" + (_type).ToString() + "Gather";
+            bulletSprite1.depth = 50;
+            GatherBullet bulletScript1 = (GatherBullet)bullet1.GetComponent(typeof(GatherBullet));
+            bulletScript1.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
+            bulletScript1.cubeType = _type;
+            bulletScript1.Output = OutputNum;
             return;
         }
         if (_type == GameEngine.GetInstance().GetGatherType(2))
@@ -66,18 +66,18 @@ public partial class GameCube : MonoBehaviour
             {
                 return;
             }
-            GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(GatherBulletPrefab);
-            gameObject3.transform.parent = base.transform.parent.parent;
-            gameObject3.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-            gameObject3.transform.localScale = new Vector3(1f, 1f, 1f);
+            GameObject bullet2 = (GameObject)UnityEngine.Object.Instantiate(GatherBulletPrefab);
+            bullet2.transform.parent = transform.parent.parent;
+            bullet2.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.1f);
+            bullet2.transform.localScale = new Vector3(1f, 1f, 1f);
             GameEngine.GetInstance().FlyingGatherBulletNum++;
-            UISprite uISprite3 = (UISprite)gameObject3.transform.Find("s").GetComponent(typeof(UISprite));
-            uISprite3.spriteName = "Cube" + (_type).ToString() + "Gather";
-            uISprite3.depth = 50;
-            GatherBullet gatherBullet3 = (GatherBullet)gameObject3.GetComponent(typeof(GatherBullet));
-            gatherBullet3.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-            gatherBullet3.cubeType = _type;
-            gatherBullet3.Output = OutputNum;
+            UISprite bulletSprite2 = (UISprite)bullet2.transform.Find("s").GetComponent(typeof(UISprite));
+            bulletSprite2.spriteName = "Cube" + (_type).ToString() + "Gather";
+            bulletSprite2.depth = 50;
+            GatherBullet bulletScript2 = (GatherBullet)bullet2.GetComponent(typeof(GatherBullet));
+            bulletScript2.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+            bulletScript2.cubeType = _type;
+            bulletScript2.Output = OutputNum;
             return;
         }
         if (_type == GameEngine.GetInstance().GetGatherType(3))
@@ -86,18 +86,18 @@ public partial class GameCube : MonoBehaviour
             {
                 return;
             }
-            GameObject gameObject4 = (GameObject)UnityEngine.Object.Instantiate(GatherBulletPrefab);
-            gameObject4.transform.parent = base.transform.parent.parent;
-            gameObject4.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-            gameObject4.transform.localScale = new Vector3(1f, 1f, 1f);
+            GameObject bullet3 = (GameObject)UnityEngine.Object.Instantiate(GatherBulletPrefab);
+            bullet3.transform.parent = transform.parent.parent;
+            bullet3.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.1f);
+            bullet3.transform.localScale = new Vector3(1f, 1f, 1f);
             GameEngine.GetInstance().FlyingGatherBulletNum++;
-            UISprite uISprite4 = (UISprite)gameObject4.transform.Find("s").GetComponent(typeof(UISprite));
-            uISprite4.spriteName = "Cube" + (_type).ToString() + "Gather";
-            uISprite4.depth = 50;
-            GatherBullet gatherBullet4 = (GatherBullet)gameObject4.GetComponent(typeof(GatherBullet));
-            gatherBullet4.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
-            gatherBullet4.cubeType = _type;
-            gatherBullet4.Output = OutputNum;
+            UISprite bulletSprite3 = (UISprite)bullet3.transform.Find("s").GetComponent(typeof(UISprite));
+            bulletSprite3.spriteName = "Cube" + (_type).ToString() + "Gather";
+            bulletSprite3.depth = 50;
+            GatherBullet bulletScript3 = (GatherBullet)bullet3.GetComponent(typeof(GatherBullet));
+            bulletScript3.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
+            bulletScript3.cubeType = _type;
+            bulletScript3.Output = OutputNum;
             return;
         }
         if (_type == GameEngine.GetInstance().GetGatherType(4))
@@ -106,18 +106,18 @@ public partial class GameCube : MonoBehaviour
             {
                 return;
             }
-            GameObject gameObject5 = (GameObject)UnityEngine.Object.Instantiate(GatherBulletPrefab);
-            gameObject5.transform.parent = base.transform.parent.parent;
-            gameObject5.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-            gameObject5.transform.localScale = new Vector3(1f, 1f, 1f);
+            GameObject bullet4 = (GameObject)UnityEngine.Object.Instantiate(GatherBulletPrefab);
+            bullet4.transform.parent = transform.parent.parent;
+            bullet4.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.1f);
+            bullet4.transform.localScale = new Vector3(1f, 1f, 1f);
             GameEngine.GetInstance().FlyingGatherBulletNum++;
-            UISprite uISprite5 = (UISprite)gameObject5.transform.Find("s").GetComponent(typeof(UISprite));
-            uISprite5.spriteName = "Cube" + (_type).ToString() + "Gather";
-            uISprite5.depth = 50;
-            GatherBullet gatherBullet5 = (GatherBullet)gameObject5.GetComponent(typeof(GatherBullet));
-            gatherBullet5.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
-            gatherBullet5.cubeType = _type;
-            gatherBullet5.Output = OutputNum;
+            UISprite bulletSprite4 = (UISprite)bullet4.transform.Find("s").GetComponent(typeof(UISprite));
+            bulletSprite4.spriteName = "Cube" + (_type).ToString() + "Gather";
+            bulletSprite4.depth = 50;
+            GatherBullet bulletScript4 = (GatherBullet)bullet4.GetComponent(typeof(GatherBullet));
+            bulletScript4.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
+            bulletScript4.cubeType = _type;
+            bulletScript4.Output = OutputNum;
             return;
         }
         DisplayCubeDisappearAnim();
@@ -196,16 +196,16 @@ public partial class GameCube : MonoBehaviour
         switch (direction)
         {
             case 1:
-                _arrowMovingHalfPos = new Vector3(base.transform.localPosition.x - GameEngine.GetInstance().tileWidth / 2f, base.transform.localPosition.y, base.transform.localPosition.z);
+                _arrowMovingHalfPos = new Vector3(transform.localPosition.x - GameEngine.GetInstance().tileWidth / 2f, transform.localPosition.y, transform.localPosition.z);
                 break;
             case 2:
-                _arrowMovingHalfPos = new Vector3(base.transform.localPosition.x + GameEngine.GetInstance().tileWidth / 2f, base.transform.localPosition.y, base.transform.localPosition.z);
+                _arrowMovingHalfPos = new Vector3(transform.localPosition.x + GameEngine.GetInstance().tileWidth / 2f, transform.localPosition.y, transform.localPosition.z);
                 break;
             case 3:
-                _arrowMovingHalfPos = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y + GameEngine.GetInstance().tileHeight / 2f, base.transform.localPosition.z);
+                _arrowMovingHalfPos = new Vector3(transform.localPosition.x, transform.localPosition.y + GameEngine.GetInstance().tileHeight / 2f, transform.localPosition.z);
                 break;
             case 4:
-                _arrowMovingHalfPos = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y - GameEngine.GetInstance().tileHeight / 2f, base.transform.localPosition.z);
+                _arrowMovingHalfPos = new Vector3(transform.localPosition.x, transform.localPosition.y - GameEngine.GetInstance().tileHeight / 2f, transform.localPosition.z);
                 break;
         }
     }

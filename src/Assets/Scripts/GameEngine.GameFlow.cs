@@ -9,7 +9,7 @@ public partial class GameEngine : MonoBehaviour
 
     public void GatherWithTypeSprite(Vector3 cubePos, int gType)
     {
-        if (StageManager.GetInstance().StageMode != 3)
+        if (StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_GATHER)
         {
             return;
         }
@@ -57,7 +57,7 @@ public partial class GameEngine : MonoBehaviour
 
     public void GatherWithType(Vector3 cubePos, int gType)
     {
-        if (StageManager.GetInstance().StageMode != 3)
+        if (StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_GATHER)
         {
             return;
         }
@@ -167,94 +167,94 @@ public partial class GameEngine : MonoBehaviour
 
     private void InvokeIceRowPowerAt(int xCo, int yCo)
     {
-        GameObject obj = GameObject.Instantiate(cubeIcePowerPiecePrefab) as GameObject;
-        obj.transform.parent = _gamePanel.transform;
-        obj.transform.localScale = new Vector3(1, 1, 1);
-        obj.transform.localPosition = GetCubePosition(xCo, yCo);
-        CubeIcePowerPieceScript pieceScript = obj.GetComponent(typeof(CubeIcePowerPieceScript)) as CubeIcePowerPieceScript;
-        pieceScript.SetDirection(3);
-        obj.name = "powerTag";
-        GameObject obj2 = GameObject.Instantiate(cubeIcePowerPiecePrefab) as GameObject;
-        obj2.transform.parent = _gamePanel.transform;
-        obj2.transform.localScale = new Vector3(1, 1, 1);
-        obj2.transform.localPosition = GetCubePosition(xCo, yCo + 1);
-        obj2.transform.Rotate(new Vector3(0, 0, 1), 180);
-        CubeIcePowerPieceScript pieceScript2 = obj2.GetComponent(typeof(CubeIcePowerPieceScript)) as CubeIcePowerPieceScript;
-        pieceScript2.SetDirection(4);
-        obj2.name = "powerTag";
+        GameObject leftPiece = GameObject.Instantiate(cubeIcePowerPiecePrefab) as GameObject;
+        leftPiece.transform.parent = _gamePanel.transform;
+        leftPiece.transform.localScale = new Vector3(1, 1, 1);
+        leftPiece.transform.localPosition = GetCubePosition(xCo, yCo);
+        CubeIcePowerPieceScript leftPieceScript = leftPiece.GetComponent(typeof(CubeIcePowerPieceScript)) as CubeIcePowerPieceScript;
+        leftPieceScript.SetDirection(3);
+        leftPiece.name = "powerTag";
+        GameObject rightPiece = GameObject.Instantiate(cubeIcePowerPiecePrefab) as GameObject;
+        rightPiece.transform.parent = _gamePanel.transform;
+        rightPiece.transform.localScale = new Vector3(1, 1, 1);
+        rightPiece.transform.localPosition = GetCubePosition(xCo, yCo + 1);
+        rightPiece.transform.Rotate(new Vector3(0, 0, 1), 180);
+        CubeIcePowerPieceScript rightPieceScript = rightPiece.GetComponent(typeof(CubeIcePowerPieceScript)) as CubeIcePowerPieceScript;
+        rightPieceScript.SetDirection(4);
+        rightPiece.name = "powerTag";
     }
 
     private void InvokeIceColumPowerAt(int xCo, int yCo)
     {
-        GameObject obj = GameObject.Instantiate(cubeIcePowerPiecePrefab) as GameObject;
-        obj.transform.parent = _gamePanel.transform;
-        obj.transform.localScale = new Vector3(1, 1, 1);
-        obj.transform.localPosition = GetCubePosition(xCo + 1, yCo);
-        obj.transform.Rotate(new Vector3(0, 0, 1), 90);
-        CubeIcePowerPieceScript pieceScript = obj.GetComponent(typeof(CubeIcePowerPieceScript)) as CubeIcePowerPieceScript;
-        pieceScript.SetDirection(1);
-        obj.name = "powerTag";
+        GameObject upPiece = GameObject.Instantiate(cubeIcePowerPiecePrefab) as GameObject;
+        upPiece.transform.parent = _gamePanel.transform;
+        upPiece.transform.localScale = new Vector3(1, 1, 1);
+        upPiece.transform.localPosition = GetCubePosition(xCo + 1, yCo);
+        upPiece.transform.Rotate(new Vector3(0, 0, 1), 90);
+        CubeIcePowerPieceScript upPieceScript = upPiece.GetComponent(typeof(CubeIcePowerPieceScript)) as CubeIcePowerPieceScript;
+        upPieceScript.SetDirection(1);
+        upPiece.name = "powerTag";
 
-        GameObject obj2 = GameObject.Instantiate(cubeIcePowerPiecePrefab) as GameObject;
-        obj2.transform.parent = _gamePanel.transform;
-        obj2.transform.localScale = new Vector3(1, 1, 1);
-        obj2.transform.localPosition = GetCubePosition(xCo, yCo);
-        obj2.transform.Rotate(new Vector3(0, 0, 1), 270);
-        CubeIcePowerPieceScript pieceScript2 = obj2.GetComponent(typeof(CubeIcePowerPieceScript)) as CubeIcePowerPieceScript;
-        pieceScript2.SetDirection(2);
-        obj2.name = "powerTag";
+        GameObject downPiece = GameObject.Instantiate(cubeIcePowerPiecePrefab) as GameObject;
+        downPiece.transform.parent = _gamePanel.transform;
+        downPiece.transform.localScale = new Vector3(1, 1, 1);
+        downPiece.transform.localPosition = GetCubePosition(xCo, yCo);
+        downPiece.transform.Rotate(new Vector3(0, 0, 1), 270);
+        CubeIcePowerPieceScript downPieceScript = downPiece.GetComponent(typeof(CubeIcePowerPieceScript)) as CubeIcePowerPieceScript;
+        downPieceScript.SetDirection(2);
+        downPiece.name = "powerTag";
     }
 
     private void InvokeRowPowerAt(int xCo, int yCo)
     {
-        GameObject obj = GameObject.Instantiate(cubePowerPiecePrefab) as GameObject;
-        obj.transform.parent = _gamePanel.transform; ;
-        obj.transform.localScale = new Vector3(1, 1, 1);
-        obj.transform.localPosition = GetCubePosition(xCo, yCo);
-        CubePowerPieceScript pieceScript = obj.GetComponent(typeof(CubePowerPieceScript)) as CubePowerPieceScript;
+        GameObject leftPiece = GameObject.Instantiate(cubePowerPiecePrefab) as GameObject;
+        leftPiece.transform.parent = _gamePanel.transform; ;
+        leftPiece.transform.localScale = new Vector3(1, 1, 1);
+        leftPiece.transform.localPosition = GetCubePosition(xCo, yCo);
+        CubePowerPieceScript pieceScript = leftPiece.GetComponent(typeof(CubePowerPieceScript)) as CubePowerPieceScript;
         pieceScript.SetDirection(3);
         if (Splashing)
         {
             pieceScript.DestroyFlag = true;
         }
-        obj.name = "powerTag";
-        GameObject obj2 = GameObject.Instantiate(cubePowerPiecePrefab) as GameObject;
-        obj2.transform.parent = _gamePanel.transform; ;
-        obj2.transform.localScale = new Vector3(1, 1, 1);
-        obj2.transform.localPosition = GetCubePosition(xCo, yCo);
-        obj2.transform.Rotate(new Vector3(0, 0, 1), 180);
-        pieceScript = obj2.GetComponent(typeof(CubePowerPieceScript)) as CubePowerPieceScript;
+        leftPiece.name = "powerTag";
+        GameObject rightPiece = GameObject.Instantiate(cubePowerPiecePrefab) as GameObject;
+        rightPiece.transform.parent = _gamePanel.transform; ;
+        rightPiece.transform.localScale = new Vector3(1, 1, 1);
+        rightPiece.transform.localPosition = GetCubePosition(xCo, yCo);
+        rightPiece.transform.Rotate(new Vector3(0, 0, 1), 180);
+        pieceScript = rightPiece.GetComponent(typeof(CubePowerPieceScript)) as CubePowerPieceScript;
         pieceScript.SetDirection(4);
         if (Splashing)
         {
             pieceScript.DestroyFlag = true;
         }
-        obj2.name = "powerTag";
+        rightPiece.name = "powerTag";
     }
 
     private void InvokeColumPowerAt(int xCo, int yCo)
     {
-        GameObject obj = GameObject.Instantiate(cubePowerPiecePrefab) as GameObject;
-        obj.transform.parent = _gamePanel.transform; ;
-        obj.transform.localScale = new Vector3(1, 1, 1);
-        obj.transform.localPosition = GetCubePosition(xCo, yCo);
-        obj.transform.Rotate(new Vector3(0, 0, 1), 90);
-        CubePowerPieceScript pieceScript = obj.GetComponent(typeof(CubePowerPieceScript)) as CubePowerPieceScript;
+        GameObject upPiece = GameObject.Instantiate(cubePowerPiecePrefab) as GameObject;
+        upPiece.transform.parent = _gamePanel.transform; ;
+        upPiece.transform.localScale = new Vector3(1, 1, 1);
+        upPiece.transform.localPosition = GetCubePosition(xCo, yCo);
+        upPiece.transform.Rotate(new Vector3(0, 0, 1), 90);
+        CubePowerPieceScript pieceScript = upPiece.GetComponent(typeof(CubePowerPieceScript)) as CubePowerPieceScript;
         pieceScript.SetDirection(1);
-        obj.name = "powerTag";
+        upPiece.name = "powerTag";
         if (Splashing)
         {
             pieceScript.DestroyFlag = true;
         }
 
-        GameObject obj2 = GameObject.Instantiate(cubePowerPiecePrefab) as GameObject;
-        obj2.transform.parent = _gamePanel.transform; ;
-        obj2.transform.localScale = new Vector3(1, 1, 1);
-        obj2.transform.localPosition = GetCubePosition(xCo, yCo);
-        obj2.transform.Rotate(new Vector3(0, 0, 1), 270);
-        pieceScript = obj2.GetComponent(typeof(CubePowerPieceScript)) as CubePowerPieceScript;
+        GameObject downPiece = GameObject.Instantiate(cubePowerPiecePrefab) as GameObject;
+        downPiece.transform.parent = _gamePanel.transform; ;
+        downPiece.transform.localScale = new Vector3(1, 1, 1);
+        downPiece.transform.localPosition = GetCubePosition(xCo, yCo);
+        downPiece.transform.Rotate(new Vector3(0, 0, 1), 270);
+        pieceScript = downPiece.GetComponent(typeof(CubePowerPieceScript)) as CubePowerPieceScript;
         pieceScript.SetDirection(2);
-        obj2.name = "powerTag";
+        downPiece.name = "powerTag";
 
         if (Splashing)
         {
@@ -311,9 +311,9 @@ public partial class GameEngine : MonoBehaviour
     public void CoverCubesExceptPos(int[] ppos)
     {
         GameCube gameCube;
-        foreach (GameObject gbj in allCubes)
+        foreach (GameObject cubeObj in allCubes)
         {
-            gameCube = gbj.GetComponent(typeof(GameCube)) as GameCube;
+            gameCube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
             if (gameCube == null)
             {
                 continue;
@@ -340,9 +340,9 @@ public partial class GameEngine : MonoBehaviour
     public void CoverCubesExceptType(int t)
     {
         GameCube gameCube;
-        foreach (GameObject gbj in allCubes)
+        foreach (GameObject cubeObj in allCubes)
         {
-            gameCube = gbj.GetComponent(typeof(GameCube)) as GameCube;
+            gameCube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
             if (gameCube.GetCubeType() != t)
             {
                 gameCube.Covered = true;
@@ -352,18 +352,18 @@ public partial class GameEngine : MonoBehaviour
 
     public void UnCoverAllCubes()
     {
-        foreach (GameObject gbj in allCubes)
+        foreach (GameObject cubeObj in allCubes)
         {
-            GameCube gameCube = gbj.GetComponent(typeof(GameCube)) as GameCube;
+            GameCube gameCube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
             gameCube.Covered = false;
         }
     }
 
     public void CoverAllCubes()
     {
-        foreach (GameObject gbj in allCubes)
+        foreach (GameObject cubeObj in allCubes)
         {
-            GameCube gameCube = gbj.GetComponent(typeof(GameCube)) as GameCube;
+            GameCube gameCube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
             gameCube.Covered = true;
         }
     }
@@ -371,9 +371,9 @@ public partial class GameEngine : MonoBehaviour
     public void CoverCube(int xCo, int yCo)
     {
         GameCube gameCube;
-        foreach (GameObject gbj in allCubes)
+        foreach (GameObject cubeObj in allCubes)
         {
-            gameCube = gbj.GetComponent(typeof(GameCube)) as GameCube;
+            gameCube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
             if (gameCube.GetCOX() == xCo && gameCube.GetCOY() == yCo)
             {
                 gameCube.Covered = false;
@@ -384,9 +384,9 @@ public partial class GameEngine : MonoBehaviour
     public void UnCoverCube(int xCo, int yCo)
     {
         GameCube gameCube;
-        foreach (GameObject gbj in allCubes)
+        foreach (GameObject cubeObj in allCubes)
         {
-            gameCube = gbj.GetComponent(typeof(GameCube)) as GameCube;
+            gameCube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
             if (gameCube.GetCOX() == xCo && gameCube.GetCOY() == yCo)
             {
                 gameCube.Covered = true;
@@ -542,9 +542,9 @@ public partial class GameEngine : MonoBehaviour
     bool HaveCubesReinitFlying()
     {
         GameCube gameCube;
-        foreach (GameObject gbj in allCubes)
+        foreach (GameObject cubeObj in allCubes)
         {
-            gameCube = gbj.GetComponent(typeof(GameCube)) as GameCube;
+            gameCube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
             if (gameCube.IsReinitFlying())
             {
                 return true;
@@ -598,9 +598,9 @@ public partial class GameEngine : MonoBehaviour
     void SetAllCubesScale(float ts)
     {
         GameCube gameCube;
-        foreach (GameObject gbj in allCubes)
+        foreach (GameObject cubeObj in allCubes)
         {
-            gameCube = gbj.GetComponent(typeof(GameCube)) as GameCube;
+            gameCube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
             if (gameCube.IsNonCanReinitCube())
             {
                 continue;
@@ -753,11 +753,11 @@ public partial class GameEngine : MonoBehaviour
             _gameParticleObjs.transform.localPosition = new Vector3((realWidth) / 2 - leftGap * tileWidth, 0, 0);
         }
 
-        if (StageManager.GetInstance().StageMode == 3)
+        if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_GATHER)
         {
             GenerateGatherType();
         }
-        if (StageManager.GetInstance().StageMode == 4 || StageManager.GetInstance().IsGatherDiamond())
+        if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_DIAMOND || StageManager.GetInstance().IsGatherDiamond())
         {
             GenerateDiamondPos();
         }
@@ -779,7 +779,7 @@ public partial class GameEngine : MonoBehaviour
 
         BossManager.GetInstance().InitBossdata();
 
-        if (StageManager.GetInstance().StageMode == BLOCKS_POWER_BOMB3)
+        if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_BOSS)
         {
             fishObject.SetActive(false);
         }

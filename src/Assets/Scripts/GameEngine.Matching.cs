@@ -77,83 +77,83 @@ public partial class GameEngine : MonoBehaviour {
 	
 	private int GenerateRandomType(int xCo, int yCo)
 	{
-		int num = UnityEngine.Random.Range(1, _cubeTypeCount+1);
+		int cubeType = UnityEngine.Random.Range(1, _cubeTypeCount+1);
 		if (InState(EngineState.STATE_WAIT))
 		{
-			int num2 = -1;
-			int num3 = -1;
-			int num4 = -1;
-			int num5 = -1;
-			num2 = GetCubeTypeEx1(xCo - 1, yCo);
-			if (StageManager.GetInstance().IsGatherBird() && num2 == StageManager.GetInstance().GetGatherBirtStartType())
+			int belowType1 = -1;
+			int belowType2 = -1;
+			int leftType1 = -1;
+			int leftType2 = -1;
+			belowType1 = GetCubeTypeEx1(xCo - 1, yCo);
+			if (StageManager.GetInstance().IsGatherBird() && belowType1 == StageManager.GetInstance().GetGatherBirtStartType())
 			{
-				num2 = 4;
+				belowType1 = 4;
 			}
-			num3 = GetCubeTypeEx1(xCo - 2, yCo);
-			if (StageManager.GetInstance().IsGatherBird() && num3 == StageManager.GetInstance().GetGatherBirtStartType())
+			belowType2 = GetCubeTypeEx1(xCo - 2, yCo);
+			if (StageManager.GetInstance().IsGatherBird() && belowType2 == StageManager.GetInstance().GetGatherBirtStartType())
 			{
-				num3 = 4;
+				belowType2 = 4;
 			}
-			num4 = GetCubeTypeEx1(xCo, yCo - 1);
-			if (StageManager.GetInstance().IsGatherBird() && num4 == StageManager.GetInstance().GetGatherBirtStartType())
+			leftType1 = GetCubeTypeEx1(xCo, yCo - 1);
+			if (StageManager.GetInstance().IsGatherBird() && leftType1 == StageManager.GetInstance().GetGatherBirtStartType())
 			{
-				num4 = 4;
+				leftType1 = 4;
 			}
-			num5 = GetCubeTypeEx1(xCo, yCo - 2);
-			if (StageManager.GetInstance().IsGatherBird() && num5 == StageManager.GetInstance().GetGatherBirtStartType())
+			leftType2 = GetCubeTypeEx1(xCo, yCo - 2);
+			if (StageManager.GetInstance().IsGatherBird() && leftType2 == StageManager.GetInstance().GetGatherBirtStartType())
 			{
-				num5 = 4;
+				leftType2 = 4;
 			}
-			while ((IsTheSameType(num, num2) && IsTheSameType(num, num3)) || (IsTheSameType(num, num4) && IsTheSameType(num, num5)))
+			while ((IsTheSameType(cubeType, belowType1) && IsTheSameType(cubeType, belowType2)) || (IsTheSameType(cubeType, leftType1) && IsTheSameType(cubeType, leftType2)))
 			{
-				num = UnityEngine.Random.Range(1, _cubeTypeCount+1);
+				cubeType = UnityEngine.Random.Range(1, _cubeTypeCount+1);
 			}
 		}
 		else if (
 			StageManager.GetInstance().IsBirthBall()
 			&& UnityEngine.Random.Range(1, _cubeTypeCount + 2) == _cubeTypeCount + 1)
 		{
-			num = 745;
+			cubeType = 745;
 		}
-		if (!InState(EngineState.STATE_WAIT) && xCo == StageManager.GetInstance().GetToppestRow() && !StageManager.GetInstance().IsDiamondForbiddenBirthInColum(yCo) && (StageManager.GetInstance().StageMode == 4 || StageManager.GetInstance().IsGatherDiamond()) && _leftDiamondNum > 0)
+		if (!InState(EngineState.STATE_WAIT) && xCo == StageManager.GetInstance().GetToppestRow() && !StageManager.GetInstance().IsDiamondForbiddenBirthInColum(yCo) && (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_DIAMOND || StageManager.GetInstance().IsGatherDiamond()) && _leftDiamondNum > 0)
 		{
 			if (_currentDiamondNum < 1)
 			{
-				num = 64;
+				cubeType = 64;
 				_currentDiamondNum++;
 				_leftDiamondNum--;
-				return num;
+				return cubeType;
 			}
 		}
-		if (StageManager.GetInstance().IsGatherBird() && num == 4)
+		if (StageManager.GetInstance().IsGatherBird() && cubeType == 4)
 		{
-			num = StageManager.GetInstance().GetGatherBirtStartType();
+			cubeType = StageManager.GetInstance().GetGatherBirtStartType();
 		}
-		if (num == 64)
+		if (cubeType == 64)
 		{
-			return num;
+			return cubeType;
 		}
 		if (!InState(EngineState.STATE_WAIT) && _stageBomb1Flag && UnityEngine.Random.Range(1, 30) == 2)
 		{
-			num = 111;
-			return num;
+			cubeType = 111;
+			return cubeType;
 		}
 		if (!InState(EngineState.STATE_WAIT) && _stageBomb2Flag && UnityEngine.Random.Range(1, 30) == 2)
 		{
-			num = 136;
-			return num;
+			cubeType = 136;
+			return cubeType;
 		}
 		if (!InState(EngineState.STATE_WAIT) && _stageBomb3Flag && UnityEngine.Random.Range(1, 30) == 2)
 		{
-			num = 161;
-			return num;
+			cubeType = 161;
+			return cubeType;
 		}
 		if (!InState(EngineState.STATE_WAIT) && StageManager.GetInstance().cubeTypeCount >= 5 && _stageBomb5Flag && UnityEngine.Random.Range(1, 30) == 2)
 		{
-			num = 186;
-			return num;
+			cubeType = 186;
+			return cubeType;
 		}
-		return num;
+		return cubeType;
 	}
 	
 	
@@ -173,10 +173,10 @@ public partial class GameEngine : MonoBehaviour {
 			{
 				if (!ISDestroying(i, j))
 				{
-					bool flag = CheckDisappear(i, j);
-					if (flag)
+					bool matched = CheckDisappear(i, j);
+					if (matched)
 					{
-						result = flag;
+						result = matched;
 					}
 				}
 			}
@@ -186,15 +186,15 @@ public partial class GameEngine : MonoBehaviour {
 	
 	private bool CheckDisappear(int xCo, int yCo)
 	{
-		int num = 0;
-		int j = 0;
+		int count = 0;
+		int columBombCount = 0;
 		bool result = false;
 		GameCube gameCube = null;
-		bool flag = false;
-		int num2 = 0;
-		int num4 = 0;
-		int num5 = 0;
-		int num6 = 0;
+		bool keepPowerCube = false;
+		int rowBombCount = 0;
+		int cubeType = 0;
+		int aboveCount = 0;
+		int belowCount = 0;
 		if (_cubeData[xCo, yCo] == null)
 		{
 			return result;
@@ -203,23 +203,23 @@ public partial class GameEngine : MonoBehaviour {
 		{
 			return result;
 		}
-		num4 = _data[xCo, yCo];
+		cubeType = _data[xCo, yCo];
 		gameCube = (_cubeData[xCo, yCo].GetComponent(typeof(GameCube)) as GameCube);
 		if (gameCube.IsPowerSuperBomb())
 		{
 			return false;
 		}
-		if (!gameCube.IsEggCube() && gameCube.GetCubeType() != 7 && (num4 > 6 || num4 <= 0))
+		if (!gameCube.IsEggCube() && gameCube.GetCubeType() != 7 && (cubeType > 6 || cubeType <= 0))
 		{
 			return false;
 		}
-		num = 1;
+		count = 1;
 		for (int i = xCo - 1; i >= _currentWindowStartRow; i--)
 		{
 			if (IsCubeOfType(i, yCo, _data[xCo, yCo]))
 			{
-				num++;
-				num6++;
+				count++;
+				belowCount++;
 			}
 			else
 			{
@@ -230,21 +230,21 @@ public partial class GameEngine : MonoBehaviour {
 		{
 			if (IsCubeOfType(i, yCo, _data[xCo, yCo]))
 			{
-				num++;
-				num5++;
+				count++;
+				aboveCount++;
 			}
 			else
 			{
 				i = 100;
 			}
 		}
-		int num7 = num;
-		num = 1;
+		int columRun = count;
+		count = 1;
 		for (int i = yCo - 1; i >= 0; i--)
 		{
 			if (IsCubeOfType(xCo, i, _data[xCo, yCo]))
 			{
-				num++;
+				count++;
 			}
 			else
 			{
@@ -255,94 +255,94 @@ public partial class GameEngine : MonoBehaviour {
 		{
 			if (IsCubeOfType(xCo, i, _data[xCo, yCo]))
 			{
-				num++;
+				count++;
 			}
 			else
 			{
 				i = 100;
 			}
 		}
-		int num8 = num;
-		int num9 = -1;
-		if (num7 >= 5 || num8 >= 5)
+		int rowRun = count;
+		int powerKind = -1;
+		if (columRun >= 5 || rowRun >= 5)
 		{
-			num9 = 5;
-			if (num7 >= 5)
+			powerKind = 5;
+			if (columRun >= 5)
 			{
-				if (IsCubeOfType(xCo - 4, yCo, num4))
+				if (IsCubeOfType(xCo - 4, yCo, cubeType))
 				{
-					InvokeFishPower5At(xCo, yCo, xCo - 4, yCo, xCo - 3, yCo, xCo - 2, yCo, xCo - 1, yCo, num4);
+					InvokeFishPower5At(xCo, yCo, xCo - 4, yCo, xCo - 3, yCo, xCo - 2, yCo, xCo - 1, yCo, cubeType);
 					GetInstance().BirthASuperBlockBulletRandom(xCo, yCo, gameCube.transform.position);
 				}
-				else if (IsCubeOfType(xCo - 3, yCo, num4))
+				else if (IsCubeOfType(xCo - 3, yCo, cubeType))
 				{
-					InvokeFishPower5At(xCo, yCo, xCo + 1, yCo, xCo - 3, yCo, xCo - 2, yCo, xCo - 1, yCo, num4);
+					InvokeFishPower5At(xCo, yCo, xCo + 1, yCo, xCo - 3, yCo, xCo - 2, yCo, xCo - 1, yCo, cubeType);
 					GetInstance().BirthASuperBlockBulletRandom(xCo, yCo, gameCube.transform.position);
 				}
-				else if (IsCubeOfType(xCo - 2, yCo, num4))
+				else if (IsCubeOfType(xCo - 2, yCo, cubeType))
 				{
-					InvokeFishPower5At(xCo, yCo, xCo + 1, yCo, xCo + 2, yCo, xCo - 2, yCo, xCo - 1, yCo, num4);
+					InvokeFishPower5At(xCo, yCo, xCo + 1, yCo, xCo + 2, yCo, xCo - 2, yCo, xCo - 1, yCo, cubeType);
 					GetInstance().BirthASuperBlockBulletRandom(xCo, yCo, gameCube.transform.position);
 				}
-				else if (IsCubeOfType(xCo - 1, yCo, num4))
+				else if (IsCubeOfType(xCo - 1, yCo, cubeType))
 				{
-					InvokeFishPower5At(xCo, yCo, xCo + 1, yCo, xCo + 2, yCo, xCo + 3, yCo, xCo - 1, yCo, num4);
+					InvokeFishPower5At(xCo, yCo, xCo + 1, yCo, xCo + 2, yCo, xCo + 3, yCo, xCo - 1, yCo, cubeType);
 					GetInstance().BirthASuperBlockBulletRandom(xCo, yCo, gameCube.transform.position);
 				}
 				else
 				{
-					InvokeFishPower5At(xCo, yCo, xCo + 4, yCo, xCo + 3, yCo, xCo + 2, yCo, xCo + 1, yCo, num4);
+					InvokeFishPower5At(xCo, yCo, xCo + 4, yCo, xCo + 3, yCo, xCo + 2, yCo, xCo + 1, yCo, cubeType);
 					GetInstance().BirthASuperBlockBulletRandom(xCo, yCo, gameCube.transform.position);
 				}
 			}
-			else if (IsCubeOfType(xCo, yCo - 4, num4))
+			else if (IsCubeOfType(xCo, yCo - 4, cubeType))
 			{
-				InvokeFishPower5At(xCo, yCo, xCo, yCo - 4, xCo, yCo - 3, xCo, yCo - 2, xCo, yCo - 1, num4);
+				InvokeFishPower5At(xCo, yCo, xCo, yCo - 4, xCo, yCo - 3, xCo, yCo - 2, xCo, yCo - 1, cubeType);
 				GetInstance().BirthASuperBlockBulletRandom(xCo, yCo, gameCube.transform.position);
 			}
-			else if (IsCubeOfType(xCo, yCo - 3, num4))
+			else if (IsCubeOfType(xCo, yCo - 3, cubeType))
 			{
-				InvokeFishPower5At(xCo, yCo, xCo, yCo + 1, xCo, yCo - 3, xCo, yCo - 2, xCo, yCo - 1, num4);
+				InvokeFishPower5At(xCo, yCo, xCo, yCo + 1, xCo, yCo - 3, xCo, yCo - 2, xCo, yCo - 1, cubeType);
 				GetInstance().BirthASuperBlockBulletRandom(xCo, yCo, gameCube.transform.position);
 			}
-			else if (IsCubeOfType(xCo, yCo - 2, num4))
+			else if (IsCubeOfType(xCo, yCo - 2, cubeType))
 			{
-				InvokeFishPower5At(xCo, yCo, xCo, yCo + 1, xCo, yCo + 2, xCo, yCo - 2, xCo, yCo - 1, num4);
+				InvokeFishPower5At(xCo, yCo, xCo, yCo + 1, xCo, yCo + 2, xCo, yCo - 2, xCo, yCo - 1, cubeType);
 				GetInstance().BirthASuperBlockBulletRandom(xCo, yCo, gameCube.transform.position);
 			}
-			else if (IsCubeOfType(xCo, yCo - 1, num4))
+			else if (IsCubeOfType(xCo, yCo - 1, cubeType))
 			{
-				InvokeFishPower5At(xCo, yCo, xCo, yCo + 1, xCo, yCo + 2, xCo, yCo + 3, xCo, yCo - 1, num4);
+				InvokeFishPower5At(xCo, yCo, xCo, yCo + 1, xCo, yCo + 2, xCo, yCo + 3, xCo, yCo - 1, cubeType);
 				GetInstance().BirthASuperBlockBulletRandom(xCo, yCo, gameCube.transform.position);
 			}
 			else
 			{
-				InvokeFishPower5At(xCo, yCo, xCo, yCo + 1, xCo, yCo + 2, xCo, yCo + 3, xCo, yCo + 4, num4);
+				InvokeFishPower5At(xCo, yCo, xCo, yCo + 1, xCo, yCo + 2, xCo, yCo + 3, xCo, yCo + 4, cubeType);
 				GetInstance().BirthASuperBlockBulletRandom(xCo, yCo, gameCube.transform.position);
 			}
 		}
-		else if (num7 >= 3 && num8 >= 3)
+		else if (columRun >= 3 && rowRun >= 3)
 		{
-			num9 = 1;
+			powerKind = 1;
 			InvokeFishPowerCrossAt(xCo, yCo, 0, 0, 0, 0, 0, 0, 0, 0);
 		}
-		else if (num8 > 3)
+		else if (rowRun > 3)
 		{
-			num9 = 3;
+			powerKind = 3;
 			if (stage2PowerFlag)
 			{
-				num9 = 3;
+				powerKind = 3;
 				stage2PowerFlag = false;
 			}
-			if (IsCubeOfType(xCo, yCo - 3, num4))
+			if (IsCubeOfType(xCo, yCo - 3, cubeType))
 			{
 				InvokeFishPower4At(xCo, yCo, xCo, yCo - 1, xCo, yCo - 3, xCo, yCo - 2);
 			}
-			else if (IsCubeOfType(xCo, yCo - 2, num4))
+			else if (IsCubeOfType(xCo, yCo - 2, cubeType))
 			{
 				InvokeFishPower4At(xCo, yCo, xCo, yCo - 1, xCo, yCo + 1, xCo, yCo - 2);
 			}
-			else if (IsCubeOfType(xCo, yCo - 1, num4))
+			else if (IsCubeOfType(xCo, yCo - 1, cubeType))
 			{
 				InvokeFishPower4At(xCo, yCo, xCo, yCo - 1, xCo, yCo + 1, xCo, yCo + 2);
 			}
@@ -351,18 +351,18 @@ public partial class GameEngine : MonoBehaviour {
 				InvokeFishPower4At(xCo, yCo, xCo, yCo + 1, xCo, yCo + 2, xCo, yCo + 3);
 			}
 		}
-		else if (num7 > 3)
+		else if (columRun > 3)
 		{
-			num9 = 2;
-			if (IsCubeOfType(xCo - 3, yCo, num4))
+			powerKind = 2;
+			if (IsCubeOfType(xCo - 3, yCo, cubeType))
 			{
 				InvokeFishPower4At(xCo, yCo, xCo - 3, yCo, xCo - 2, yCo, xCo - 1, yCo);
 			}
-			else if (IsCubeOfType(xCo - 2, yCo, num4))
+			else if (IsCubeOfType(xCo - 2, yCo, cubeType))
 			{
 				InvokeFishPower4At(xCo, yCo, xCo + 1, yCo, xCo - 2, yCo, xCo - 1, yCo);
 			}
-			else if (IsCubeOfType(xCo - 1, yCo, num4))
+			else if (IsCubeOfType(xCo - 1, yCo, cubeType))
 			{
 				InvokeFishPower4At(xCo, yCo, xCo + 1, yCo, xCo + 2, yCo, xCo - 1, yCo);
 			}
@@ -371,11 +371,11 @@ public partial class GameEngine : MonoBehaviour {
 				InvokeFishPower4At(xCo, yCo, xCo + 1, yCo, xCo + 2, yCo, xCo + 3, yCo);
 			}
 		}
-		if (num7 >= 3)
+		if (columRun >= 3)
 		{
-			bool flag2 = false;
-			int num10 = 0;
-			if (num4 == 32 || num4 == 33 || num4 == 34)
+			bool columSkillMagic = false;
+			int delayFrames = 0;
+			if (cubeType == 32 || cubeType == 33 || cubeType == 34)
 			{
 				_lastEggScript = gameCube;
 			}
@@ -389,16 +389,16 @@ public partial class GameEngine : MonoBehaviour {
 			{
 				magicFactor++;
 			}
-			scoreFactor += num7;
-			if (flag2)
+			scoreFactor += columRun;
+			if (columSkillMagic)
 			{
 				InvokeSkillMagic(xCo, yCo, _data[xCo, yCo]);
 			}
-			for (int i = xCo + num5; i > xCo; i--)
+			for (int i = xCo + aboveCount; i > xCo; i--)
 			{
-				if (IsCubeOfTypeExDestroying(i, yCo, num4))
+				if (IsCubeOfTypeExDestroying(i, yCo, cubeType))
 				{
-					if (flag2 && _data[xCo, yCo] != 4)
+					if (columSkillMagic && _data[xCo, yCo] != 4)
 					{
 						InvokeSkillMagic(i, yCo, _data[xCo, yCo]);
 					}
@@ -406,7 +406,7 @@ public partial class GameEngine : MonoBehaviour {
 					{
 						StoreTrappedTargetsEx(i, yCo);
 					}
-					j += DestroyCubeByMatch(i, yCo, num10++, _lastEggScript, false, (num9 == 1));
+					columBombCount += DestroyCubeByMatch(i, yCo, delayFrames++, _lastEggScript, false, (powerKind == 1));
 				}
 				else
 				{
@@ -425,12 +425,12 @@ public partial class GameEngine : MonoBehaviour {
 			{
 				StoreTrappedTargetsEx(xCo, yCo);
 			}
-			j += DestroyCubeByMatch(xCo, yCo, num10++, _lastEggScript, false, (num9 == 1));
+			columBombCount += DestroyCubeByMatch(xCo, yCo, delayFrames++, _lastEggScript, false, (powerKind == 1));
 			for (int i = xCo - 1; i >= _currentWindowStartRow; i--)
 			{
-				if (IsCubeOfTypeExDestroying(i, yCo, num4))
+				if (IsCubeOfTypeExDestroying(i, yCo, cubeType))
 				{
-					if (flag2 && _data[xCo, yCo] != 4)
+					if (columSkillMagic && _data[xCo, yCo] != 4)
 					{
 						InvokeSkillMagic(i, yCo, _data[xCo, yCo]);
 					}
@@ -438,7 +438,7 @@ public partial class GameEngine : MonoBehaviour {
 					{
 						StoreTrappedTargetsEx(i, yCo);
 					}
-					j += DestroyCubeByMatch(i, yCo, num10++, _lastEggScript, false, (num9 == 1));
+					columBombCount += DestroyCubeByMatch(i, yCo, delayFrames++, _lastEggScript, false, (powerKind == 1));
 				}
 				else
 				{
@@ -447,10 +447,10 @@ public partial class GameEngine : MonoBehaviour {
 			}
 			result = true;
 		}
-		if (num8 >= 3)
+		if (rowRun >= 3)
 		{
-			bool flag3 = false;
-			if (num4 == 32 || num4 == 33 || num4 == 34)
+			bool rowSkillMagic = false;
+			if (cubeType == 32 || cubeType == 33 || cubeType == 34)
 			{
 				_lastEggScript = gameCube;
 			}
@@ -464,7 +464,7 @@ public partial class GameEngine : MonoBehaviour {
 			{
 				magicFactor++;
 			}
-			scoreFactor += num8;
+			scoreFactor += rowRun;
 			if (_cubeData[xCo, yCo] == null)
 			{
 				gameCube = null;
@@ -473,23 +473,23 @@ public partial class GameEngine : MonoBehaviour {
 			{
 				gameCube = (_cubeData[xCo, yCo].GetComponent(typeof(GameCube)) as GameCube);
 			}
-			if (!(gameCube != null && gameCube.IsPowerCube() && flag))
+			if (!(gameCube != null && gameCube.IsPowerCube() && keepPowerCube))
 			{
 				if (IsTrappedCube(xCo, yCo))
 				{
 					StoreTrappedTargetsEx(xCo, yCo);
 				}
-				num2 += DestroyCubeByMatch(xCo, yCo, 0, _lastEggScript, true, (num9 == 1));
+				rowBombCount += DestroyCubeByMatch(xCo, yCo, 0, _lastEggScript, true, (powerKind == 1));
 			}
-			if (flag3)
+			if (rowSkillMagic)
 			{
 				InvokeSkillMagic(xCo, yCo, _data[xCo, yCo]);
 			}
 			for (int i = yCo - 1; i >= 0; i--)
 			{
-				if (IsCubeOfTypeExDestroying(xCo, i, num4))
+				if (IsCubeOfTypeExDestroying(xCo, i, cubeType))
 				{
-					if (flag3 && _data[xCo, yCo] != 4)
+					if (rowSkillMagic && _data[xCo, yCo] != 4)
 					{
 						InvokeSkillMagic(xCo, i, _data[xCo, yCo]);
 					}
@@ -497,7 +497,7 @@ public partial class GameEngine : MonoBehaviour {
 					{
 						StoreTrappedTargetsEx(xCo, i);
 					}
-					num2 += DestroyCubeByMatch(xCo, i, 0, _lastEggScript, true, (num9 == 1));
+					rowBombCount += DestroyCubeByMatch(xCo, i, 0, _lastEggScript, true, (powerKind == 1));
 				}
 				else
 				{
@@ -506,9 +506,9 @@ public partial class GameEngine : MonoBehaviour {
 			}
 			for (int i = yCo + 1; i < colum; i++)
 			{
-				if (IsCubeOfTypeExDestroying(xCo, i, num4))
+				if (IsCubeOfTypeExDestroying(xCo, i, cubeType))
 				{
-					if (flag3 && _data[xCo, yCo] != 4)
+					if (rowSkillMagic && _data[xCo, yCo] != 4)
 					{
 						InvokeSkillMagic(xCo, i, _data[xCo, yCo]);
 					}
@@ -516,7 +516,7 @@ public partial class GameEngine : MonoBehaviour {
 					{
 						StoreTrappedTargetsEx(xCo, i);
 					}
-					num2 += DestroyCubeByMatch(xCo, i, 0, _lastEggScript, true, (num9 == 1));
+					rowBombCount += DestroyCubeByMatch(xCo, i, 0, _lastEggScript, true, (powerKind == 1));
 				}
 				else
 				{
@@ -525,7 +525,7 @@ public partial class GameEngine : MonoBehaviour {
 			}
 			result = true;
 		}
-		if (num7 >= 3 || num8 >= 3)
+		if (columRun >= 3 || rowRun >= 3)
 		{
 			_userDragMatched = true;
 		}
@@ -549,12 +549,12 @@ public partial class GameEngine : MonoBehaviour {
 			return;
 		}
 		GameCube gameCube = cube.GetComponent(typeof(GameCube)) as GameCube;
-		GameObject gameObject = UnityEngine.Object.Instantiate(prop3BulletPrefab) as GameObject;
-		gameObject.transform.parent = _gamePanel.transform;
-		gameObject.name = "SuperPower";
-		gameObject.transform.localPosition = GetCubePosition(x1, y1);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		Props3PowerScript1 props3PowerScript = gameObject.GetComponent(typeof(Props3PowerScript1)) as Props3PowerScript1;
+		GameObject bullet = UnityEngine.Object.Instantiate(prop3BulletPrefab) as GameObject;
+		bullet.transform.parent = _gamePanel.transform;
+		bullet.name = "SuperPower";
+		bullet.transform.localPosition = GetCubePosition(x1, y1);
+		bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+		Props3PowerScript1 props3PowerScript = bullet.GetComponent(typeof(Props3PowerScript1)) as Props3PowerScript1;
 		props3PowerScript.targetTransform = gameCube.transform;
 		props3PowerScript.PowerFlag = _superBombTargetPowerType;
 		props3PowerScript.cubeScript = gameCube;
@@ -571,23 +571,23 @@ public partial class GameEngine : MonoBehaviour {
 		{
 			return;
 		}
-		GameObject gameObject = null;
+		GameObject piece = null;
 		GameCube gameCube = cube.GetComponent(typeof(GameCube)) as GameCube;
-		gameObject = (UnityEngine.Object.Instantiate(superPowerPiecePrefab) as GameObject);
-		gameObject.transform.parent = _gamePanel.transform;
-		gameObject.name = "SuperPower";
-		gameObject.transform.localPosition = GetCubePosition(x1, y1);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		piece = (UnityEngine.Object.Instantiate(superPowerPiecePrefab) as GameObject);
+		piece.transform.parent = _gamePanel.transform;
+		piece.name = "SuperPower";
+		piece.transform.localPosition = GetCubePosition(x1, y1);
+		piece.transform.localScale = new Vector3(1f, 1f, 1f);
 		Vector3 vector = GetCubePosition(x1, y1) - GetCubePosition(gameCube.GetCOX(), gameCube.GetCOY());
 		if (vector.x >= 0f)
 		{
-			gameObject.transform.Rotate(new Vector3(0f, 0f, 1f), Mathf.Atan(vector.y / vector.x) * 180f / 3.14159274f);
+			piece.transform.Rotate(new Vector3(0f, 0f, 1f), Mathf.Atan(vector.y / vector.x) * 180f / 3.14159274f);
 		}
 		else
 		{
-			gameObject.transform.Rotate(new Vector3(0f, 0f, 1f), Mathf.Atan(vector.y / vector.x) * 180f / 3.14159274f - 180f);
+			piece.transform.Rotate(new Vector3(0f, 0f, 1f), Mathf.Atan(vector.y / vector.x) * 180f / 3.14159274f - 180f);
 		}
-		SuperPowerScript superPowerScript = gameObject.GetComponent(typeof(SuperPowerScript)) as SuperPowerScript;
+		SuperPowerScript superPowerScript = piece.GetComponent(typeof(SuperPowerScript)) as SuperPowerScript;
 		superPowerScript.TargetPos = GetCubePosition(gameCube.GetCOX(), gameCube.GetCOY());
 		superPowerScript.PowerFlag = _superBombTargetPowerType;
 		superPowerScript.CubeObj = cube;
@@ -616,12 +616,12 @@ public partial class GameEngine : MonoBehaviour {
 		{
 			return;
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(prop3BulletPrefab) as GameObject;
-		gameObject.transform.parent = _gamePanel.transform;
-		gameObject.name = "SuperPower";
-		gameObject.transform.localPosition = GetCubePosition(x1, y1);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		Props3PowerScript1 props3PowerScript = gameObject.GetComponent(typeof(Props3PowerScript1)) as Props3PowerScript1;
+		GameObject bullet = UnityEngine.Object.Instantiate(prop3BulletPrefab) as GameObject;
+		bullet.transform.parent = _gamePanel.transform;
+		bullet.name = "SuperPower";
+		bullet.transform.localPosition = GetCubePosition(x1, y1);
+		bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+		Props3PowerScript1 props3PowerScript = bullet.GetComponent(typeof(Props3PowerScript1)) as Props3PowerScript1;
 		props3PowerScript.targetTransform = cubeScript.transform;
 		props3PowerScript.PowerFlag = _superBombTargetPowerType;
 		props3PowerScript.cubeScript = cubeScript;
@@ -651,21 +651,21 @@ public partial class GameEngine : MonoBehaviour {
 		{
 			return;
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(superPowerPiecePrefab) as GameObject;
-		gameObject.transform.parent = _gamePanel.transform;
-		gameObject.name = "SuperPower";
-		gameObject.transform.localPosition = GetCubePosition(x1, y1);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject piece = UnityEngine.Object.Instantiate(superPowerPiecePrefab) as GameObject;
+		piece.transform.parent = _gamePanel.transform;
+		piece.name = "SuperPower";
+		piece.transform.localPosition = GetCubePosition(x1, y1);
+		piece.transform.localScale = new Vector3(1f, 1f, 1f);
 		Vector3 vector = GetCubePosition(x1, y1) - GetCubePosition(x2, y2);
 		if (vector.x >= 0f)
 		{
-			gameObject.transform.Rotate(new Vector3(0f, 0f, 1f), Mathf.Atan(vector.y / vector.x) * 180f / 3.14159274f);
+			piece.transform.Rotate(new Vector3(0f, 0f, 1f), Mathf.Atan(vector.y / vector.x) * 180f / 3.14159274f);
 		}
 		else
 		{
-			gameObject.transform.Rotate(new Vector3(0f, 0f, 1f), Mathf.Atan(vector.y / vector.x) * 180f / 3.14159274f - 180f);
+			piece.transform.Rotate(new Vector3(0f, 0f, 1f), Mathf.Atan(vector.y / vector.x) * 180f / 3.14159274f - 180f);
 		}
-		SuperPowerScript superPowerScript = gameObject.GetComponent(typeof(SuperPowerScript)) as SuperPowerScript;
+		SuperPowerScript superPowerScript = piece.GetComponent(typeof(SuperPowerScript)) as SuperPowerScript;
 		superPowerScript.TargetPos = GetCubePosition(x2, y2);
 		superPowerScript.PowerFlag = _superBombTargetPowerType;
 		superPowerScript.CubeObj = _cubeData[x2, y2];
@@ -673,8 +673,8 @@ public partial class GameEngine : MonoBehaviour {
 	
 	public void InvokeMagicBoosterAt(int boostIndex, int xCo, int yCo, int targetType = 0)
 	{
-		int num;
-		int num2;
+		int x;
+		int y;
 		GameCube gameCube;
 		switch (boostIndex)
 		{
@@ -682,33 +682,33 @@ public partial class GameEngine : MonoBehaviour {
 			break;
 		case 2:
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(booster2Prefab) as GameObject;
-			gameObject.transform.parent = _gamePanel.transform;
-			gameObject.name = "MagicPower";
-			gameObject.transform.localPosition = new Vector3(200f, -45f, 0f);
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject.transform.localPosition = GetCubePosition(xCo, 0);
+			GameObject booster = UnityEngine.Object.Instantiate(booster2Prefab) as GameObject;
+			booster.transform.parent = _gamePanel.transform;
+			booster.name = "MagicPower";
+			booster.transform.localPosition = new Vector3(200f, -45f, 0f);
+			booster.transform.localScale = new Vector3(1f, 1f, 1f);
+			booster.transform.localPosition = GetCubePosition(xCo, 0);
 			GameBottomBannerView.GetInstance().ResetAllBoosters();
 			ResetBackgroundBlockFlags();
 			GetInstance().HideGameBackgroundParticle();
 			break;
 		}
 		case 3:
-			for (num = CurrentWindowStartRow; num < CurrentWindowStartRow + 9; num++)
+			for (x = CurrentWindowStartRow; x < CurrentWindowStartRow + 9; x++)
 			{
-				for (num2 = 0; num2 < colum; num2++)
+				for (y = 0; y < colum; y++)
 				{
-					if (!(_cubeData[num, num2] == null))
+					if (!(_cubeData[x, y] == null))
 					{
-						gameCube = (_cubeData[num, num2].GetComponent(typeof(GameCube)) as GameCube);
+						gameCube = (_cubeData[x, y].GetComponent(typeof(GameCube)) as GameCube);
 						if (gameCube.GetCubeType() == targetType && !gameCube.IsPowerSuperBomb())
 						{
-							GameObject gameObject2 = UnityEngine.Object.Instantiate(boost3BulletPrefab) as GameObject;
-							gameObject2.transform.parent = _gamePanel.transform;
-							gameObject2.name = "MagicPower";
-							gameObject2.transform.localPosition = gameCube.transform.localPosition;
-							gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-							(gameObject2.GetComponent(typeof(Boost3BulletScript)) as Boost3BulletScript).TargetCube = gameCube;
+							GameObject boost3Bullet = UnityEngine.Object.Instantiate(boost3BulletPrefab) as GameObject;
+							boost3Bullet.transform.parent = _gamePanel.transform;
+							boost3Bullet.name = "MagicPower";
+							boost3Bullet.transform.localPosition = gameCube.transform.localPosition;
+							boost3Bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+							(boost3Bullet.GetComponent(typeof(Boost3BulletScript)) as Boost3BulletScript).TargetCube = gameCube;
 						}
 					}
 				}
@@ -719,21 +719,21 @@ public partial class GameEngine : MonoBehaviour {
 			GetInstance().HideGameBackgroundParticle();
 			break;
 		case 4:
-			for (num = CurrentWindowStartRow; num < CurrentWindowStartRow + 9; num++)
+			for (x = CurrentWindowStartRow; x < CurrentWindowStartRow + 9; x++)
 			{
-				for (num2 = 0; num2 < colum; num2++)
+				for (y = 0; y < colum; y++)
 				{
-					if (!(_cubeData[num, num2] == null))
+					if (!(_cubeData[x, y] == null))
 					{
-						gameCube = (_cubeData[num, num2].GetComponent(typeof(GameCube)) as GameCube);
+						gameCube = (_cubeData[x, y].GetComponent(typeof(GameCube)) as GameCube);
 						if (StageManager.GetInstance().CubeTypeInGather(gameCube.GetCubeType()) && gameCube.GetCubeType() < 7)
 						{
-							GameObject gameObject3 = UnityEngine.Object.Instantiate(prop3BulletPrefab) as GameObject;
-							gameObject3.transform.parent = _gamePanel.transform;
-							gameObject3.name = "MagicPower";
-							gameObject3.transform.localPosition = new Vector3(430f, -45f, 0f);
-							gameObject3.transform.localScale = new Vector3(1f, 1f, 1f);
-							Props3PowerScript1 props3PowerScript = gameObject3.GetComponent(typeof(Props3PowerScript1)) as Props3PowerScript1;
+							GameObject prop3Bullet = UnityEngine.Object.Instantiate(prop3BulletPrefab) as GameObject;
+							prop3Bullet.transform.parent = _gamePanel.transform;
+							prop3Bullet.name = "MagicPower";
+							prop3Bullet.transform.localPosition = new Vector3(430f, -45f, 0f);
+							prop3Bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+							Props3PowerScript1 props3PowerScript = prop3Bullet.GetComponent(typeof(Props3PowerScript1)) as Props3PowerScript1;
 							props3PowerScript.targetTransform = gameCube.transform;
 							props3PowerScript.PowerFlag = -2;
 							props3PowerScript.cubeScript = gameCube;
