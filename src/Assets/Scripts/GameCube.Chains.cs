@@ -290,11 +290,11 @@ public partial class GameCube : MonoBehaviour
 			_muskSprite.transform.localPosition -= _muskSprite.transform.localPosition / (MUSK_MOVE_FRAME_NORMAL - _muskMoveFrameIndex);
 			if(_muskMoveDirection == 1)
 			{
-				_muskSprite.transform.Rotate(new Vector3(0,1,0), 180 * _muskMoveFrameIndex / 26f);
+				_muskSprite.transform.Rotate(new Vector3(0,1,0), 180 * _muskMoveFrameIndex / (float)MUSK_MOVE_FRAME_NORMAL);
 			}
 			else
 			{
-				_muskSprite.transform.Rotate(new Vector3(1,0,0), 180 * _muskMoveFrameIndex / 26f);
+				_muskSprite.transform.Rotate(new Vector3(1,0,0), 180 * _muskMoveFrameIndex / (float)MUSK_MOVE_FRAME_NORMAL);
 			}
 		}
 		else if(_muskMoveType == 2)

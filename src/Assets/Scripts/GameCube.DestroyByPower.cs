@@ -391,7 +391,7 @@ public partial class GameCube : MonoBehaviour
 			SetSelectedType(0);
 			Selected = false;
 			GameEngine.GetInstance().NotifyCubeNChained(_xCo, _yCo, _type, gameObject);
-			MusicManager.GetInstance().PlaySE(45, GameCube.POWER_TIPS_FRAME_COUNT, 4);
+			MusicManager.GetInstance().PlaySE(45, 100, 4);
 			
 			GameObject bullet = Instantiate(GatherBulletPrefab) as GameObject;
 			bullet.transform.parent = transform.parent.parent;
@@ -452,7 +452,7 @@ public partial class GameCube : MonoBehaviour
 			SetSelectedType(0);
 			Selected = false;
 			GameEngine.GetInstance().NotifyCubeNChained(_xCo, _yCo, _type, gameObject);			
-			MusicManager.GetInstance().PlaySE(45, GameCube.POWER_TIPS_FRAME_COUNT, 4);
+			MusicManager.GetInstance().PlaySE(45, 100, 4);
 			GameObject obj = Instantiate(cloudDestroyPrefab) as GameObject;
 			obj.transform.parent = transform;
 			obj.transform.localPosition = new Vector3(0, 0, -30.0f);
@@ -467,7 +467,7 @@ public partial class GameCube : MonoBehaviour
 			EnableChainCloud1();
 			SetSelectedType(0);
 			Selected = false;
-			MusicManager.GetInstance().PlaySE(45, GameCube.POWER_TIPS_FRAME_COUNT, 4);
+			MusicManager.GetInstance().PlaySE(45, 100, 4);
 			GameObject obj = Instantiate(cloudDestroyPrefab) as GameObject;
 			obj.transform.parent = transform;
 			obj.transform.localPosition = new Vector3(0, 0, -30.0f);
@@ -479,7 +479,7 @@ public partial class GameCube : MonoBehaviour
 			EnableChainCloud2();
 			SetSelectedType(0);
 			Selected = false;
-			MusicManager.GetInstance().PlaySE(45, GameCube.POWER_TIPS_FRAME_COUNT, 4);
+			MusicManager.GetInstance().PlaySE(45, 100, 4);
 			GameObject obj = Instantiate(cloudDestroyPrefab) as GameObject;
 			obj.transform.parent = transform;
 			obj.transform.localPosition = new Vector3(0, 0, -30.0f);
@@ -494,7 +494,7 @@ public partial class GameCube : MonoBehaviour
 			SetSelectedType(0);
 			Selected = false;
 			GameEngine.GetInstance().NotifyCubeNChained(_xCo, _yCo, _type, gameObject);	
-			MusicManager.GetInstance().PlaySE(52, GameCube.POWER_TIPS_FRAME_COUNT, 4);
+			MusicManager.GetInstance().PlaySE(52, 100, 4);
 			GameObject obj
 				= Instantiate (chainDestroyPrefab) as GameObject;
 			obj.transform.parent = transform;
@@ -521,7 +521,7 @@ public partial class GameCube : MonoBehaviour
 			EnableChain1();
 			SetSelectedType(0);
 			Selected = false;
-			MusicManager.GetInstance().PlaySE(52, GameCube.POWER_TIPS_FRAME_COUNT, 4);
+			MusicManager.GetInstance().PlaySE(52, 100, 4);
 			GameObject obj
 				= Instantiate (chainDestroyPrefab) as GameObject;
 			obj.transform.parent = transform;
@@ -545,7 +545,7 @@ public partial class GameCube : MonoBehaviour
 			EnableChain2();
 			SetSelectedType(0);
 			Selected = false;
-			MusicManager.GetInstance().PlaySE(52, GameCube.POWER_TIPS_FRAME_COUNT, 4);
+			MusicManager.GetInstance().PlaySE(52, 100, 4);
 			GameObject obj
 				= Instantiate (chainDestroyPrefab) as GameObject;
 			obj.transform.parent = transform;
@@ -569,7 +569,7 @@ public partial class GameCube : MonoBehaviour
 			EnableChain3();
 			SetSelectedType(0);
 			Selected = false;
-			MusicManager.GetInstance().PlaySE(52, GameCube.POWER_TIPS_FRAME_COUNT, 4);
+			MusicManager.GetInstance().PlaySE(52, 100, 4);
 			GameObject obj
 				= Instantiate (chainDestroyPrefab) as GameObject;
 			obj.transform.parent = transform;
@@ -593,7 +593,7 @@ public partial class GameCube : MonoBehaviour
 			EnableChain4();
 			SetSelectedType(0);
 			Selected = false;
-			MusicManager.GetInstance().PlaySE(52, GameCube.POWER_TIPS_FRAME_COUNT, 4);
+			MusicManager.GetInstance().PlaySE(52, 100, 4);
 			GameObject obj
 				= Instantiate (chainDestroyPrefab) as GameObject;
 			obj.transform.parent = transform;
@@ -803,7 +803,7 @@ public partial class GameCube : MonoBehaviour
 		}
 		
 		GameEngine.GetInstance().PlayMushroomDowngradeEffect1(transform.position);
-		MusicManager.GetInstance().PlaySE(52, GameCube.POWER_TIPS_FRAME_COUNT, 4);
+		MusicManager.GetInstance().PlaySE(52, 100, 4);
 		
 		if (IsMushroom5())
 		{
@@ -842,7 +842,7 @@ public partial class GameCube : MonoBehaviour
 		}
 		
 		
-		MusicManager.GetInstance().PlaySE(45, GameCube.POWER_TIPS_FRAME_COUNT, 4);
+		MusicManager.GetInstance().PlaySE(45, 100, 4);
 		if (IsFoamCubeLevel6() || IsFoamCubeLevel5() || IsFoamCubeLevel4() || IsFoamCubeLevel3() || IsFoamCubeLevel2())
 		{
 			SetCubeType(_type-1, false);
@@ -946,7 +946,7 @@ public partial class GameCube : MonoBehaviour
 			return;
 		}
 		
-		MusicManager.GetInstance().PlaySE(52, GameCube.POWER_TIPS_FRAME_COUNT, 4);
+		MusicManager.GetInstance().PlaySE(52, 100, 4);
 		if (IsFoamCube_Fix_2())
 		{
 			SetCubeType(702, false);
@@ -981,7 +981,7 @@ public partial class GameCube : MonoBehaviour
 		
 		if (IsMuskSpreadIce())
 		{
-			MusicManager.GetInstance().PlaySE(52, GameCube.POWER_TIPS_FRAME_COUNT, 4);
+			MusicManager.GetInstance().PlaySE(52, 100, 4);
 			GameEngine.GetInstance().PlaySpreadIceBreakEffect(transform.position);
 			DisableMuskSpreadIce();
 			GameEngine.GetInstance().NotifyCubeNMusked(_xCo, _yCo, this);
@@ -989,7 +989,7 @@ public partial class GameCube : MonoBehaviour
 		}
 		
 		PlayMuskDestroyEffect();
-		MusicManager.GetInstance().PlaySE(45, GameCube.POWER_TIPS_FRAME_COUNT, 4);
+		MusicManager.GetInstance().PlaySE(45, 100, 4);
 		
 		if (IsMusk3())
 		{
@@ -1027,7 +1027,7 @@ public partial class GameCube : MonoBehaviour
 		obj.transform.localPosition = new Vector3(0, 0, -30.0f);
 		obj.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
 		obj.transform.parent = transform.parent;
-		MusicManager.GetInstance().PlaySE(45, GameCube.POWER_TIPS_FRAME_COUNT, 4);
+		MusicManager.GetInstance().PlaySE(45, 100, 4);
 		if (IsCloudWall3())
 		{
 			SetCubeType(97, false);

@@ -9,18 +9,16 @@ using UnityEngine;
 // 765-768 bowling, 769-772 pan, 773-776 bear (base, right, top, top-right as StageManager orders them), 780-785 foam.
 public partial class GameCube : MonoBehaviour
 {
-	// The decompiler put some of these names where a plain number was meant; the comment gives the number's use.
-	public const int POWER_TIPS_FRAME_COUNT = 100;	// the power tips pulse over 100 frames (UpdatePowerTips); also the SE volume 100
-	const int BALL_SPOT_SCALE_5 = 20;	// plain 20: half a shake cycle of a trapped fruit or honey (paired with "20 - temp")
+	const int BALL_SPOT_SCALE_5 = 20;	// half a shake cycle of a trapped fruit or honey
 	const float SNIFF_SHAKE_SCALE_STEP = 0.005f;	// squash per frame of that shake
 	const float BALL_SPOT_SCALE_TWEEN_TIME = 0.5f;	// one pulse of the ball spot fire
 	const float BOMB_LABEL_ALPHA_STEP = 0.1f;	// bomb counter label fade per frame
-	const int MUSK_MOVE_FRAME_NORMAL = 26;	// frames of a musk move; its flip turns 180 * frame / 26 degrees
-	const int BEAR_SHAKE_FRAME_COUNT = 90;	// the pan shake lasts 90 frames too
+	const int MUSK_MOVE_FRAME_NORMAL = 26;	// frames of a musk move; its flip turns 180 degrees over them
+	const int BEAR_SHAKE_FRAME_COUNT = 90;	// frames of a bear shake
 	const int BOWLING_SHAKE_FRAME_COUNT = 90;
 	const float WINDMILL_ALPHA_MINUSE_ACC = 2f;	// alpha per second of a lit windmill sector
 	const float WINDMILL_ROTATE_MINUSE_ACC = 300f;	// a hit windmill slows from 500 to its idle speed
-	const float WINDMILL_ROTATE_MIN_SPEED = 40f;	// idle speed (the initial _windmillRotateSpeed); also half a tile in MoveMuskToCube
+	const float WINDMILL_ROTATE_MIN_SPEED = 40f;	// idle speed (the initial _windmillRotateSpeed)
 	const float FISH_CUBE_1_WINGS_ROTATE_MAX = 1.8f;	// the wings' default maximum
 	const float FISH_CUBE_2_WINGS_ROTATE_SPEED = 4f;
 	const float FISH_CUBE_3_WINGS_ROTATE_SPEED = 3f;

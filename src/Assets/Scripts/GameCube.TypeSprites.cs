@@ -1181,7 +1181,7 @@ public partial class GameCube : MonoBehaviour
 
         DisableMusk();
 
-        if (Mathf.Abs(targetCube.transform.localPosition.x - transform.localPosition.x) > WINDMILL_ROTATE_MIN_SPEED)
+        if (Mathf.Abs(targetCube.transform.localPosition.x - transform.localPosition.x) > 40f)
         {
             _muskMoveDirection = 1;
         }

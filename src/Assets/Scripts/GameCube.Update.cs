@@ -727,7 +727,7 @@ public partial class GameCube : MonoBehaviour
         float scaleStep;
         if(temp < BALL_SPOT_SCALE_5)
         {
-            scaleStep = 1.0f - (20 - temp) * SNIFF_SHAKE_SCALE_STEP;
+            scaleStep = 1.0f - (BALL_SPOT_SCALE_5 - temp) * SNIFF_SHAKE_SCALE_STEP;
             if(_trappedFillSprite == null)
             {
                 return;
@@ -737,7 +737,7 @@ public partial class GameCube : MonoBehaviour
         else
         {
             temp -= BALL_SPOT_SCALE_5;
-            scaleStep = 1.0f - (20 - temp) * SNIFF_SHAKE_SCALE_STEP;
+            scaleStep = 1.0f - (BALL_SPOT_SCALE_5 - temp) * SNIFF_SHAKE_SCALE_STEP;
             if(_trappedFillSprite == null)
             {
                 return;
@@ -757,13 +757,13 @@ public partial class GameCube : MonoBehaviour
         UISprite chainSprite = transform.Find("Chain").GetComponent(typeof(UISprite)) as UISprite;
         if(temp < BALL_SPOT_SCALE_5)
         {
-            scaleStep = 1.0f - (20 - temp) * SNIFF_SHAKE_SCALE_STEP;
+            scaleStep = 1.0f - (BALL_SPOT_SCALE_5 - temp) * SNIFF_SHAKE_SCALE_STEP;
             chainSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth*(2-scaleStep), GameEngine.GetInstance().tileHeight*scaleStep, 1f);
         }
         else
         {
             temp -= BALL_SPOT_SCALE_5;
-            scaleStep = 1.0f - (20 - temp) * SNIFF_SHAKE_SCALE_STEP;
+            scaleStep = 1.0f - (BALL_SPOT_SCALE_5 - temp) * SNIFF_SHAKE_SCALE_STEP;
             chainSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth*scaleStep, GameEngine.GetInstance().tileHeight*(2-scaleStep), 1f);
         }
         shakeSniffIndex++;

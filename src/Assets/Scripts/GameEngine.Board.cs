@@ -690,7 +690,7 @@ public partial class GameEngine : MonoBehaviour
 							cubesScriptReflection[i,j].OutputNum = 1;
 							break;
 						case 5:
-							cubesScriptReflection[i,j].SetCubeType( BLOCKS_POWER_COLUM , false );
+							cubesScriptReflection[i,j].SetCubeType( 12 , false );
 							cubesScriptReflection[i,j].OutputNum = 1;
 							break;
 						

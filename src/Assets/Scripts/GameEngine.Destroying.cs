@@ -854,7 +854,7 @@ public partial class GameEngine : MonoBehaviour
 
 		if(!cubeS.IsPowerCube())
 		{
-			cubeS.FruitScore = VIEW_WINDOW_MOVE_INIT_SPEED + 10*scoreFactor;
+			cubeS.FruitScore = 100 + 10*scoreFactor;
 		}
 
 		cubeS.LastEggScript = lastEggScript;
@@ -903,7 +903,7 @@ public partial class GameEngine : MonoBehaviour
 			}
 			else
 			{
-				i = VIEW_WINDOW_MOVE_INIT_SPEED;
+				i = 100;
 			}
 		}
 
@@ -932,7 +932,7 @@ public partial class GameEngine : MonoBehaviour
 			}
 			else
 			{
-				i = VIEW_WINDOW_MOVE_INIT_SPEED;
+				i = 100;
 			}
 		}
 		//竖列结束
@@ -951,7 +951,7 @@ public partial class GameEngine : MonoBehaviour
 
 			if(!cubeS.IsPowerCube())
 			{
-				cubeS.FruitScore = VIEW_WINDOW_MOVE_INIT_SPEED + 10 * scoreFactor;
+				cubeS.FruitScore = 100 + 10 * scoreFactor;
 			}
 
 			cubeS.LastEggScript = lastScript;
@@ -1018,7 +1018,7 @@ public partial class GameEngine : MonoBehaviour
 
 		if(!cubeS.IsPowerCube())
 		{
-			cubeS.FruitScore = VIEW_WINDOW_MOVE_INIT_SPEED + 10*scoreFactor;
+			cubeS.FruitScore = 100 + 10*scoreFactor;
 		}
 		cubeS.DestroyMe(delayFrames,true);
 	}

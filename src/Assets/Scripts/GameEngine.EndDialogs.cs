@@ -39,7 +39,7 @@ public partial class GameEngine : MonoBehaviour
 		sprite = go.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
 		sprite.SpriteName = "FailText_4";		
 		sprite.Depth = 34;
-		sprite.InYOffsetPos = GAME_CLEAR_FRAME_COUNTS;
+		sprite.InYOffsetPos = 180;
 		sprite.LastTime = 1.7f;
 		
 		yield return new WaitForSeconds(0.1f);
@@ -51,7 +51,7 @@ public partial class GameEngine : MonoBehaviour
 		sprite = go.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
 		sprite.SpriteName = "FailText_3";		
 		sprite.Depth = 34;
-		sprite.InYOffsetPos = GAME_CLEAR_FRAME_COUNTS;
+		sprite.InYOffsetPos = 180;
 		sprite.LastTime = 1.6f;
 		
 		go = (GameObject)GameObject.Instantiate(victorySpritePrefab);
@@ -61,7 +61,7 @@ public partial class GameEngine : MonoBehaviour
 		sprite = go.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
 		sprite.SpriteName = "FailText_5";		
 		sprite.Depth = 34;
-		sprite.InYOffsetPos = GAME_CLEAR_FRAME_COUNTS;
+		sprite.InYOffsetPos = 180;
 		sprite.LastTime = 1.6f;
 		
 		yield return new WaitForSeconds(0.1f);
@@ -73,7 +73,7 @@ public partial class GameEngine : MonoBehaviour
 		sprite = go.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
 		sprite.SpriteName = "FailText_2";		
 		sprite.Depth = 34;
-		sprite.InYOffsetPos = GAME_CLEAR_FRAME_COUNTS;
+		sprite.InYOffsetPos = 180;
 		sprite.LastTime = 1.6f;
 		
 		go = (GameObject)GameObject.Instantiate(victorySpritePrefab);
@@ -83,7 +83,7 @@ public partial class GameEngine : MonoBehaviour
 		sprite = go.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
 		sprite.SpriteName = "FailText_6";		
 		sprite.Depth = 34;
-		sprite.InYOffsetPos = GAME_CLEAR_FRAME_COUNTS;
+		sprite.InYOffsetPos = 180;
 		sprite.LastTime = 1.6f;
 		
 		yield return new WaitForSeconds(0.1f);
@@ -232,7 +232,7 @@ public partial class GameEngine : MonoBehaviour
 		sprite.SpriteName = "VictoryText";	
 		
 		sprite.Depth = 34;
-		sprite.InYOffsetPos = GAME_CLEAR_FRAME_COUNTS;
+		sprite.InYOffsetPos = 180;
 		sprite.LastTime = 1.3f;
 		
 		go = (GameObject)GameObject.Instantiate(victorySpritePrefab);

@@ -5,21 +5,16 @@ using UnityEngine;
 // The fields, constants and small queries of GameEngine that the other parts use.
 public partial class GameEngine : MonoBehaviour
 {
-	// The decompiler put some of these names where a plain number was meant; the comment gives the number's use.
-	public const int VIEW_WINDOW_MOVE_INIT_SPEED = 100;	// window speed (clamped 100..240), fruit score base, loop-exit index, SE volume
-	public const int VIEW_WINDOW_MOVE_SPEED_MAX = 240;	// plain 240 (a rotation in the 30-degree series)
-	public const int SPEED_DE_Y_POS_LEVEL_MAGIC = 150;	// plain 150 (rotation, sprite size)
-	public const int DIMAOND_TIPS_FRAME_GAP_TOTAL = 60;	// frames between diamond tips; also plain 60 (start size, rotation)
-	public const int GAME_CLEAR_FRAME_COUNTS = 180;	// plain 180 (end size 180x260 as its literal twins, depth, y offset)
-	public const int PENDING_CHECK_FRAME_GAP = 25;	// frames before the no-move check; also cube code 25 (enemy 2)
-	public const int BLOCKS_8 = 8;	// mushroom 1 ... 5 are cube types 8 ... 12
+	public const int VIEW_WINDOW_MOVE_INIT_SPEED = 100;	// starting speed of a view window move (then clamped 100..240)
+	public const int DIMAOND_TIPS_FRAME_GAP_TOTAL = 60;	// frames between diamond tips
+	public const int PENDING_CHECK_FRAME_GAP = 25;	// frames before the no-move check
+	public const int BLOCKS_8 = 8;	// mushroom 1 ... 4 are cube types 8 ... 11
 	public const int BLOCKS_9 = 9;
 	public const int BLOCKS_10 = 10;
 	public const int BLOCKS_11 = 11;
-	public const int BLOCKS_POWER_COLUM = 12;	// plain 12: mushroom 5, stage mode pig, frame counts
-	public const int BLOCKS_POWER_BOMB3 = 13;	// plain 13: stage mode boss, 3x3 bomb power
-	public const float SPEED_FACTOR_ACC = 0.1f;	// seconds between fish power phases; z offset of effects
-	public const float FRAME_ARROW_ALPHA_MIN = 0.2f;	// lowest alpha of a blinking arrow; also a 0.2 s wait
+	public const int BLOCKS_POWER_COLUM = 12;	// column power a match of 5 or 6 blocks gives (DoElimination)
+	public const int BLOCKS_POWER_BOMB3 = 13;	// 3x3 bomb power a match of 7 or 8 blocks gives (DoElimination)
+	public const float FRAME_ARROW_ALPHA_MIN = 0.2f;	// lowest alpha of a blinking arrow
 	public const float FRAME_ARROW_ALPHA_STEP = 1.2f;	// alpha change per second of a blinking arrow (AlphaSplashScript): 0.5 s from 0.8 to 0.2
 	public const float MAX_DRAG_OFF = 30f;	// boss bullet starts this far below the boss anchor
 

@@ -39,7 +39,7 @@ public partial class GameEngine : MonoBehaviour
 		fp_7.transform.parent = _powerPanel.transform;
 		fp_7.transform.localPosition = GetCubePosition (x4,y4);
 
-		yield return new WaitForSeconds (SPEED_FACTOR_ACC);
+		yield return new WaitForSeconds (0.1f);
 
 		/////////////// [GameObject fp_1 [Explode Fish Pos1,Pos2,Pos3,Pos4]] ///////////////
 		/////////////// [GameObject fp_2 [Mag]] ///////////////
@@ -101,7 +101,7 @@ public partial class GameEngine : MonoBehaviour
 			(gameobj.GetComponent (typeof(FishPower_4_2_1)) as FishPower_4_2_1).SetTarget(GetCubePosition (x1,y1));
 		}
 
-		yield return new WaitForSeconds (SPEED_FACTOR_ACC);
+		yield return new WaitForSeconds (0.1f);
 
 		/////////////// [GameObject fp_4 [Light Swap]] ///////////////
 		/////////////// [Frame Index 0] ///////////////
@@ -119,7 +119,7 @@ public partial class GameEngine : MonoBehaviour
 		fp_13.transform.parent = _powerPanel.transform;
 		fp_13.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_5 fp_13_fish = (fp_13.GetComponent (typeof(FishPower_4_5)) as FishPower_4_5);
-		fp_13_fish.SetStartSize (DIMAOND_TIPS_FRAME_GAP_TOTAL,5);
+		fp_13_fish.SetStartSize (60,5);
 		fp_13_fish.SetAlphaStep(0.04f);
 		fp_13_fish.SetPhaseFrame (15, 20);
 		fp_13_fish.SetEndSize (180,260);
@@ -132,7 +132,7 @@ public partial class GameEngine : MonoBehaviour
 		fp_25.transform.parent = _powerPanel.transform;
 		fp_25.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_5 fp_25_fish = (fp_25.GetComponent (typeof(FishPower_4_5)) as FishPower_4_5);
-		fp_25_fish.SetStartSize (DIMAOND_TIPS_FRAME_GAP_TOTAL,5);
+		fp_25_fish.SetStartSize (60,5);
 		fp_25_fish.SetAlphaStep(0.04f);
 		fp_25_fish.SetPhaseFrame (15, 20);
 		fp_25_fish.SetEndSize (180,260);
@@ -145,7 +145,7 @@ public partial class GameEngine : MonoBehaviour
 		fp_32.transform.parent = _powerPanel.transform;
 		fp_32.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_5 fp_32_fish = (fp_32.GetComponent (typeof(FishPower_4_5)) as FishPower_4_5);
-		fp_32_fish.SetStartSize (DIMAOND_TIPS_FRAME_GAP_TOTAL,5);
+		fp_32_fish.SetStartSize (60,5);
 		fp_32_fish.SetAlphaStep(0.04f);
 		fp_32_fish.SetPhaseFrame (15, 20);
 		fp_32_fish.SetEndSize (180,260);
@@ -158,7 +158,7 @@ public partial class GameEngine : MonoBehaviour
 		fp_39.transform.parent = _powerPanel.transform;
 		fp_39.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_5 fp_39_fish = (fp_39.GetComponent (typeof(FishPower_4_5)) as FishPower_4_5);
-		fp_39_fish.SetStartSize (DIMAOND_TIPS_FRAME_GAP_TOTAL,5);
+		fp_39_fish.SetStartSize (60,5);
 		fp_39_fish.SetAlphaStep(0.04f);
 		fp_39_fish.SetPhaseFrame (15, 20);
 		fp_39_fish.SetEndSize (180,260);
@@ -171,10 +171,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_46.transform.parent = _powerPanel.transform;
 		fp_46.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_5 fp_46_fish = (fp_46.GetComponent (typeof(FishPower_4_5)) as FishPower_4_5);
-		fp_46_fish.SetStartSize (DIMAOND_TIPS_FRAME_GAP_TOTAL,5);
+		fp_46_fish.SetStartSize (60,5);
 		fp_46_fish.SetAlphaStep(0.04f);
 		fp_46_fish.SetPhaseFrame (15, 20);
-		fp_46_fish.SetEndSize (GAME_CLEAR_FRAME_COUNTS,260);
+		fp_46_fish.SetEndSize (180,260);
 		////////// fp_7 //////////
 		fp_46_fish.SetStartRotation (30); 
 
@@ -184,10 +184,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_53.transform.parent = _powerPanel.transform;
 		fp_53.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_5 fp_53_fish = (fp_53.GetComponent (typeof(FishPower_4_5)) as FishPower_4_5);
-		fp_53_fish.SetStartSize (DIMAOND_TIPS_FRAME_GAP_TOTAL,5);
+		fp_53_fish.SetStartSize (60,5);
 		fp_53_fish.SetAlphaStep(0.04f);
 		fp_53_fish.SetPhaseFrame (15, 20);
-		fp_53_fish.SetEndSize (GAME_CLEAR_FRAME_COUNTS,260);
+		fp_53_fish.SetEndSize (180,260);
 		////////// fp_7 //////////
 		fp_53_fish.SetStartRotation (60); 
 
@@ -197,10 +197,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_60.transform.parent = _powerPanel.transform;
 		fp_60.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_5 fp_60_fish = (fp_60.GetComponent (typeof(FishPower_4_5)) as FishPower_4_5);
-		fp_60_fish.SetStartSize (DIMAOND_TIPS_FRAME_GAP_TOTAL,5);
+		fp_60_fish.SetStartSize (60,5);
 		fp_60_fish.SetAlphaStep(0.04f);
 		fp_60_fish.SetPhaseFrame (15, 20);
-		fp_60_fish.SetEndSize (GAME_CLEAR_FRAME_COUNTS,260);
+		fp_60_fish.SetEndSize (180,260);
 		////////// fp_7 //////////
 		fp_60_fish.SetStartRotation (120); 
 
@@ -210,12 +210,12 @@ public partial class GameEngine : MonoBehaviour
 		fp_67.transform.parent = _powerPanel.transform;
 		fp_67.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_5 fp_67_fish = (fp_67.GetComponent (typeof(FishPower_4_5)) as FishPower_4_5);
-		fp_67_fish.SetStartSize (DIMAOND_TIPS_FRAME_GAP_TOTAL,5);
+		fp_67_fish.SetStartSize (60,5);
 		fp_67_fish.SetAlphaStep(0.04f);
 		fp_67_fish.SetPhaseFrame (15, 20);
-		fp_67_fish.SetEndSize (GAME_CLEAR_FRAME_COUNTS,260);
+		fp_67_fish.SetEndSize (180,260);
 		////////// fp_7 //////////
-		fp_67_fish.SetStartRotation (SPEED_DE_Y_POS_LEVEL_MAGIC); 
+		fp_67_fish.SetStartRotation (150); 
 
 		/////////////// [GameObject fp_25 [Sprite Light]] ///////////////
 		/////////////// [Frame Index 0,270] ///////////////
@@ -223,10 +223,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_74.transform.parent = _powerPanel.transform;
 		fp_74.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_5 fp_74_fish = (fp_74.GetComponent (typeof(FishPower_4_5)) as FishPower_4_5);
-		fp_74_fish.SetStartSize (DIMAOND_TIPS_FRAME_GAP_TOTAL,5);
+		fp_74_fish.SetStartSize (60,5);
 		fp_74_fish.SetAlphaStep(0.04f);
 		fp_74_fish.SetPhaseFrame (15, 20);
-		fp_74_fish.SetEndSize (GAME_CLEAR_FRAME_COUNTS,260);
+		fp_74_fish.SetEndSize (180,260);
 		////////// fp_7 //////////
 		fp_74_fish.SetStartRotation (210); 
 
@@ -236,12 +236,12 @@ public partial class GameEngine : MonoBehaviour
 		fp_81.transform.parent = _powerPanel.transform;
 		fp_81.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_5 fp_81_fish = (fp_81.GetComponent (typeof(FishPower_4_5)) as FishPower_4_5);
-		fp_81_fish.SetStartSize (DIMAOND_TIPS_FRAME_GAP_TOTAL,5);
+		fp_81_fish.SetStartSize (60,5);
 		fp_81_fish.SetAlphaStep(0.04f);
 		fp_81_fish.SetPhaseFrame (15, 20);
-		fp_81_fish.SetEndSize (GAME_CLEAR_FRAME_COUNTS,260);
+		fp_81_fish.SetEndSize (180,260);
 		////////// fp_7 //////////
-		fp_81_fish.SetStartRotation (VIEW_WINDOW_MOVE_SPEED_MAX); 
+		fp_81_fish.SetStartRotation (240); 
 
 		/////////////// [GameObject fp_29 [Sprite Light]] ///////////////
 		/////////////// [Frame Index 0,270] ///////////////
@@ -249,10 +249,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_88.transform.parent = _powerPanel.transform;
 		fp_88.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_5 fp_88_fish = (fp_88.GetComponent (typeof(FishPower_4_5)) as FishPower_4_5);
-		fp_88_fish.SetStartSize (DIMAOND_TIPS_FRAME_GAP_TOTAL,5);
+		fp_88_fish.SetStartSize (60,5);
 		fp_88_fish.SetAlphaStep(0.04f);
 		fp_88_fish.SetPhaseFrame (15, 20);
-		fp_88_fish.SetEndSize (GAME_CLEAR_FRAME_COUNTS,260);
+		fp_88_fish.SetEndSize (180,260);
 		////////// fp_7 //////////
 		fp_88_fish.SetStartRotation (300); 
 
@@ -262,10 +262,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_91.transform.parent = _powerPanel.transform;
 		fp_91.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_5 fp_91_fish = (fp_91.GetComponent (typeof(FishPower_4_5)) as FishPower_4_5);
-		fp_91_fish.SetStartSize (DIMAOND_TIPS_FRAME_GAP_TOTAL,5);
+		fp_91_fish.SetStartSize (60,5);
 		fp_91_fish.SetAlphaStep(0.04f);
 		fp_91_fish.SetPhaseFrame (15, 20);
-		fp_91_fish.SetEndSize (GAME_CLEAR_FRAME_COUNTS,260);
+		fp_91_fish.SetEndSize (180,260);
 		fp_91_fish.SetStartRotation (330); 
 
 		/////////////// [GameObject fp_31 [Arrow Swap]] ///////////////
@@ -277,7 +277,7 @@ public partial class GameEngine : MonoBehaviour
 		fp_95_fish.SetSize (20,80);
 		fp_95_fish.SetRotate (0);
 		fp_95_fish.SetSpriteName ("fishPower_4_4");
-		fp_95_fish.SetFrameCount (BLOCKS_POWER_COLUM,15);
+		fp_95_fish.SetFrameCount (12,15);
 
 		/////////////// [GameObject fp_31 [Arrow Swap]] ///////////////
 		/////////////// [Frame Index 0,140] ///////////////
@@ -288,7 +288,7 @@ public partial class GameEngine : MonoBehaviour
 		fp_98_fish.SetSize (30,120);
 		fp_98_fish.SetRotate (0);
 		fp_98_fish.SetSpriteName ("fishPower_4_4");
-		fp_98_fish.SetFrameCount (BLOCKS_POWER_COLUM,15);
+		fp_98_fish.SetFrameCount (12,15);
 
 		yield return new WaitForSeconds (0.08f);
 
@@ -301,7 +301,7 @@ public partial class GameEngine : MonoBehaviour
 		fp_101_fish.SetSize (90,120);
 		fp_101_fish.SetRotate (0);
 		fp_101_fish.SetSpriteName ("fishPower_4_3_33");
-		fp_101_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_101_fish.SetFrameCount (12,20);
 		fp_101_fish.SetPhase2ScaleFactor (1.01f);
 
 		/////////////// [GameObject fp_35 [Light]] ///////////////
@@ -310,10 +310,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_104.transform.parent = _powerPanel.transform;
 		fp_104.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_4 fp_104_fish = (fp_104.GetComponent (typeof(FishPower_4_4)) as FishPower_4_4);
-		fp_104_fish.SetSize (120,SPEED_DE_Y_POS_LEVEL_MAGIC);
+		fp_104_fish.SetSize (120,150);
 		fp_104_fish.SetRotate (90);
 		fp_104_fish.SetSpriteName ("fishPower_4_3_33");
-		fp_104_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_104_fish.SetFrameCount (12,20);
 		fp_104_fish.SetPhase2ScaleFactor (1.01f);
 
 		yield return new WaitForSeconds (0.08f);
@@ -324,10 +324,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_107.transform.parent = _powerPanel.transform;
 		fp_107.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_4 fp_107_fish = (fp_107.GetComponent (typeof(FishPower_4_4)) as FishPower_4_4);
-		fp_107_fish.SetSize (SPEED_DE_Y_POS_LEVEL_MAGIC,160);
+		fp_107_fish.SetSize (150,160);
 		fp_107_fish.SetRotate (0);
 		fp_107_fish.SetSpriteName ("fishPower_4_3_35");
-		fp_107_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_107_fish.SetFrameCount (12,20);
 		fp_107_fish.SetPhase2ScaleFactor (1.01f);
 
 		/////////////// [GameObject fp_39 [Light]] ///////////////
@@ -336,10 +336,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_110.transform.parent = _powerPanel.transform;
 		fp_110.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_4 fp_110_fish = (fp_110.GetComponent (typeof(FishPower_4_4)) as FishPower_4_4);
-		fp_110_fish.SetSize (160,GAME_CLEAR_FRAME_COUNTS);
-		fp_110_fish.SetRotate (DIMAOND_TIPS_FRAME_GAP_TOTAL);
+		fp_110_fish.SetSize (160,180);
+		fp_110_fish.SetRotate (60);
 		fp_110_fish.SetSpriteName ("fishPower_4_3_34");
-		fp_110_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_110_fish.SetFrameCount (12,20);
 		fp_110_fish.SetPhase2ScaleFactor (1.01f);
 
 		/////////////// [GameObject fp_41 [Light]] ///////////////
@@ -348,10 +348,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_113.transform.parent = _powerPanel.transform;
 		fp_113.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_4 fp_113_fish = (fp_113.GetComponent (typeof(FishPower_4_4)) as FishPower_4_4);
-		fp_113_fish.SetSize (160,GAME_CLEAR_FRAME_COUNTS);
+		fp_113_fish.SetSize (160,180);
 		fp_113_fish.SetRotate (90);
 		fp_113_fish.SetSpriteName ("fishPower_4_3_34");
-		fp_113_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_113_fish.SetFrameCount (12,20);
 		fp_113_fish.SetPhase2ScaleFactor (1.01f);
 
 		/////////////// [GameObject fp_43 [Light]] ///////////////
@@ -360,10 +360,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_116.transform.parent = _powerPanel.transform;
 		fp_116.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_4 fp_116_fish = (fp_116.GetComponent (typeof(FishPower_4_4)) as FishPower_4_4);
-		fp_116_fish.SetSize (160,GAME_CLEAR_FRAME_COUNTS);
-		fp_116_fish.SetRotate (SPEED_DE_Y_POS_LEVEL_MAGIC);
+		fp_116_fish.SetSize (160,180);
+		fp_116_fish.SetRotate (150);
 		fp_116_fish.SetSpriteName ("fishPower_4_3_34");
-		fp_116_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_116_fish.SetFrameCount (12,20);
 		fp_116_fish.SetPhase2ScaleFactor (1.01f);
 
 		yield return new WaitForSeconds (0.08f);
@@ -374,10 +374,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_119.transform.parent = _powerPanel.transform;
 		fp_119.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_4 fp_119_fish = (fp_119.GetComponent (typeof(FishPower_4_4)) as FishPower_4_4);
-		fp_119_fish.SetSize (GAME_CLEAR_FRAME_COUNTS,250);
+		fp_119_fish.SetSize (180,250);
 		fp_119_fish.SetRotate (0);
 		fp_119_fish.SetSpriteName ("fishPower_4_3_34");
-		fp_119_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_119_fish.SetFrameCount (12,20);
 		fp_119_fish.SetPhase2ScaleFactor (1.01f);
 
 		/////////////// [GameObject fp_47 [Light]] ///////////////
@@ -386,10 +386,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_122.transform.parent = _powerPanel.transform;
 		fp_122.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_4 fp_122_fish = (fp_122.GetComponent (typeof(FishPower_4_4)) as FishPower_4_4);
-		fp_122_fish.SetSize (GAME_CLEAR_FRAME_COUNTS,250);
-		fp_122_fish.SetRotate (DIMAOND_TIPS_FRAME_GAP_TOTAL);
+		fp_122_fish.SetSize (180,250);
+		fp_122_fish.SetRotate (60);
 		fp_122_fish.SetSpriteName ("fishPower_4_3_34");
-		fp_122_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_122_fish.SetFrameCount (12,20);
 		fp_122_fish.SetPhase2ScaleFactor (1.01f);
 
 		/////////////// [GameObject fp_49 [Light]] ///////////////
@@ -398,10 +398,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_125.transform.parent = _powerPanel.transform;
 		fp_125.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_4 fp_125_fish = (fp_125.GetComponent (typeof(FishPower_4_4)) as FishPower_4_4);
-		fp_125_fish.SetSize (GAME_CLEAR_FRAME_COUNTS,250);
+		fp_125_fish.SetSize (180,250);
 		fp_125_fish.SetRotate (90);
 		fp_125_fish.SetSpriteName ("fishPower_4_3_34");
-		fp_125_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_125_fish.SetFrameCount (12,20);
 		fp_125_fish.SetPhase2ScaleFactor (1.01f);
 
 		/////////////// [GameObject fp_51 [Light]] ///////////////
@@ -410,10 +410,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_128.transform.parent = _powerPanel.transform;
 		fp_128.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_4 fp_128_fish = (fp_128.GetComponent (typeof(FishPower_4_4)) as FishPower_4_4);
-		fp_128_fish.SetSize (GAME_CLEAR_FRAME_COUNTS,250);
+		fp_128_fish.SetSize (180,250);
 		fp_128_fish.SetRotate (120);
 		fp_128_fish.SetSpriteName ("fishPower_4_3_34");
-		fp_128_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_128_fish.SetFrameCount (12,20);
 		fp_128_fish.SetPhase2ScaleFactor (1.01f);
 
 		/////////////// [Light] ///////////////
@@ -422,10 +422,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_129.transform.parent = _powerPanel.transform;
 		fp_129.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_4 fp_129_fish = (fp_129.GetComponent (typeof(FishPower_4_4)) as FishPower_4_4);
-		fp_129_fish.SetSize (GAME_CLEAR_FRAME_COUNTS,250);
-		fp_129_fish.SetRotate (GAME_CLEAR_FRAME_COUNTS);
+		fp_129_fish.SetSize (180,250);
+		fp_129_fish.SetRotate (180);
 		fp_129_fish.SetSpriteName ("fishPower_4_3_34");
-		fp_129_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_129_fish.SetFrameCount (12,20);
 		fp_129_fish.SetPhase2ScaleFactor (1.01f);
 
 		/////////////// [GameObject fp_53 [Light]] ///////////////
@@ -437,7 +437,7 @@ public partial class GameEngine : MonoBehaviour
 		fp_131_fish.SetSize (250,300);
 		fp_131_fish.SetRotate (0);
 		fp_131_fish.SetSpriteName ("fishPower_4_3_34");
-		fp_131_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_131_fish.SetFrameCount (12,20);
 		fp_131_fish.SetPhase2ScaleFactor (1.01f);
 
 		/////////////// [GameObject fp_55 [Light]] ///////////////
@@ -449,7 +449,7 @@ public partial class GameEngine : MonoBehaviour
 		fp_134_fish.SetSize (250,300);
 		fp_134_fish.SetRotate (30);
 		fp_134_fish.SetSpriteName ("fishPower_4_3_34");
-		fp_134_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_134_fish.SetFrameCount (12,20);
 		fp_134_fish.SetPhase2ScaleFactor (1.01f);
 
 		/////////////// [GameObject fp_57 [Light]] ///////////////
@@ -459,9 +459,9 @@ public partial class GameEngine : MonoBehaviour
 		fp_137.transform.localPosition = GetCubePosition (x1,y1);
 		FishPower_4_4 fp_137_fish = (fp_137.GetComponent (typeof(FishPower_4_4)) as FishPower_4_4);
 		fp_137_fish.SetSize (250,300);
-		fp_137_fish.SetRotate (DIMAOND_TIPS_FRAME_GAP_TOTAL);
+		fp_137_fish.SetRotate (60);
 		fp_137_fish.SetSpriteName ("fishPower_4_3_34");
-		fp_137_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_137_fish.SetFrameCount (12,20);
 		fp_137_fish.SetPhase2ScaleFactor (1.01f);
 
 		/////////////// [GameObject fp_59 [Light]] ///////////////
@@ -473,7 +473,7 @@ public partial class GameEngine : MonoBehaviour
 		fp_140_fish.SetSize (250,300);
 		fp_140_fish.SetRotate (80);
 		fp_140_fish.SetSpriteName ("fishPower_4_3_34");
-		fp_140_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_140_fish.SetFrameCount (12,20);
 		fp_140_fish.SetPhase2ScaleFactor (1.01f);
 
 		/////////////// [GameObject fp_61 [Light]] ///////////////
@@ -485,7 +485,7 @@ public partial class GameEngine : MonoBehaviour
 		fp_143_fish.SetSize (280,360);
 		fp_143_fish.SetRotate (120);
 		fp_143_fish.SetSpriteName ("fishPower_4_3_34");
-		fp_143_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_143_fish.SetFrameCount (12,20);
 		fp_143_fish.SetPhase2ScaleFactor (1.01f);
 
 		/////////////// [GameObject fp_63 [Light]] ///////////////
@@ -497,10 +497,10 @@ public partial class GameEngine : MonoBehaviour
 		fp_146_fish.SetSize (280,360);
 		fp_146_fish.SetRotate (0);
 		fp_146_fish.SetSpriteName ("fishPower_4_3_34");
-		fp_146_fish.SetFrameCount (BLOCKS_POWER_COLUM,20);
+		fp_146_fish.SetFrameCount (12,20);
 		fp_146_fish.SetPhase2ScaleFactor (1.01f);
 
-		yield return new WaitForSeconds (SPEED_FACTOR_ACC);
+		yield return new WaitForSeconds (0.1f);
 		/////////////// [GameObject fp_64 [Channal]] ///////////////
 		/////////////// [Find Run] ///////////////
 		if (x1 == x2) {
@@ -813,7 +813,7 @@ public partial class GameEngine : MonoBehaviour
 			}
 		}
 
-		yield return new WaitForSeconds (FRAME_ARROW_ALPHA_MIN);
+		yield return new WaitForSeconds (0.2f);
 		fishPowerDisplayCount--;
 	}
 }

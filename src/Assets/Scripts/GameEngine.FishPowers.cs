@@ -181,7 +181,7 @@ public partial class GameEngine : MonoBehaviour {
         fps1.transform.parent = _powerPanel.transform;
         fps1.transform.localPosition = GetCubePosition(x1, y1);
         FishPower_5_3 fss1 = fps1.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
-        fss1.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
+        fss1.SetStartSize(60, 16);
         fss1.SetAlphaStep(0.04f);
         fss1.SetPhaseFrame(14, 20);
         fss1.SetEndSize(340, 400);
@@ -191,7 +191,7 @@ public partial class GameEngine : MonoBehaviour {
         fps2.transform.parent = _powerPanel.transform;
         fps2.transform.localPosition = GetCubePosition(x1, y1);
         FishPower_5_3 fss2 = fps2.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
-        fss2.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
+        fss2.SetStartSize(60, 16);
         fss2.SetAlphaStep(0.04f);
         fss2.SetPhaseFrame(14, 20);
         fss2.SetEndSize(340, 400);
@@ -201,7 +201,7 @@ public partial class GameEngine : MonoBehaviour {
         fps3.transform.parent = _powerPanel.transform;
         fps3.transform.localPosition = GetCubePosition(x1, y1);
         FishPower_5_3 fss3 = fps3.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
-        fss3.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
+        fss3.SetStartSize(60, 16);
         fss3.SetAlphaStep(0.04f);
         fss3.SetPhaseFrame(14, 20);
         fss3.SetEndSize(340, 400);
@@ -211,7 +211,7 @@ public partial class GameEngine : MonoBehaviour {
         fps4.transform.parent = _powerPanel.transform;
         fps4.transform.localPosition = GetCubePosition(x1, y1);
         FishPower_5_3 fss4 = fps4.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
-        fss4.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
+        fss4.SetStartSize(60, 16);
         fss4.SetAlphaStep(0.04f);
         fss4.SetPhaseFrame(14, 20);
         fss4.SetEndSize(340, 400);
@@ -221,7 +221,7 @@ public partial class GameEngine : MonoBehaviour {
         fps5.transform.parent = _powerPanel.transform;
         fps5.transform.localPosition = GetCubePosition(x1, y1);
         FishPower_5_3 fss5 = fps5.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
-        fss5.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
+        fss5.SetStartSize(60, 16);
         fss5.SetAlphaStep(0.04f);
         fss5.SetPhaseFrame(14, 20);
         fss5.SetEndSize(200, 320);
@@ -231,7 +231,7 @@ public partial class GameEngine : MonoBehaviour {
         fps6.transform.parent = _powerPanel.transform;
         fps6.transform.localPosition = GetCubePosition(x1, y1);
         FishPower_5_3 fss6 = fps6.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
-        fss6.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
+        fss6.SetStartSize(60, 16);
         fss6.SetAlphaStep(0.04f);
         fss6.SetPhaseFrame(14, 20);
         fss6.SetEndSize(200, 320);
@@ -241,7 +241,7 @@ public partial class GameEngine : MonoBehaviour {
         fps7.transform.parent = _powerPanel.transform;
         fps7.transform.localPosition = GetCubePosition(x1, y1);
         FishPower_5_3 fss7 = fps7.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
-        fss7.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
+        fss7.SetStartSize(60, 16);
         fss7.SetAlphaStep(0.04f);
         fss7.SetPhaseFrame(14, 20);
         fss7.SetEndSize(200, 320);
@@ -251,7 +251,7 @@ public partial class GameEngine : MonoBehaviour {
         fps8.transform.parent = _powerPanel.transform;
         fps8.transform.localPosition = GetCubePosition(x1, y1);
         FishPower_5_3 fss8 = fps8.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
-        fss8.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
+        fss8.SetStartSize(60, 16);
         fss8.SetAlphaStep(0.04f);
         fss8.SetPhaseFrame(14, 20);
         fss8.SetEndSize(200, 320);
@@ -261,7 +261,7 @@ public partial class GameEngine : MonoBehaviour {
         fps9.transform.parent = _powerPanel.transform;
         fps9.transform.localPosition = GetCubePosition(x1, y1);
         FishPower_5_3 fss9 = fps9.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
-        fss9.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
+        fss9.SetStartSize(60, 16);
         fss9.SetAlphaStep(0.04f);
         fss9.SetPhaseFrame(14, 20);
         fss9.SetEndSize(200, 320);
@@ -271,7 +271,7 @@ public partial class GameEngine : MonoBehaviour {
         fps10.transform.parent = _powerPanel.transform;
         fps10.transform.localPosition = GetCubePosition(x1, y1);
         FishPower_5_3 fss10 = fps10.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
-        fss10.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
+        fss10.SetStartSize(60, 16);
         fss10.SetAlphaStep(0.04f);
         fss10.SetPhaseFrame(14, 20);
         fss10.SetEndSize(200, 320);
@@ -281,7 +281,7 @@ public partial class GameEngine : MonoBehaviour {
         fps11.transform.parent = _powerPanel.transform;
         fps11.transform.localPosition = GetCubePosition(x1, y1);
         FishPower_5_3 fss11 = fps11.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
-        fss11.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
+        fss11.SetStartSize(60, 16);
         fss11.SetAlphaStep(0.04f);
         fss11.SetPhaseFrame(14, 20);
         fss11.SetEndSize(200, 320);
@@ -291,7 +291,7 @@ public partial class GameEngine : MonoBehaviour {
         fps12.transform.parent = _powerPanel.transform;
         fps12.transform.localPosition = GetCubePosition(x1, y1);
         FishPower_5_3 fss12 = fps12.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
-        fss12.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
+        fss12.SetStartSize(60, 16);
         fss12.SetAlphaStep(0.04f);
         fss12.SetPhaseFrame(14, 20);
         fss12.SetEndSize(200, 320);
@@ -301,7 +301,7 @@ public partial class GameEngine : MonoBehaviour {
         fps13.transform.parent = _powerPanel.transform;
         fps13.transform.localPosition = GetCubePosition(x1, y1);
         FishPower_5_3 fss13 = fps13.GetComponent(typeof(FishPower_5_3)) as FishPower_5_3;
-        fss13.SetStartSize(DIMAOND_TIPS_FRAME_GAP_TOTAL, 16);
+        fss13.SetStartSize(60, 16);
         fss13.SetAlphaStep(0.04f);
         fss13.SetPhaseFrame(14, 20);
         fss13.SetEndSize(200, 320);

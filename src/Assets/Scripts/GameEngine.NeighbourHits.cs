@@ -671,58 +671,58 @@ public partial class GameEngine : MonoBehaviour {
         GameObject goEffect = GameObject.Instantiate(mudDowngradePrefab) as GameObject;
         goEffect.transform.parent = _gamePanel.transform;
         goEffect.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-        goEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+        goEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
         goEffect.transform.localPosition = new Vector3(goEffect.transform.localPosition.x + tileWidth/2,
                         goEffect.transform.localPosition.y + tileHeight/2,
                         goEffect.transform.localPosition.z);
 
-        MusicManager.GetInstance().PlaySE((int)GameSound.TREASURE_DOWNGRADE, (int)VIEW_WINDOW_MOVE_INIT_SPEED, (int)GameSound.TREASURE_BUBBLE_DOWNGRADE);
+        MusicManager.GetInstance().PlaySE((int)GameSound.TREASURE_DOWNGRADE, 100, (int)GameSound.TREASURE_BUBBLE_DOWNGRADE);
     }
 
  private void PlayBorderDowngradeEffect(Vector3 worldPos) {
         GameObject goEffect = GameObject.Instantiate(borderDowngradePrefab) as GameObject;
         goEffect.transform.parent = _gamePanel.transform;
         goEffect.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-        goEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+        goEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
         goEffect.transform.localPosition = new Vector3(goEffect.transform.localPosition.x + tileWidth/2,
                         goEffect.transform.localPosition.y + tileHeight/2,
                         goEffect.transform.localPosition.z);
 
      
-        MusicManager.GetInstance().PlaySE((int)GameSound.TREASURE_PAO_TO_SAND, (int)VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+        MusicManager.GetInstance().PlaySE((int)GameSound.TREASURE_PAO_TO_SAND, 100, 4);
     }
 
  private void PlaySandDowngradeEffect(Vector3 worldPos) {
         GameObject goEffect = GameObject.Instantiate(DestroySandEffectPrefab) as GameObject;
         goEffect.transform.parent = _gamePanel.transform;
         goEffect.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-        goEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+        goEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
         goEffect.transform.localPosition = new Vector3(goEffect.transform.localPosition.x + tileWidth/2,
                         goEffect.transform.localPosition.y + tileHeight/2,
                         goEffect.transform.localPosition.z);
 
        
-        MusicManager.GetInstance().PlaySE((int)GameSound.TREASURE_SAND_DISAPPEAR, (int)VIEW_WINDOW_MOVE_INIT_SPEED, (int)GameSound.TREASURE_DOWNGRADE_TO_SAND);
+        MusicManager.GetInstance().PlaySE((int)GameSound.TREASURE_SAND_DISAPPEAR, 100, (int)GameSound.TREASURE_DOWNGRADE_TO_SAND);
     }
 
  private void PlayPaoDowngradeEffect(Vector3 worldPos) {
         GameObject goEffect = GameObject.Instantiate(DestroyPaoEffectPrefab) as GameObject;
         goEffect.transform.parent = _gamePanel.transform;
         goEffect.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-        goEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+        goEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
         goEffect.transform.localPosition = new Vector3(goEffect.transform.localPosition.x + tileWidth/2,
                         goEffect.transform.localPosition.y + tileHeight/2,
                         goEffect.transform.localPosition.z);
 
        
-        MusicManager.GetInstance().PlaySE((int)GameSound.TREASURE_DOWNGRADE, (int)VIEW_WINDOW_MOVE_INIT_SPEED, (int)GameSound.TREASURE_BUBBLE_DOWNGRADE);
+        MusicManager.GetInstance().PlaySE((int)GameSound.TREASURE_DOWNGRADE, 100, (int)GameSound.TREASURE_BUBBLE_DOWNGRADE);
     }
 
     public void PlayStarEffect(Vector3 worldPos) {
         GameObject goEffect = GameObject.Instantiate(GameTopBannerView.GetInstance().gatherStarPrefab) as GameObject;
         goEffect.transform.parent = _gamePanel.transform;
         goEffect.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-        goEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+        goEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
         
     }
 
@@ -730,53 +730,53 @@ public partial class GameEngine : MonoBehaviour {
         GameObject goEffect = GameObject.Instantiate(candyPotBreakPrefab) as GameObject;
         goEffect.transform.parent = _gamePanel.transform;
         goEffect.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-        goEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+        goEffect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
         switch(potType) {
             case 1: {
                 GameObject goCover = GameObject.Instantiate(candyPotCoverBreakPrefab1) as GameObject;
                 goCover.transform.parent = _gamePanel.transform;
                 goCover.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-                goCover.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+                goCover.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
                 break;
             }
             case 2: {
                 GameObject goCover = GameObject.Instantiate(candyPotCoverBreakPrefab2) as GameObject;
                 goCover.transform.parent = _gamePanel.transform;
                 goCover.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-                goCover.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+                goCover.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
                 break;
             }
             case 3: {
                 GameObject goCover = GameObject.Instantiate(candyPotCoverBreakPrefab3) as GameObject;
                 goCover.transform.parent = _gamePanel.transform;
                 goCover.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-                goCover.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+                goCover.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
                 break;
             }
             case 4: {
                 GameObject goCover = GameObject.Instantiate(candyPotCoverBreakPrefab4) as GameObject;
                 goCover.transform.parent = _gamePanel.transform;
                 goCover.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-                goCover.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+                goCover.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
                 break;
             }
             case 5: {
                 GameObject goCover = GameObject.Instantiate(candyPotCoverBreakPrefab5) as GameObject;
                 goCover.transform.parent = _gamePanel.transform;
                 goCover.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-                goCover.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+                goCover.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
                 break;
             }
             case 6: {
                 GameObject goCover = GameObject.Instantiate(candyPotCoverBreakPrefab6) as GameObject;
                 goCover.transform.parent = _gamePanel.transform;
                 goCover.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-                goCover.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+                goCover.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
                 break;
             }
 
         }
-        MusicManager.GetInstance().PlaySE(52, (int)VIEW_WINDOW_MOVE_INIT_SPEED, 4);
+        MusicManager.GetInstance().PlaySE(52, 100, 4);
     }
 
     public void PlayFlowerDowngradeEffect(Vector3 worldPos) {
@@ -787,27 +787,27 @@ public partial class GameEngine : MonoBehaviour {
         GameObject go = GameObject.Instantiate(spreadIceBreakPrefab) as GameObject;
         go.transform.parent = _gamePanel.transform;
         go.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-        go.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+        go.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
     }
 
     public void PlayFoamDowngradeEffect(Vector3 worldPos) {
         GameObject go = GameObject.Instantiate(downgradeFoamPrefab) as GameObject;
         go.transform.parent = _gamePanel.transform;
         go.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-        go.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+        go.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
     }
  
     public void PlayUFODestroyEffect(Vector3 worldPos) {
         GameObject go = GameObject.Instantiate(destroyUFOPrefab) as GameObject;
         go.transform.parent = _gamePanel.transform;
         go.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-        go.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+        go.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
     }
 
     public void PlayFoamFixDowngradeEffect(Vector3 worldPos) {
         GameObject go = GameObject.Instantiate(downgradeFoamPrefab) as GameObject;
         go.transform.parent = _gamePanel.transform;
         go.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-        go.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+        go.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
     }
 }

@@ -950,7 +950,7 @@ public partial class GameEngine : MonoBehaviour
         if (DestroyingCubes || IsGameReiniting())
             return false;
         // ステージパワーモード以外はナシ
-        if (StageManager.GetInstance().StageMode != BLOCKS_POWER_COLUM)
+        if (StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_PIG)
             return false;
 		
         // 列数を順に探索
@@ -989,7 +989,7 @@ public partial class GameEngine : MonoBehaviour
     public void DestoryAllPigs()
     {
         // ステージパワーモード以外はナシ
-        if (StageManager.GetInstance().StageMode != BLOCKS_POWER_COLUM)
+        if (StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_PIG)
             return;
 		
         // 列数を順に探索
@@ -1103,7 +1103,7 @@ public partial class GameEngine : MonoBehaviour
     public void CheckPigDuplicate()
     {
         // ステージパワーモード以外は判断しない
-        if (StageManager.GetInstance().StageMode != BLOCKS_POWER_COLUM)
+        if (StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_PIG)
             return;
 		
         // 現在安定した豚配布

@@ -765,7 +765,7 @@ public partial class GameEngine : MonoBehaviour {
 
             UISprite basicBlock = (bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite);
             basicBlock.spriteName = "CandyBullet" + cType.ToString();
-            basicBlock.depth = GAME_CLEAR_FRAME_COUNTS;
+            basicBlock.depth = 180;
         }
     }
 
@@ -822,6 +822,6 @@ public partial class GameEngine : MonoBehaviour {
         {
             basicBlock.spriteName = "CubeHat_" + cType.ToString() + "Gather";
         }
-        basicBlock.depth = GAME_CLEAR_FRAME_COUNTS;
+        basicBlock.depth = 180;
     }
 }

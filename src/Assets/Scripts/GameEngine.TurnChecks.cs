@@ -91,7 +91,7 @@ public partial class GameEngine : MonoBehaviour
 		CheckSunOutput (); //check sun output and produce powers
 		CheckBombCounter ();
 		
-		if (StageManager.GetInstance ().StageMode == BLOCKS_POWER_BOMB3) {
+		if (StageManager.GetInstance ().StageMode == StageManager.STAGE_MODE_BOSS) {
 			return;
 		}
 		

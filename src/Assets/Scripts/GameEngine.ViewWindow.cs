@@ -331,7 +331,7 @@ public partial class GameEngine : MonoBehaviour
         int targetStartRowMax = 0;
         int stageMode = StageManager.GetInstance().StageMode;
 
-        if (stageMode != 3)
+        if (stageMode != StageManager.STAGE_MODE_GATHER)
         {
             return;
         }
@@ -354,7 +354,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }
@@ -378,7 +378,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }
@@ -402,7 +402,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }
@@ -426,7 +426,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }
@@ -450,7 +450,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }
@@ -474,7 +474,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }
@@ -498,7 +498,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }
@@ -524,7 +524,7 @@ public partial class GameEngine : MonoBehaviour
                                 targetStartRowMax = targetRow;
                             }
                             i = -1;
-                            j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                            j = 100;
                         }
                     }
                 }
@@ -551,7 +551,7 @@ public partial class GameEngine : MonoBehaviour
                                 targetStartRowMax = targetRow;
                             }
                             i = -1;
-                            j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                            j = 100;
                         }
                     }
                 }
@@ -576,7 +576,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }
@@ -600,7 +600,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }
@@ -624,7 +624,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }
@@ -648,7 +648,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }
@@ -672,7 +672,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }
@@ -696,7 +696,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }
@@ -721,7 +721,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }
@@ -745,7 +745,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }
@@ -769,7 +769,7 @@ public partial class GameEngine : MonoBehaviour
                             targetStartRowMax = targetRow;
                         }
                         i = -1;
-                        j = VIEW_WINDOW_MOVE_INIT_SPEED;
+                        j = 100;
                     }
                 }
             }

@@ -11,7 +11,7 @@ public partial class GameEngine : MonoBehaviour
 
         this._powerTipsFrameIndex++;
 
-        if (this._powerTipsFrameIndex > GameEngine.VIEW_WINDOW_MOVE_INIT_SPEED)
+        if (this._powerTipsFrameIndex > 100)
         {
             this._powerTipsFrameIndex = 0;
         }
@@ -85,7 +85,7 @@ public partial class GameEngine : MonoBehaviour
         {
             this._gameReinitFrameIndex ++;
             if (this._gameReinitFrameIndex == 1) {
-                MusicManager.GetInstance ().PlaySE (31, VIEW_WINDOW_MOVE_INIT_SPEED, 3);
+                MusicManager.GetInstance ().PlaySE (31, 100, 3);
 
 				GameObject victory = (GameObject)Object.Instantiate(this.victorySpritePrefab);
 				victory.transform.parent = this._powerPanel.transform;
@@ -121,7 +121,7 @@ public partial class GameEngine : MonoBehaviour
         {
             this._gameNewReinitFrameIndex ++;
             if (this._gameNewReinitFrameIndex == 1) {
-                MusicManager.GetInstance ().PlaySE (31, VIEW_WINDOW_MOVE_INIT_SPEED, 3);
+                MusicManager.GetInstance ().PlaySE (31, 100, 3);
 
                 GameObject victory = (GameObject)Object.Instantiate (this.victorySpritePrefab);
                 victory.transform.parent = this._powerPanel.transform;
@@ -204,7 +204,7 @@ public partial class GameEngine : MonoBehaviour
                         }
                         // 找不到替换位置
                         if(swapSuccess == false) {
-                            x = y = VIEW_WINDOW_MOVE_INIT_SPEED;
+                            x = y = 100;
                         }
                     }
                 }
@@ -467,7 +467,7 @@ public partial class GameEngine : MonoBehaviour
                 this._pendingFrameCount ++;
             }
 
-            if (this._pendingFrameCount > BLOCKS_POWER_COLUM)
+            if (this._pendingFrameCount > 12)
             {
                 this._pendingGameVictory = false;
                 if (this.HavePowerFruits() || StageManager.GetInstance().StageMoves > 0)
@@ -582,7 +582,7 @@ public partial class GameEngine : MonoBehaviour
 							birthType = stage208[this._gameInitIndexX, this._gameInitIndexY];
 						}
 
-						if (StageManager.GetInstance().StageMode == 4 || StageManager.GetInstance().IsGatherDiamond())
+						if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_DIAMOND || StageManager.GetInstance().IsGatherDiamond())
 						{
 							if (this._gameInitIndexX == StageManager.GetInstance().GetToppestRow() && StageManager.GetInstance().GetStageKeyNum() <= 0
 								&& this._gameInitIndexY == this._nextDiamondPos && birthType != 64)
@@ -796,7 +796,7 @@ public partial class GameEngine : MonoBehaviour
 							|| StageManager.GetInstance().BackgroundBlankMushroom5Mud3(this._gameInitIndexX, this._gameInitIndexY)
 							|| StageManager.GetInstance().BackgroundBlankMushroom5Mud4(this._gameInitIndexX, this._gameInitIndexY)
 						) {
-							birthType = BLOCKS_POWER_COLUM;
+							birthType = 12;
 							if (StageManager.GetInstance().BackgroundBlankMushroom5Mud1(this._gameInitIndexX, this._gameInitIndexY))
 							{
 								StageManager.GetInstance().SetBackgroundMud1(this._gameInitIndexX, this._gameInitIndexY);
@@ -889,7 +889,7 @@ public partial class GameEngine : MonoBehaviour
 							|| StageManager.GetInstance().BackgroundEnemy2Mud4(this._gameInitIndexX, this._gameInitIndexY)
 						)
 						{
-							birthType = PENDING_CHECK_FRAME_GAP;
+							birthType = 25;
 						}
 						if (StageManager.GetInstance().BackgroundBlockEnemy1(this._gameInitIndexX, this._gameInitIndexY)
 							|| StageManager.GetInstance().BackgroundEnemy1Mud1(this._gameInitIndexX, this._gameInitIndexY)
