@@ -756,28 +756,28 @@ public partial class GameCube : MonoBehaviour
 			PlayBombEffect();
 			GameEngine.GetInstance().NotifyBombAt(_xCo, _yCo, _type, this);
 			DisableBomb();
-			int z5 = UnityEngine.Random.Range(1, 2);
-			if (z5 == 1)
+			int mushroomLevel = UnityEngine.Random.Range(1, 2);
+			if (mushroomLevel == 1)
 			{
 				SetCubeType(8, false);
 				OutputNum = 1;
 			}
-			else if (z5 == 2)
+			else if (mushroomLevel == 2)
 			{
 				SetCubeType(9, false);
 				OutputNum = 1;
 			}
-			else if (z5 == 3)
+			else if (mushroomLevel == 3)
 			{
 				SetCubeType(10, false);
 				OutputNum = 1;
 			}
-			else if (z5 == 4)
+			else if (mushroomLevel == 4)
 			{
 				SetCubeType(11, false);
 				OutputNum = 1;
 			}
-			else if (z5 == 5)
+			else if (mushroomLevel == 5)
 			{
 				SetCubeType(12, false);
 				OutputNum = 1;

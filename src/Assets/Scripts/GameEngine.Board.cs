@@ -505,23 +505,23 @@ public partial class GameEngine : MonoBehaviour
 		if (_cubeData [xCo, yCo] == null)
 			return;
 		
-		GameCube cube_ = ( _cubeData[ xCo , yCo].GetComponent(typeof( GameCube ) ) as GameCube );
-		if(cube_.IsNonDraggableCube())
+		GameCube cube = ( _cubeData[ xCo , yCo].GetComponent(typeof( GameCube ) ) as GameCube );
+		if(cube.IsNonDraggableCube())
 			return;
-		int cox_ = cube_.GetCOX();
-		int coy_ = cube_.GetCOY();
+		int cubeX = cube.GetCOX();
+		int cubeY = cube.GetCOY();
 		
 		GameCube fruitScript = ( fruitObj.GetComponent(typeof( GameCube ) ) as GameCube );
-		int fcox_ = fruitScript.GetCOX();
-		int fcoy_ = fruitScript.GetCOY();
+		int fruitX = fruitScript.GetCOX();
+		int fruitY = fruitScript.GetCOY();
 		
 		if(fruitScript.TrappedType == 2)
 			return;
 
-		cube_.SetGameCoordinate(fcox_ , fcoy_);
-		cube_.StartMoveSlow();
+		cube.SetGameCoordinate(fruitX , fruitY);
+		cube.StartMoveSlow();
 		
-		fruitScript.SetGameCoordinate(cox_ , coy_);
+		fruitScript.SetGameCoordinate(cubeX , cubeY);
 		fruitScript.StartMoveSlow();
 	}
 	//fruits area end

@@ -7,9 +7,9 @@ public partial class GameEngine : MonoBehaviour
 
 	public void NotifyCubePress(int xCo, int yCo, GameCube cubeS, Vector3 startP)
 	{
-		bool debundUi = false;
+		bool debugUi = false;
 
-		if (debundUi)
+		if (debugUi)
 		{
 			Debug.Log("NotifyCubePress  [" + xCo + "," + yCo + "]");
 		}
@@ -94,7 +94,7 @@ public partial class GameEngine : MonoBehaviour
 			return;
 		}
 
-		if (debundUi)
+		if (debugUi)
 		{
 			Debug.Log("NotifyCubePressed  pressed xy=[" + _pressedCubeX + "," + _pressedCubeY + "]");
 		}

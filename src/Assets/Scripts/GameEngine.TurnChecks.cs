@@ -13,7 +13,7 @@ public partial class GameEngine : MonoBehaviour
 	public void CheckSunOutput ()
 	{
 		GameObject magicPowerSectionObj ;	
-		Vector3 xV;
+		Vector3 offset;
 		
 		for (int i = 0; i < row; i++) {
 			for (int j = 0; j < colum; j++) {
@@ -30,11 +30,11 @@ public partial class GameEngine : MonoBehaviour
 									magicPowerSectionObj.transform.localPosition = GetCubePosition (i, j);						
 									magicPowerSectionObj.transform.localScale = new Vector3 (1, 1, 1);
 									
-									xV = magicPowerSectionObj.transform.localPosition - GetCubePosition (m, n);
-									if (xV.x >= 0) {
-										magicPowerSectionObj.transform.Rotate (new Vector3 (0, 0, 1), Mathf.Atan (xV.y / xV.x) * 180 / 3.1415926f);					
+									offset = magicPowerSectionObj.transform.localPosition - GetCubePosition (m, n);
+									if (offset.x >= 0) {
+										magicPowerSectionObj.transform.Rotate (new Vector3 (0, 0, 1), Mathf.Atan (offset.y / offset.x) * 180 / 3.1415926f);					
 									} else {
-										magicPowerSectionObj.transform.Rotate (new Vector3 (0, 0, 1), Mathf.Atan (xV.y / xV.x) * 180 / 3.1415926f - 180);					
+										magicPowerSectionObj.transform.Rotate (new Vector3 (0, 0, 1), Mathf.Atan (offset.y / offset.x) * 180 / 3.1415926f - 180);					
 									}
 									
 									KingBoosterPowerPieceScript piece = magicPowerSectionObj.GetComponent (typeof(KingBoosterPowerPieceScript)) as KingBoosterPowerPieceScript;

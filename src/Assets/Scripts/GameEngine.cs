@@ -527,7 +527,7 @@ public partial class GameEngine : MonoBehaviour
                 GameObject cube;
                 GameCube gameCube;
                 int birthType;
-                int birthbirthBomb1TypeCounter=0;
+                int bombCounter=0;
 				for (int j = 0; j < colum; j++)
 				{
 					// 空糖块 空墙壁 制造
@@ -900,53 +900,53 @@ public partial class GameEngine : MonoBehaviour
 						{
 							birthType = 24;
 						}
-						if (StageManager.GetInstance().BackgroundBomb1(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb1Chain1(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb1Chain2(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb1Chain3(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb1Chain4(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb1Chain5(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
+						if (StageManager.GetInstance().BackgroundBomb1(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb1Chain1(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb1Chain2(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb1Chain3(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb1Chain4(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb1Chain5(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
 						)
 						{
 							birthType = 111;
 							this._stageBomb1Flag = true;
-							this._stageBomb1CounterBase = birthbirthBomb1TypeCounter;
+							this._stageBomb1CounterBase = bombCounter;
 						}
-						if (StageManager.GetInstance().BackgroundBomb2(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb2Chain1(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb2Chain2(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb2Chain3(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb2Chain4(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb2Chain5(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
+						if (StageManager.GetInstance().BackgroundBomb2(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb2Chain1(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb2Chain2(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb2Chain3(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb2Chain4(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb2Chain5(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
 						)
 						{
 							birthType = 136;
 							this._stageBomb2Flag = true;
-							this._stageBomb2CounterBase = birthbirthBomb1TypeCounter;
+							this._stageBomb2CounterBase = bombCounter;
 						}
-						if (StageManager.GetInstance().BackgroundBomb3(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb3Chain1(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb3Chain2(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb3Chain3(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb3Chain4(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb3Chain5(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
+						if (StageManager.GetInstance().BackgroundBomb3(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb3Chain1(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb3Chain2(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb3Chain3(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb3Chain4(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb3Chain5(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
 						)
 						{
 							birthType = 161;
 							this._stageBomb3Flag = true;
-							this._stageBomb3CounterBase = birthbirthBomb1TypeCounter;
+							this._stageBomb3CounterBase = bombCounter;
 						}						
-						if (StageManager.GetInstance().BackgroundBomb5(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb5Chain1(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb5Chain2(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb5Chain3(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb5Chain4(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb5Chain5(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
+						if (StageManager.GetInstance().BackgroundBomb5(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb5Chain1(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb5Chain2(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb5Chain3(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb5Chain4(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb5Chain5(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
 						)
 						{
 							birthType = 186;
 							this._stageBomb5Flag = true;
-							this._stageBomb5CounterBase = birthbirthBomb1TypeCounter;
+							this._stageBomb5CounterBase = bombCounter;
 						}						
 						if (StageManager.GetInstance().BackgroundBlankFruitBug(this._gameInitIndexX, this._gameInitIndexY))
 						{
@@ -1505,26 +1505,26 @@ public partial class GameEngine : MonoBehaviour
 							gameCube.EnableChain5();
 							StageManager.GetInstance().SetBackgroundMud4(this._gameInitIndexX, this._gameInitIndexY);
 						}
-						if (StageManager.GetInstance().BackgroundBomb1(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter))
+						if (StageManager.GetInstance().BackgroundBomb1(this._gameInitIndexX, this._gameInitIndexY, out bombCounter))
 						{
-							gameCube.SetBombCounter(birthbirthBomb1TypeCounter);
+							gameCube.SetBombCounter(bombCounter);
 							StageManager.GetInstance().SetBackgroundBlank(this._gameInitIndexX, this._gameInitIndexY);
 						}
 
-						if (StageManager.GetInstance().BackgroundBomb2(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter))
+						if (StageManager.GetInstance().BackgroundBomb2(this._gameInitIndexX, this._gameInitIndexY, out bombCounter))
 						{
-							gameCube.SetBombCounter(birthbirthBomb1TypeCounter);
+							gameCube.SetBombCounter(bombCounter);
 							StageManager.GetInstance().SetBackgroundBlank(this._gameInitIndexX, this._gameInitIndexY);
 						}
-						if (StageManager.GetInstance().BackgroundBomb3(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter))
+						if (StageManager.GetInstance().BackgroundBomb3(this._gameInitIndexX, this._gameInitIndexY, out bombCounter))
 						{
-							gameCube.SetBombCounter(birthbirthBomb1TypeCounter);
+							gameCube.SetBombCounter(bombCounter);
 							StageManager.GetInstance().SetBackgroundBlank(this._gameInitIndexX, this._gameInitIndexY);
 						}
 
-						if (StageManager.GetInstance().BackgroundBomb5(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter))
+						if (StageManager.GetInstance().BackgroundBomb5(this._gameInitIndexX, this._gameInitIndexY, out bombCounter))
 						{
-							gameCube.SetBombCounter(birthbirthBomb1TypeCounter);
+							gameCube.SetBombCounter(bombCounter);
 							StageManager.GetInstance().SetBackgroundBlank(this._gameInitIndexX, this._gameInitIndexY);
 						}
 						if (StageManager.GetInstance().BackgroundSpreadIce(this._gameInitIndexX, this._gameInitIndexY))
@@ -1668,55 +1668,55 @@ public partial class GameEngine : MonoBehaviour
 						}
 
 
-						if (StageManager.GetInstance().BackgroundBomb1Chain1(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb2Chain1(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb3Chain1(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb5Chain1(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
+						if (StageManager.GetInstance().BackgroundBomb1Chain1(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb2Chain1(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb3Chain1(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb5Chain1(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
 						)
 						{
-							gameCube.SetBombCounter(birthbirthBomb1TypeCounter);
+							gameCube.SetBombCounter(bombCounter);
 							gameCube.EnableChain1();
 							StageManager.GetInstance().SetBackgroundBlank(this._gameInitIndexX, this._gameInitIndexY);
 						}
 
-						if (StageManager.GetInstance().BackgroundBomb1Chain2(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb2Chain2(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb3Chain2(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb5Chain2(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
+						if (StageManager.GetInstance().BackgroundBomb1Chain2(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb2Chain2(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb3Chain2(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb5Chain2(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
 						)
 						{
-							gameCube.SetBombCounter(birthbirthBomb1TypeCounter);
+							gameCube.SetBombCounter(bombCounter);
 							gameCube.EnableChain2();
 							StageManager.GetInstance().SetBackgroundBlank(this._gameInitIndexX, this._gameInitIndexY);
 						}
-						if (StageManager.GetInstance().BackgroundBomb1Chain3(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb2Chain3(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb3Chain3(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb5Chain3(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
+						if (StageManager.GetInstance().BackgroundBomb1Chain3(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb2Chain3(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb3Chain3(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb5Chain3(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
 						)
 						{
-							gameCube.SetBombCounter(birthbirthBomb1TypeCounter);
+							gameCube.SetBombCounter(bombCounter);
 							gameCube.EnableChain3();
 							StageManager.GetInstance().SetBackgroundBlank(this._gameInitIndexX, this._gameInitIndexY);
 						}
-						if (StageManager.GetInstance().BackgroundBomb1Chain4(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb2Chain4(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb3Chain4(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb5Chain4(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
+						if (StageManager.GetInstance().BackgroundBomb1Chain4(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb2Chain4(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb3Chain4(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb5Chain4(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
 						)
 						{
-							gameCube.SetBombCounter(birthbirthBomb1TypeCounter);
+							gameCube.SetBombCounter(bombCounter);
 							gameCube.EnableChain4();
 							StageManager.GetInstance().SetBackgroundBlank(this._gameInitIndexX, this._gameInitIndexY);
 						}
-						if (StageManager.GetInstance().BackgroundBomb1Chain5(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb2Chain5(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb3Chain5(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
-							|| StageManager.GetInstance().BackgroundBomb5Chain5(this._gameInitIndexX, this._gameInitIndexY, out birthbirthBomb1TypeCounter)
+						if (StageManager.GetInstance().BackgroundBomb1Chain5(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb2Chain5(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb3Chain5(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
+							|| StageManager.GetInstance().BackgroundBomb5Chain5(this._gameInitIndexX, this._gameInitIndexY, out bombCounter)
 
 						)
 						{
-							gameCube.SetBombCounter(birthbirthBomb1TypeCounter);
+							gameCube.SetBombCounter(bombCounter);
 							gameCube.EnableChain5();
 							StageManager.GetInstance().SetBackgroundBlank(this._gameInitIndexX, this._gameInitIndexY);
 						}
