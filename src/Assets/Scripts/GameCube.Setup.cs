@@ -11,11 +11,11 @@ public partial class GameCube : MonoBehaviour
 		this._falling = false;
 		this._destroying = false;
 		this._fallingClear = false;
-		this._cubeBackgroundSprite = (base.transform.Find("Background").GetComponent(typeof(UISprite)) as UISprite);
+		this._cubeBackgroundSprite = (transform.Find("Background").GetComponent(typeof(UISprite)) as UISprite);
 		this.origRotation = this._cubeBackgroundSprite.transform.localRotation;
 		this._press = false;
-		this._sniffOriPosition = base.transform.localPosition;
-		this._outputNumSprite = (base.transform.Find("numOutput").GetComponent(typeof(UISprite)) as UISprite);
+		this._sniffOriPosition = transform.localPosition;
+		this._outputNumSprite = (transform.Find("numOutput").GetComponent(typeof(UISprite)) as UISprite);
 		this.OutputNum = 1;
 		this.PendingOutput = 1;
 		this._selected = false;
@@ -28,7 +28,7 @@ public partial class GameCube : MonoBehaviour
 		if (this._type == 1)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeBgSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeBgSprite.spriteName = "Cube1-b";
 			this._cubeBgSprite.depth = 14;
@@ -37,7 +37,7 @@ public partial class GameCube : MonoBehaviour
 			this._cubeBgOrigPostion = this._cubeBgSprite.transform.localPosition;
 			this._cubeBgOrigRotation = this._cubeBgSprite.transform.localRotation;
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeFgSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeFgSprite.spriteName = "Cube1-f";
 			this._cubeFgSprite.depth = 14;
@@ -49,7 +49,7 @@ public partial class GameCube : MonoBehaviour
 		if (this._type == 2)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeBgSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeBgSprite.spriteName = "Cube2-b";
 			this._cubeBgSprite.depth = 14;
@@ -58,7 +58,7 @@ public partial class GameCube : MonoBehaviour
 			this._cubeBgOrigPostion = this._cubeBgSprite.transform.localPosition;
 			this._cubeBgOrigRotation = this._cubeBgSprite.transform.localRotation;
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeTailSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeTailSprite.spriteName = "Cube2-t";
 			this._cubeTailSprite.depth = 14;
@@ -67,7 +67,7 @@ public partial class GameCube : MonoBehaviour
 			this._cubeTailOrigPostion = this._cubeTailSprite.transform.localPosition;
 			this._cubeTailOrigRotation = this._cubeTailSprite.transform.localRotation;
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeFgSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeFgSprite.spriteName = "Cube2-f";
 			this._cubeFgSprite.depth = 16;
@@ -79,7 +79,7 @@ public partial class GameCube : MonoBehaviour
 		if (this._type == 3)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeBgSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeBgSprite.spriteName = "Cube3-b";
 			this._cubeBgSprite.depth = 14;
@@ -88,7 +88,7 @@ public partial class GameCube : MonoBehaviour
 			this._cubeBgOrigPostion = this._cubeBgSprite.transform.localPosition;
 			this._cubeBgOrigRotation = this._cubeBgSprite.transform.localRotation;
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeTailSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeTailSprite.spriteName = "Cube3-t";
 			this._cubeTailSprite.depth = 14;
@@ -97,7 +97,7 @@ public partial class GameCube : MonoBehaviour
 			this._cubeTailOrigPostion = this._cubeTailSprite.transform.localPosition;
 			this._cubeTailOrigRotation = this._cubeTailSprite.transform.localRotation;
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeFgSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeFgSprite.spriteName = "Cube3-f";
 			this._cubeFgSprite.depth = 16;
@@ -109,7 +109,7 @@ public partial class GameCube : MonoBehaviour
 		if (this._type == 4)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeBgSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeBgSprite.spriteName = "Cube4-b";
 			this._cubeBgSprite.depth = 14;
@@ -118,7 +118,7 @@ public partial class GameCube : MonoBehaviour
 			this._cubeBgOrigPostion = this._cubeBgSprite.transform.localPosition;
 			this._cubeBgOrigRotation = this._cubeBgSprite.transform.localRotation;
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeTailSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeTailSprite.spriteName = "Cube4-t";
 			this._cubeTailSprite.depth = 14;
@@ -127,7 +127,7 @@ public partial class GameCube : MonoBehaviour
 			this._cubeTailOrigPostion = this._cubeTailSprite.transform.localPosition;
 			this._cubeTailOrigRotation = this._cubeTailSprite.transform.localRotation;
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeFgSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeFgSprite.spriteName = "Cube4-f";
 			this._cubeFgSprite.depth = 16;
@@ -139,7 +139,7 @@ public partial class GameCube : MonoBehaviour
 		if (this._type == 5)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeBgSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeBgSprite.spriteName = "Cube5-b";
 			this._cubeBgSprite.depth = 14;
@@ -148,7 +148,7 @@ public partial class GameCube : MonoBehaviour
 			this._cubeBgOrigPostion = this._cubeBgSprite.transform.localPosition;
 			this._cubeBgOrigRotation = this._cubeBgSprite.transform.localRotation;
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeFgSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeFgSprite.spriteName = "Cube5-f";
 			this._cubeFgSprite.depth = 14;
@@ -160,7 +160,7 @@ public partial class GameCube : MonoBehaviour
 		if (this._type == 6)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeBgSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeBgSprite.spriteName = "Cube6-b";
 			this._cubeBgSprite.depth = 14;
@@ -169,7 +169,7 @@ public partial class GameCube : MonoBehaviour
 			this._cubeBgOrigPostion = this._cubeBgSprite.transform.localPosition;
 			this._cubeBgOrigRotation = this._cubeBgSprite.transform.localRotation;
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeTailSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeTailSprite.spriteName = "Cube6-t";
 			this._cubeTailSprite.depth = 14;
@@ -178,7 +178,7 @@ public partial class GameCube : MonoBehaviour
 			this._cubeTailOrigPostion = this._cubeTailSprite.transform.localPosition;
 			this._cubeTailOrigRotation = this._cubeTailSprite.transform.localRotation;
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._cubeFgSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._cubeFgSprite.spriteName = "Cube6-f";
 			this._cubeFgSprite.depth = 16;
@@ -195,7 +195,7 @@ public partial class GameCube : MonoBehaviour
 			int barHeight = 10;
 			this._bearOrigPosition = this._cubeBackgroundSprite.transform.localPosition;
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._bearLifeBarBg_1 = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._bearLifeBarBg_1.type = UISprite.Type.Filled;
 			this._bearLifeBarBg_1.spriteName = "CubeBear_Bg";
@@ -203,7 +203,7 @@ public partial class GameCube : MonoBehaviour
 			this._bearLifeBarBg_1.transform.localScale = new Vector3((float)barWidth, (float)barHeight, 1f);
 			this._bearLifeBarBg_1.transform.localPosition = new Vector3(GameEngine.GetInstance().tileWidth / 2f + 0f, GameEngine.GetInstance().tileHeight / 2f + (float)barOffsetY + (float)barSpacing, 0f);
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.SliderSpritePrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._bearLifeBarFg_1 = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._bearLifeBarFg_1.spriteName = "CubeBear_Fg_1";
 			this._bearLifeBarFg_1.depth = 17;
@@ -211,7 +211,7 @@ public partial class GameCube : MonoBehaviour
 			this._bearLifeBarFg_1.transform.localPosition = new Vector3(GameEngine.GetInstance().tileWidth / 2f + 0f, GameEngine.GetInstance().tileHeight / 2f + (float)barOffsetY + (float)barSpacing, 0f);
 			this._bearLifeBarFg_1.fillAmount = 1f;
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._bearLifeBarBg_2 = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._bearLifeBarBg_2.type = UISprite.Type.Filled;
 			this._bearLifeBarBg_2.spriteName = "CubeBear_Bg";
@@ -219,7 +219,7 @@ public partial class GameCube : MonoBehaviour
 			this._bearLifeBarBg_2.transform.localScale = new Vector3((float)barWidth, (float)barHeight, 1f);
 			this._bearLifeBarBg_2.transform.localPosition = new Vector3(GameEngine.GetInstance().tileWidth / 2f + 0f, GameEngine.GetInstance().tileHeight / 2f + (float)barOffsetY + (float)(barSpacing * 2), 0f);
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.SliderSpritePrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._bearLifeBarFg_2 = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._bearLifeBarFg_2.spriteName = "CubeBear_Fg_2";
 			this._bearLifeBarFg_2.depth = 17;
@@ -227,7 +227,7 @@ public partial class GameCube : MonoBehaviour
 			this._bearLifeBarFg_2.transform.localPosition = new Vector3(GameEngine.GetInstance().tileWidth / 2f + 0f, GameEngine.GetInstance().tileHeight / 2f + (float)barOffsetY + (float)(barSpacing * 2), 0f);
 			this._bearLifeBarFg_2.fillAmount = 2f;
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._bearLifeBarBg_3 = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._bearLifeBarBg_3.type = UISprite.Type.Filled;
 			this._bearLifeBarBg_3.spriteName = "CubeBear_Bg";
@@ -235,7 +235,7 @@ public partial class GameCube : MonoBehaviour
 			this._bearLifeBarBg_3.transform.localScale = new Vector3((float)barWidth, (float)barHeight, 1f);
 			this._bearLifeBarBg_3.transform.localPosition = new Vector3(GameEngine.GetInstance().tileWidth / 2f + 0f, GameEngine.GetInstance().tileHeight / 2f + (float)barOffsetY + (float)(barSpacing * 3), 0f);
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.SliderSpritePrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._bearLifeBarFg_3 = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._bearLifeBarFg_3.spriteName = "CubeBear_Fg_3";
 			this._bearLifeBarFg_3.depth = 17;
@@ -243,7 +243,7 @@ public partial class GameCube : MonoBehaviour
 			this._bearLifeBarFg_3.transform.localPosition = new Vector3(GameEngine.GetInstance().tileWidth / 2f + 0f, GameEngine.GetInstance().tileHeight / 2f + (float)barOffsetY + (float)(barSpacing * 3), 0f);
 			this._bearLifeBarFg_3.fillAmount = 3f;
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._bearLifeBarBg_4 = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._bearLifeBarBg_4.type = UISprite.Type.Filled;
 			this._bearLifeBarBg_4.spriteName = "CubeBear_Bg";
@@ -251,7 +251,7 @@ public partial class GameCube : MonoBehaviour
 			this._bearLifeBarBg_4.transform.localScale = new Vector3((float)barWidth, (float)barHeight, 1f);
 			this._bearLifeBarBg_4.transform.localPosition = new Vector3(GameEngine.GetInstance().tileWidth / 2f + 0f, GameEngine.GetInstance().tileHeight / 2f + (float)barOffsetY + (float)(barSpacing * 4), 0f);
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.SliderSpritePrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._bearLifeBarFg_4 = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._bearLifeBarFg_4.spriteName = "CubeBear_Fg_4";
 			this._bearLifeBarFg_4.depth = 17;
@@ -270,7 +270,7 @@ public partial class GameCube : MonoBehaviour
 			for (int i = 0; i < 6; i++)
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-				gameObject.transform.parent = base.transform;
+				gameObject.transform.parent = transform;
 				this._panSprites[i] = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 				this._panSprites[i].name = "CubePan-s" + (i + 1);
 				this._panSprites[i].spriteName = "CubePan-s" + (i + 1);
@@ -289,7 +289,7 @@ public partial class GameCube : MonoBehaviour
 			for (int j = 0; j < 10; j++)
 			{
 				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-				gameObject.transform.parent = base.transform;
+				gameObject.transform.parent = transform;
 				this._bowlingBallSprites[j] = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 				this._bowlingBallSprites[j].name = "BowlingBall-" + (j + 1);
 				this._bowlingBallSprites[j].spriteName = "CubeBowling-Ball";
@@ -345,7 +345,7 @@ public partial class GameCube : MonoBehaviour
 		if (this.IsWasherCube())
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._washerSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._washerSprite.spriteName = "CubeWasherCover";
 			this._washerSprite.depth = 16;
@@ -357,7 +357,7 @@ public partial class GameCube : MonoBehaviour
 		if (this.IsBallSpotCube())
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._ballSpotSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._ballSpotSprite.spriteName = "CubeBallSpotFire";
 			this._ballSpotSprite.depth = 16;
@@ -370,14 +370,14 @@ public partial class GameCube : MonoBehaviour
 		if (this.IsEggyPotCube())
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._eggyPotBg = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._eggyPotBg.spriteName = "CubeEggyPotBg";
 			this._eggyPotBg.depth = 13;
 			this._eggyPotBg.transform.localScale = new Vector3(72f, 72f, 1f);
 			this._eggyPotBg.transform.localPosition = new Vector3(0f, 0f, 0f);
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._eggyEgg1 = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._eggyEgg1.spriteName = "CubeEggy-1";
 			this._eggyEgg1.depth = 14;
@@ -385,7 +385,7 @@ public partial class GameCube : MonoBehaviour
 			this._eggyEgg1.transform.localPosition = new Vector3(-15f, -1f, 0f);
 			this._eggyEggOrigPosition1 = this._eggyEgg1.transform.localPosition;
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._eggyEgg2 = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._eggyEgg2.spriteName = "CubeEggy-1";
 			this._eggyEgg2.depth = 14;
@@ -393,7 +393,7 @@ public partial class GameCube : MonoBehaviour
 			this._eggyEgg2.transform.localPosition = new Vector3(15f, -1f, 0f);
 			this._eggyEggOrigPosition2 = this._eggyEgg2.transform.localPosition;
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._eggyEgg3 = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._eggyEgg3.spriteName = "CubeEggy-1";
 			this._eggyEgg3.depth = 14;
@@ -405,7 +405,7 @@ public partial class GameCube : MonoBehaviour
 		if (this.IsWindmillCube())
 		{
 			this._windmillWrapperObj = new GameObject();
-			this._windmillWrapperObj.transform.parent = base.transform;
+			this._windmillWrapperObj.transform.parent = transform;
 			this._windmillWrapperObj.transform.localPosition = new Vector3(0f, 0f, 0f);
 			this._windmillWrapperObj.transform.localScale = new Vector3(1f, 1f, 1f);
 			if (this.WindmillSecNum == 5)
@@ -462,7 +462,7 @@ public partial class GameCube : MonoBehaviour
 			this._windmillSec5_2.transform.localScale = new Vector3(72f, 72f, 1f);
 			this._windmillSec5_2.transform.localPosition = new Vector3(0f, 0f, 0f);
 			gameObject = UnityEngine.Object.Instantiate<GameObject>(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
+			gameObject.transform.parent = transform;
 			this._windmillBall = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
 			this._windmillBall.spriteName = "CubeWindmill-center";
 			this._windmillBall.depth = 23;
@@ -473,7 +473,7 @@ public partial class GameCube : MonoBehaviour
 		}
 		if (this.IsSoapCube())
 		{
-			UnityEngine.Object.Instantiate<GameObject>(this.soapPaoEffectPrefab).transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			UnityEngine.Object.Instantiate<GameObject>(this.soapPaoEffectPrefab).transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.1f);
 		}
 	}
 }
