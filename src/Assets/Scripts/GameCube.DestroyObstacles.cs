@@ -58,8 +58,8 @@ public partial class GameCube : MonoBehaviour
 			{
 				GameEngine.GetInstance().PlayBowlingBreakEffect(this._bowlingBallSprites[9].transform.position);
 				GameEngine.GetInstance().BirthABowlingRandom(this._xCo, this._yCo, transform.position);
-				GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
-				UnityEngine.Object.Destroy(base.gameObject);
+				GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, gameObject, this._lastCOX, this._lastCOY, false);
+				UnityEngine.Object.Destroy(gameObject);
 				GameEngine.GetInstance().DestroyCubeIm(this._xCo + 1, this._yCo);
 				GameEngine.GetInstance().DestroyCubeIm(this._xCo, this._yCo + 1);
 				GameEngine.GetInstance().DestroyCubeIm(this._xCo + 1, this._yCo + 1);
@@ -96,8 +96,8 @@ public partial class GameCube : MonoBehaviour
 				GameEngine.GetInstance().PlayPanBreakEffect(this._panSprites[0].transform.position);
 				GameEngine.GetInstance().PlayPanDropEffect(this._panSprites[0].transform.position, this._panLevel - 1);
 				GameEngine.GetInstance().BirthAPanRandom(this._xCo, this._yCo, transform.position);
-				GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
-				UnityEngine.Object.Destroy(base.gameObject);
+				GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, gameObject, this._lastCOX, this._lastCOY, false);
+				UnityEngine.Object.Destroy(gameObject);
 				GameEngine.GetInstance().DestroyCubeIm(this._xCo + 1, this._yCo);
 				GameEngine.GetInstance().DestroyCubeIm(this._xCo, this._yCo + 1);
 				GameEngine.GetInstance().DestroyCubeIm(this._xCo + 1, this._yCo + 1);
@@ -161,8 +161,8 @@ public partial class GameCube : MonoBehaviour
 			if (this._bearLevel < 0)
 			{
 				GameEngine.GetInstance().BirthABearRandom(this._xCo, this._yCo, transform.position);
-				GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
-				UnityEngine.Object.Destroy(base.gameObject);
+				GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, gameObject, this._lastCOX, this._lastCOY, false);
+				UnityEngine.Object.Destroy(gameObject);
 				GameEngine.GetInstance().DestroyCubeIm(this._xCo + 1, this._yCo);
 				GameEngine.GetInstance().DestroyCubeIm(this._xCo, this._yCo + 1);
 				GameEngine.GetInstance().DestroyCubeIm(this._xCo + 1, this._yCo + 1);
@@ -292,8 +292,8 @@ public partial class GameCube : MonoBehaviour
 				bulletScript4.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
 				bulletScript4.cubeType = this._type;
 			}
-			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
-			UnityEngine.Object.Destroy(base.gameObject);
+			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, gameObject, this._lastCOX, this._lastCOY, false);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 		else
 		{
@@ -391,7 +391,7 @@ public partial class GameCube : MonoBehaviour
 		}
 		else if (IsCandyPotCubeLevel4())
 		{
-			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
+			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, gameObject, this._lastCOX, this._lastCOY, false);
 			if (IsCandyPotCube1())
 			{
 				GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, transform.position, 3, 1);
@@ -422,7 +422,7 @@ public partial class GameCube : MonoBehaviour
 				GameEngine.GetInstance().BirthCandyRandom(this._xCo, this._yCo, transform.position, 3, 6);
 				GameEngine.GetInstance().PlayCandyPotBreakEffect(transform.position, 6);
 			}
-			UnityEngine.Object.Destroy(base.gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 		else
 		{
@@ -479,9 +479,9 @@ public partial class GameCube : MonoBehaviour
 		}
 		if (this._windmillSec1Flag && this._windmillSec2Flag && this._windmillSec3Flag && this._windmillSec4Flag && this._windmillSec5Flag && this._windmillSec6Flag)
 		{
-			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
+			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, gameObject, this._lastCOX, this._lastCOY, false);
 			GameEngine.GetInstance().BirthAWindmillRandom(this._xCo, this._yCo, transform.position, 6);
-			UnityEngine.Object.Destroy(base.gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 		else
 		{
@@ -629,7 +629,7 @@ public partial class GameCube : MonoBehaviour
 			this._selected = false;
 			SetCubeType(33, false);
 			GameEngine.GetInstance().PlayEggyDowngradeEffect(transform.position);
-			GameEngine.GetInstance().NotifyEggGrowedAt(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY);
+			GameEngine.GetInstance().NotifyEggGrowedAt(this._xCo, this._yCo, gameObject, this._lastCOX, this._lastCOY);
 		}
 		else if (this._type == 33)
 		{
@@ -647,7 +647,7 @@ public partial class GameCube : MonoBehaviour
 			this._selected = false;
 			SetCubeType(34, false);
 			GameEngine.GetInstance().PlayEggyDowngradeEffect(transform.position);
-			GameEngine.GetInstance().NotifyEggGrowedAt(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY);
+			GameEngine.GetInstance().NotifyEggGrowedAt(this._xCo, this._yCo, gameObject, this._lastCOX, this._lastCOY);
 		}
 		else if (this._type == 34)
 		{
@@ -711,8 +711,8 @@ public partial class GameCube : MonoBehaviour
 				bulletScript4.targetTransform = GameTopBannerView.GetInstance()._gatherFruit4.transform;
 				bulletScript4.cubeType = this._type;
 			}
-			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
-			UnityEngine.Object.Destroy(base.gameObject);
+			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, gameObject, this._lastCOX, this._lastCOY, false);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 }

@@ -135,7 +135,7 @@ public partial class GameCube : MonoBehaviour
         _yCo = y;
         if (_lastXTemp >= 0 && _lastYTemp >= 0)
         {
-            GameEngine.GetInstance().NotifyMoveCubes(_lastXTemp, _lastYTemp, base.gameObject, _type, _xCo, _yCo);
+            GameEngine.GetInstance().NotifyMoveCubes(_lastXTemp, _lastYTemp, gameObject, _type, _xCo, _yCo);
         }
         _lastXTemp = _xCo;
         _lastYTemp = _yCo;
@@ -247,7 +247,7 @@ public partial class GameCube : MonoBehaviour
         _moving = true;
         _falling = true;
         _speedFactor = 1f;
-        GameEngine.GetInstance().NotifyFalling(_lastCOX, _lastCOY, base.gameObject);
+        GameEngine.GetInstance().NotifyFalling(_lastCOX, _lastCOY, gameObject);
     }
 
     public float MoveSpeed
@@ -283,7 +283,7 @@ public partial class GameCube : MonoBehaviour
         if (_pendingDestroy || _destroying)
         {
             _xCo -= n;
-            GameEngine.GetInstance().NotifyMoveCubes(_lastXTemp, _lastYTemp, base.gameObject, _type, _xCo, _yCo);
+            GameEngine.GetInstance().NotifyMoveCubes(_lastXTemp, _lastYTemp, gameObject, _type, _xCo, _yCo);
             _lastXTemp = _xCo;
             _lastYTemp = _yCo;
             return;
@@ -292,7 +292,7 @@ public partial class GameCube : MonoBehaviour
         {
             _xCo -= n;
             StartFall();
-            GameEngine.GetInstance().NotifyMoveCubes(_lastXTemp, _lastYTemp, base.gameObject, _type, _xCo, _yCo);
+            GameEngine.GetInstance().NotifyMoveCubes(_lastXTemp, _lastYTemp, gameObject, _type, _xCo, _yCo);
             _lastXTemp = _xCo;
             _lastYTemp = _yCo;
         }
@@ -303,7 +303,7 @@ public partial class GameCube : MonoBehaviour
             _pendingFall = true;
             _pendingFallFrameCount = 0;
             StopSniff();
-            GameEngine.GetInstance().NotifyMoveCubes(_lastXTemp, _lastYTemp, base.gameObject, _type, _xCo, _yCo);
+            GameEngine.GetInstance().NotifyMoveCubes(_lastXTemp, _lastYTemp, gameObject, _type, _xCo, _yCo);
             _lastXTemp = _xCo;
             _lastYTemp = _yCo;
         }
@@ -314,7 +314,7 @@ public partial class GameCube : MonoBehaviour
         if (_pendingDestroy || _destroying)
         {
             _xCo--;
-            GameEngine.GetInstance().NotifyMoveCubes(_lastXTemp, _lastYTemp, base.gameObject, _type, _xCo, _yCo);
+            GameEngine.GetInstance().NotifyMoveCubes(_lastXTemp, _lastYTemp, gameObject, _type, _xCo, _yCo);
             _lastXTemp = _xCo;
             _lastYTemp = _yCo;
             return;
@@ -323,7 +323,7 @@ public partial class GameCube : MonoBehaviour
         {
             _xCo--;
             StartFall();
-            GameEngine.GetInstance().NotifyMoveCubes(_lastXTemp, _lastYTemp, base.gameObject, _type, _xCo, _yCo);
+            GameEngine.GetInstance().NotifyMoveCubes(_lastXTemp, _lastYTemp, gameObject, _type, _xCo, _yCo);
             _lastXTemp = _xCo;
             _lastYTemp = _yCo;
         }
@@ -334,7 +334,7 @@ public partial class GameCube : MonoBehaviour
             _pendingFall = true;
             _pendingFallFrameCount = 0;
             StopSniff();
-            GameEngine.GetInstance().NotifyMoveCubes(_lastXTemp, _lastYTemp, base.gameObject, _type, _xCo, _yCo);
+            GameEngine.GetInstance().NotifyMoveCubes(_lastXTemp, _lastYTemp, gameObject, _type, _xCo, _yCo);
             _lastXTemp = _xCo;
             _lastYTemp = _yCo;
         }
