@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-// J6 and J9: the blockers and layers of the stage data, and the stage modes' targets, played from the start.
+// The blockers and layers of the stage data, and the stage modes' targets, played from the start.
 // Each run opens the stage on its save folder (StageLockRecordN = 0), closes the daily bonus and starts the stage.
 public class BlockerTests
 {
@@ -17,7 +17,7 @@ public class BlockerTests
 		return board.Substring(at + 1, board.IndexOf('\n', at + 1) - at - 1);
 	}
 
-	// J9: each mode's target (stages 70 to 80) comes from the stage data into the stage banner, and the mode's pieces are on the board.
+	// Each mode's target (stages 70 to 80) comes from the stage data into the stage banner, and the mode's pieces are on the board.
 	[Theory]
 	[InlineData(70, "Reach 3000 score.\\nYou can draw 25 lines", new int[] { 773, 774, 775, 776 })]
 	[InlineData(71, "Clear all the mud\\nYou can draw 30 lines", new int[] { 714, 715 })]

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Threading;
 using Xunit;
 
-// J3, J4, J5, J10: the swap, the fall and refill, the special matches and the reshuffle, played from the start.
+// The swap, the fall and refill, the special matches and the reshuffle, played from the start.
 // Stage 1 starts from its preset tutorial layout, so its first swaps give the same board on every run.
 public class BoardTests
 {
@@ -23,7 +23,7 @@ public class BoardTests
 		return GameRun.Play("wait 5; click dailyBonusWindow/close; click stage" + stage + "; click PlayButton; wait 3s; " + input, GameRun.Save("StageLockRecord" + stage + "=0"));
 	}
 
-	// J3: the swap clears the three fruits (the cubes above fall into row 2), takes a move, and the gathered
+	// The swap clears the three fruits (the cubes above fall into row 2), takes a move, and the gathered
 	// fruits count on the banner and in the score (two of the three count twice: each raised its neighbour's output).
 	// The score is the share of the 12 targets gathered: 0 while the cubes fly to the banner, then 5 -> 41.
 	[Fact]
@@ -40,7 +40,7 @@ public class BoardTests
 		Assert.Contains("targetMovesObj  \"24\"", banner);
 	}
 
-	// J4: the emptied cells are filled at once (cubes fall, new ones are born at the top); the fall lines up three
+	// The emptied cells are filled at once (cubes fall, new ones are born at the top); the fall lines up three
 	// of fruit 1 on row 5, which the chain check clears without a move, and the board is full again.
 	[Fact]
 	public void ClearedCellsRefillAndTheLineTheFallMakesClearsToo()
@@ -85,7 +85,7 @@ public class BoardTests
 		Assert.Contains(" 0 |   4   4   1   4   2   2   1   4   3", two);
 	}
 
-	// J4, the slide: stage 3's top corners are walls, so the column under one has nothing above to fall; its
+	// The slide: stage 3's top corners are walls, so the column under one has nothing above to fall; its
 	// cleared cells are filled by cubes sliding in from the next column, and no cell but the walls stays empty.
 	[Fact]
 	public void CellsUnderAWallAreFilledBySliding()
@@ -99,7 +99,7 @@ public class BoardTests
 		Assert.DoesNotContain(" 7 |   1", filled);
 	}
 
-	// J5: four in a row, a cross and five in a row start their fish powers; the five (fruit 2, row 0) sends a piece
+	// Four in a row, a cross and five in a row start their fish powers; the five (fruit 2, row 0) sends a piece
 	// at every other fruit of its kind on the board.
 	[Fact]
 	public void FourCrossAndFiveStartTheirFishPowers()
@@ -115,7 +115,7 @@ public class BoardTests
 			GameRun.Count(GameRun.After(five, "show _powerPanel", 1), "fishPowerPrefab_5_4"));
 	}
 
-	// J10: after these moves on stage 77 (colour sequence; found by trying) no swap lines anything up, the bugs and pumpkins having
+	// After these moves on stage 77 (colour sequence; found by trying) no swap lines anything up, the bugs and pumpkins having
 	// spread: the "NoMatch" banner shows and the cubes on the board are shuffled among themselves.
 	[Fact]
 	public void NoMoveLeftShowsNoMatchAndShuffles()
@@ -134,7 +134,7 @@ public class BoardTests
 		Assert.Equal(a, b);
 	}
 
-	// J10: four seconds with no swap (of the clock: the code measures the idle time with DateTime.Now) and the hinted
+	// Four seconds with no swap (of the clock: the code measures the idle time with DateTime.Now) and the hinted
 	// swap's cubes nudge towards each other; on stage 72 (diamond) the first cube, (0,0), moves up towards (1,0).
 	[Fact]
 	public void LongIdleNudgesTheHintedSwap()

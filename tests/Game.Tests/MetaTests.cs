@@ -14,7 +14,7 @@ public class MetaTests
 			"wait 5s; show MessageWindow; click replayButton; wait 5; show LeaderPanel; click PlayButton; wait 5");
 	});
 
-	// J21 rules: yesterday's claim of day 3 makes day 4 claimable (a booster); an older claim resets the streak to day 1.
+	// Rules: yesterday's claim of day 3 makes day 4 claimable (a booster); an older claim resets the streak to day 1.
 	[Fact]
 	public void DailyBonusStreakGoesOnFromYesterdayAndResetsAfterAGap()
 	{
@@ -31,7 +31,7 @@ public class MetaTests
 		Assert.EndsWith("hand  (hidden)\n  claimed  (hidden)\n", reset);
 	}
 
-	// J22, J23: the settings menu slides its buttons out over a dark blank, which hides them again; the saved record
+	// The settings menu slides its buttons out over a dark blank, which hides them again; the saved record
 	// (sound effects off) is read back, so the clicks play no sound while the music plays.
 	[Fact]
 	public void SettingsMenuSlidesOutAndTheSavedSettingsSilenceTheClicks()
@@ -47,7 +47,7 @@ public class MetaTests
 		Assert.EndsWith("Camera  <bgmClipmainmenu 0.6>\n", output);
 	}
 
-	// Issue 15: the settings menu's music button turns the playing music off at once and saves it; a restart keeps it off.
+	// The settings menu's music button turns the playing music off at once and saves it; a restart keeps it off.
 	[Fact]
 	public void MusicButtonTurnsTheMusicOffAndARestartKeepsIt()
 	{
@@ -56,7 +56,7 @@ public class MetaTests
 		Assert.EndsWith("Camera  <bgmClipmainmenu 0>\n", GameRun.Play("wait 5; show Camera", save));
 	}
 
-	// J23: a button click and a match play their sound effects on the camera's audio sources.
+	// A button click and a match play their sound effects on the camera's audio sources.
 	[Fact]
 	public void ClicksAndMatchesPlayTheirSoundEffects()
 	{
@@ -65,7 +65,7 @@ public class MetaTests
 		Assert.EndsWith("<seClipDestroy 0.6>\n", output);
 	}
 
-	// J24, issue 9: coins change (the day's bonus, a won stage's stars) and are sent to the game server with the high
+	// Coins change (the day's bonus, a won stage's stars) and are sent to the game server with the high
 	// score (the won stage's); after a restart on the same save folder the coins, the stars and the high score (sent
 	// with the diamonds spent on coins) are as they were left.
 	[Fact]
@@ -87,7 +87,7 @@ public class MetaTests
 		Assert.Contains("stageBg  [StageVectorStageOn]", GameRun.After(again, "show stage2"));
 	}
 
-	// J27: the ad configuration request fails, so the code falls back to QQ ads; no banner (the 640x960 screen has no
+	// The ad configuration request fails, so the code falls back to QQ ads; no banner (the 640x960 screen has no
 	// room for it); after a loss the fail window and the interstitial, which asks the SDK to cache an ad.
 	[Fact]
 	public void AdsFallBackToQQAndTheInterstitialFollowsALoss()
@@ -103,14 +103,14 @@ public class MetaTests
 		Assert.Contains("stageFailedWindowPrefab(Clone)", GameRun.After(output, "show MessageWindow"));
 	}
 
-	// J28: Replay in the fail window sends the fail-level event (as the loss itself does).
+	// Replay in the fail window sends the fail-level event (as the loss itself does).
 	[Fact]
 	public void ReplaySendsTheFailLevelEvent()
 	{
 		Assert.Contains("Umeng GA.FailLevel Level 72", GameRun.After(Lost.Value, "click replayButton"));
 	}
 
-	// J26: after Replay the stage popup is the game over panel: leaderboard and cross-promotion rows, and play again.
+	// After Replay the stage popup is the game over panel: leaderboard and cross-promotion rows, and play again.
 	[Fact]
 	public void GameOverPanelShowsItsRowsAndPlaysAgain()
 	{
@@ -121,7 +121,7 @@ public class MetaTests
 		Assert.Contains("GameView  StartStage  72", GameRun.After(Lost.Value, "click PlayButton"));
 	}
 
-	// J26: the spin wheel, the store's back, the message blank and the prop offer's close.
+	// The spin wheel, the store's back, the message blank and the prop offer's close.
 	[Fact]
 	public void OtherWindowsOpenAndCloseFromTheirButtons()
 	{

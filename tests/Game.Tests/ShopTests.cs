@@ -33,7 +33,7 @@ public class ShopTests
 	const string Start = "wait 5; click dailyBonusWindow/close; ";
 	const string Busy = "正在处理上一次购买请求，请稍候。";
 
-	// J13: the hammer breaks a cube and the magic booster 3 clears a kind, each count going down; prop 2 (open from
+	// The hammer breaks a cube and the magic booster 3 clears a kind, each count going down; prop 2 (open from
 	// stage 9) is used at once, prop 3 stays locked; the counts are there at the next start.
 	[Fact]
 	public void BoostersAndPropsAreUsedAndTheirCountsSaved()
@@ -51,7 +51,7 @@ public class ShopTests
 		Assert.Contains("prop2NumLabel  \"2\"", again);
 	}
 
-	// Issue 14: prop 1 (the cat), pressed and then a cube, clears that cube (column 0 falls one cell onto it and a
+	// Prop 1 (the cat), pressed and then a cube, clears that cube (column 0 falls one cell onto it and a
 	// new cube is born at the top) and takes one prop, which the next start keeps.
 	[Fact]
 	public void Prop1ClearsThePressedCube()
@@ -77,7 +77,7 @@ public class ShopTests
 		return column;
 	}
 
-	// J13, J16 rules: no hammer left -> the hammer offer (500 coins, short: the coin shop); a prop used up -> its price.
+	// Rules: no hammer left -> the hammer offer (500 coins, short: the coin shop); a prop used up -> its price.
 	[Fact]
 	public void UsedUpHammerAndPropOpenTheirOffers()
 	{
@@ -90,7 +90,7 @@ public class ShopTests
 		Assert.Contains("priceLabel  \"70\"", output);
 	}
 
-	// J17 and the unpaid store: while an order waits, the other buy, restore and remove-ad buttons only warn;
+	// The unpaid store: while an order waits, the other buy, restore and remove-ad buttons only warn;
 	// the unpaid answer credits nothing and ends the purchase, so the next buy goes to the store.
 	[Fact]
 	public void UnpaidPurchaseCreditsNothingAndBlocksOtherButtonsWhileItRuns()
@@ -117,7 +117,7 @@ public class ShopTests
 	// THE ONE TEST OF THE SUITE THAT BUILDS THE SCENE IN-PROCESS (the game's singletons are static; no other test
 	// may): the store pays only on the test's own AppStore.PayNextOrder(), which must run in the game's process.
 	// The paid answer credits the package. The props panel's collapse button (a move, not seen by `show`) too, and
-	// J29: the scene's ScreenRotationLock locked the screen to portrait at load.
+	// The scene's ScreenRotationLock locked the screen to portrait at load.
 	[Fact]
 	public void PaidStoreAnswerCreditsThePackageInProcess()
 	{
@@ -164,7 +164,7 @@ public class ShopTests
 		}
 	}
 
-	// J18: diamonds buy coins at the listed price; short of diamonds, the coin shop gives way to the diamond shop.
+	// Diamonds buy coins at the listed price; short of diamonds, the coin shop gives way to the diamond shop.
 	[Fact]
 	public void CoinsBoughtWithDiamondsAndTheDiamondShopWhenShort()
 	{
@@ -178,7 +178,7 @@ public class ShopTests
 		Assert.DoesNotContain("coinShopWindow", windows);
 	}
 
-	// J19: the lives label opens the life window (lives and countdown): a refill for 10 diamonds, then 5 more
+	// The lives label opens the life window (lives and countdown): a refill for 10 diamonds, then 5 more
 	// lives (refilled) for 50.
 	[Fact]
 	public void LivesRefilledAndExpandedForDiamonds()
@@ -194,7 +194,7 @@ public class ShopTests
 		Assert.Contains("diamonds  \"40\"", bar);
 	}
 
-	// J19 rules: short of diamonds, the refill opens the diamond shop; for 1000 coins it refills; when full it says so.
+	// Rules: short of diamonds, the refill opens the diamond shop; for 1000 coins it refills; when full it says so.
 	[Fact]
 	public void LifeRefillOpensTheShopWhenShortAndCostsCoins()
 	{
@@ -209,7 +209,7 @@ public class ShopTests
 		Assert.Contains("lives  \"5\"", bar);
 	}
 
-	// J20: playing stage 10 starts the limited offer; at the next start the map shows its 8-hour countdown and its
+	// Playing stage 10 starts the limited offer; at the next start the map shows its 8-hour countdown and its
 	// buy button goes to the store.
 	[Fact]
 	public void LimitedOfferStartsAtStageTenAndGoesToTheStore()

@@ -1,6 +1,6 @@
 using Xunit;
 
-// J7 gather, J8 boss, J11 win (bonus round, pass panel), J12 lose (fail window, Replay, Home, Play on).
+// Gather, boss, win (bonus round, pass panel), lose (fail window, Replay, Home, Play on).
 // The swaps were found for seed 1; each waits for the board to come to rest.
 public class StageEndTests
 {
@@ -27,7 +27,7 @@ public class StageEndTests
 		return input;
 	}
 
-	// J7: the tutorial swap clears fruit 1 (its chain too): the cubes fly to the banner's first slot, whose count
+	// The tutorial swap clears fruit 1 (its chain too): the cubes fly to the banner's first slot, whose count
 	// goes down by their output to none left, and a move is taken.
 	[Fact]
 	public void ClearedTargetsFlyToTheBannerAndItsCountGoesDown()
@@ -42,7 +42,7 @@ public class StageEndTests
 		Assert.Contains("targetMovesObj  \"24\"", banner);
 	}
 
-	// J11: all targets gathered -> the remaining moves become splash bullets (J25: the combo stays at the 4 matching
+	// All targets gathered -> the remaining moves become splash bullets (the combo stays at the 4 matching
 	// swaps) -> the pass panel: three stars, the score saved as the best, 50 + 100 + 200 coins for the new stars,
 	// then the next button; it opens stage 2.
 	[Fact]
@@ -68,7 +68,7 @@ public class StageEndTests
 		Assert.Contains("Gather required fruits", GameRun.After(output, "show StageView"));
 	}
 
-	// J11: on a fresh save, stage 1 and then stage 2 (its layout played as a gather stage) are won by play, and
+	// On a fresh save, stage 1 and then stage 2 (its layout played as a gather stage) are won by play, and
 	// stage 3 opens on the map.
 	[Fact]
 	public void StagesOneAndTwoAreWonByPlayAndStageThreeOpens()
@@ -98,7 +98,7 @@ public class StageEndTests
 		Assert.Equal(2, GameRun.Count(output, "UIManager  ShowView  1"));
 	}
 
-	// J8: matched fruits 1-3 hit the boss; below 60% of its life it attacks; at 0 the stage is won with one star
+	// Matched fruits 1-3 hit the boss; below 60% of its life it attacks; at 0 the stage is won with one star
 	// and no coins (boss stages pay none), and the next button shows at once.
 	[Fact]
 	public void BossIsHitUntilItsLifeIsGoneAndTheStageIsWon()
@@ -115,7 +115,7 @@ public class StageEndTests
 		Assert.Contains("  _nextStageButton\n", panel);
 	}
 
-	// J12: out of moves -> the fail window. Play on takes 10 diamonds for 6 more moves; when they run out again,
+	// Out of moves -> the fail window. Play on takes 10 diamonds for 6 more moves; when they run out again,
 	// Home leaves the stage for the map.
 	[Fact]
 	public void OutOfMovesShowsTheFailWindowWherePlayOnGivesSixMovesAndHomeLeaves()
@@ -136,7 +136,7 @@ public class StageEndTests
 		Assert.Equal(2, GameRun.Count(output, "Umeng GA.FailLevel Level 73"));
 	}
 
-	// J12: Play on short of diamonds (25 of the 30 spent on coins) opens the diamond shop over the fail window;
+	// Play on short of diamonds (25 of the 30 spent on coins) opens the diamond shop over the fail window;
 	// Replay leaves the stage for the map with the stage's description up again.
 	[Fact]
 	public void PlayOnShortOfDiamondsOpensTheShopAndReplayShowsTheStageAgain()

@@ -4,7 +4,7 @@ using Xunit;
 
 public class StartTests
 {
-	// J1: the scene starts on the map with its music; stage 1 is open, the others locked, with their saved stars.
+	// The scene starts on the map with its music; stage 1 is open, the others locked, with their saved stars.
 	[Fact]
 	public void MapShowsStagesWithTheirSavedStarsAndMusicPlays()
 	{
@@ -19,7 +19,7 @@ public class StartTests
 		Assert.Contains("Camera  <bgmClipmainmenu 0.6>", output);
 	}
 
-	// J1: the map follows the drag while pressed, then slides to the nearest of its five 640 px pages; stage 80 is on the last.
+	// The map follows the drag while pressed, then slides to the nearest of its five 640 px pages; stage 80 is on the last.
 	[Fact]
 	public void MapDragSnapsToTheNearestPage()
 	{
@@ -30,7 +30,7 @@ public class StartTests
 		Assert.EndsWith("Map at 0, 0\n", output);
 	}
 
-	// J2: a click on stage 1 shows its description and targets, then the game view builds the board and the banner.
+	// A click on stage 1 shows its description and targets, then the game view builds the board and the banner.
 	[Fact]
 	public void StageOneShowsItsTargetsThenItsBoard()
 	{
@@ -47,7 +47,7 @@ public class StartTests
 		Assert.DoesNotContain(" 9 |", output);
 	}
 
-	// J2: the boss stage shows its own target, the boss.
+	// The boss stage shows its own target, the boss.
 	[Fact]
 	public void BossStageShowsTheBossAsItsTarget()
 	{
@@ -56,7 +56,7 @@ public class StartTests
 		Assert.Contains("bossLifeLabel  \"24/24\"", boss);
 	}
 
-	// J2: a pre-game booster bought in the stage description over the map applies when its Play starts the stage (+5 moves).
+	// A pre-game booster bought in the stage description over the map applies when its Play starts the stage (+5 moves).
 	[Fact]
 	public void PreGameBoosterAddsMovesAtTheStart()
 	{
@@ -69,7 +69,7 @@ public class StartTests
 		Assert.Contains("targetMovesObj  \"35\"", output);
 	}
 
-	// J14: stage 2 (12 rows) slides its 9-row window to the top rows; cubes below the window can't be swapped.
+	// Stage 2 (12 rows) slides its 9-row window to the top rows; cubes below the window can't be swapped.
 	[Fact]
 	public void TallStageScrollsItsWindowToTheTopRows()
 	{
@@ -83,7 +83,7 @@ public class StartTests
 		Assert.EndsWith("targetMovesObj  \"24\"\n", output);
 	}
 
-	// J14: stage 1 plays its preset layout with its two training steps; once trained, a random board and no banner.
+	// Stage 1 plays its preset layout with its two training steps; once trained, a random board and no banner.
 	// Stage 14 too: a touch on the banner goes on to the next step.
 	[Fact]
 	public void TutorialStageUsesItsLayoutAndStepsUntilTrained()
@@ -104,7 +104,7 @@ public class StartTests
 		Assert.Contains("\"从这一关起，每种水果要收集8个！\"", GameRun.After(stage14, "show trainingBanner", 2));
 	}
 
-	// J15: the back key closes an open window first, asks to quit on the map, hides the stage popup (the map stays),
+	// The back key closes an open window first, asks to quit on the map, hides the stage popup (the map stays),
 	// pauses the game.
 	[Fact]
 	public void BackKeyClosesWindowsAsksToQuitAndPauses()
@@ -119,7 +119,7 @@ public class StartTests
 		Assert.EndsWith("> show pauseWindow\npauseWindow\n", output);
 	}
 
-	// J25: coins, diamonds, the stage, the lives and their countdown on the map; the combo in the game view.
+	// Coins, diamonds, the stage, the lives and their countdown on the map; the combo in the game view.
 	[Fact]
 	public void LabelsShowUserDataLivesAndCombo()
 	{
